@@ -1,0 +1,23 @@
+namespace SollaRix.Services.Enums.TowerBuildings
+{
+  /// <summary>
+  /// Numbering starts at one; new types go after TTurnTile to keep the values stable.
+  /// </summary>
+  public enum TbTypes
+  {
+    GoldMine = 1,
+    ManaMine,
+    StraightTile,
+    GoldStorage,
+    ManaStorage,
+    Trap,
+    Building,
+    TownHall,
+    Forge,
+    Tavern,
+    HutBuilder,
+    Portal,
+    LTurnTile,
+    TTurnTile
+  }
+}
