@@ -42,10 +42,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                 // integer fails here instead of reaching the wire.
                 switch (tmp)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Success, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Fail: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Fail, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Nop, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Ok, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Error, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Warning, writer); break;
                     // Any value outside the four listed members throws and stops the whole
                     // message.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp); break;
@@ -88,10 +88,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                         int value = reader.ReadInt32();
                         switch (value)
                         {
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Success: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Fail: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Fail; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources: tmp = global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource: tmp = global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Nop: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Ok: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Error: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Warning: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             // An unknown number on the wire throws instead of storing an undefined
                             // enum value.
                             default: reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), value); break;
@@ -154,10 +154,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 switch (tmp)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Success, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Fail: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Fail, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Nop, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Ok, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Error, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Warning, writer); break;
                     // Unlisted enum values throw, as for the energy update.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp); break;
                 }
@@ -199,10 +199,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                         int value = reader.ReadInt32();
                         switch (value)
                         {
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Success: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Fail: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Fail; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources: tmp = global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources; break;
-                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource: tmp = global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Nop: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Ok: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Error: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case (int)global::SollaRix.Services.Enums.Network.OperationResult.Warning: tmp = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), value); break;
                         }
                         {
@@ -413,10 +413,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, writer);
                 switch (tmp)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Success, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Fail: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Fail, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InsufficientResources, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.InvalidResource, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Nop, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Ok, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Error, writer); break;
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::SollaRix.Services.Enums.Network.OperationResult.Warning, writer); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp); break;
                 }
             }

@@ -58,16 +58,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					opResult = OperationResult.Ok;
+					opResult = OperationResult.Nop;
 					break;
 				case 1:
-					opResult = OperationResult.OpIsAlreadyGoing;
+					opResult = OperationResult.Ok;
 					break;
 				case 2:
 					opResult = OperationResult.Error;
 					break;
 				case 3:
-					opResult = OperationResult.PlayerIdDidntFound;
+					opResult = OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(OperationResult), value);
@@ -157,16 +157,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			switch (opResult)
 			{
-			case OperationResult.Ok:
+			case OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case OperationResult.OpIsAlreadyGoing:
+			case OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
 			case OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case OperationResult.PlayerIdDidntFound:
+			case OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -216,16 +216,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					opResult = OperationResult.Ok;
+					opResult = OperationResult.Nop;
 					break;
 				case 1:
-					opResult = OperationResult.OpIsAlreadyGoing;
+					opResult = OperationResult.Ok;
 					break;
 				case 2:
 					opResult = OperationResult.Error;
 					break;
 				case 3:
-					opResult = OperationResult.PlayerIdDidntFound;
+					opResult = OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(OperationResult), value);
@@ -340,16 +340,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			switch (opResult)
 			{
-			case OperationResult.Ok:
+			case OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case OperationResult.OpIsAlreadyGoing:
+			case OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
 			case OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case OperationResult.PlayerIdDidntFound:
+			case OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -559,16 +559,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					operationResult = OperationResult.Ok;
+					operationResult = OperationResult.Nop;
 					break;
 				case 1:
-					operationResult = OperationResult.OpIsAlreadyGoing;
+					operationResult = OperationResult.Ok;
 					break;
 				case 2:
 					operationResult = OperationResult.Error;
 					break;
 				case 3:
-					operationResult = OperationResult.PlayerIdDidntFound;
+					operationResult = OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(OperationResult), value);
@@ -679,16 +679,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			switch (opResult)
 			{
-			case OperationResult.Ok:
+			case OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case OperationResult.OpIsAlreadyGoing:
+			case OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
 			case OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case OperationResult.PlayerIdDidntFound:
+			case OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:

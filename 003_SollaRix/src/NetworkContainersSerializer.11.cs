@@ -63,10 +63,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 							// with the matching switches in the Write methods.
 							switch (OpResult_raw)
 							{
-								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.OK; break;
-								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS; break;
-								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR; break;
-								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR; break;
+								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
 								default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_raw); break;
 							}
 							instance.OpResult = OpResult;
@@ -105,7 +105,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		int CompaignOrder_val = instance.CompaignOrder;
 		if (CompaignOrder_val != default(int))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(CompaignOrder_val, dest);
 		}
 		string DebugMessage_val = instance.DebugMessage;
@@ -117,19 +117,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		int Gold_val = instance.Gold;
 		if (Gold_val != default(int))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(Gold_val, dest);
 		}
 		int Mana_val = instance.Mana;
 		if (Mana_val != default(int))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(Mana_val, dest);
 		}
 		int MapId_val = instance.MapId;
 		if (MapId_val != default(int))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(MapId_val, dest);
 		}
 		string MapName_val = instance.MapName;
@@ -144,19 +144,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		// OK.
 		if (OpResult_val != default(global::SollaRix.Services.Enums.Network.OperationResult))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 			switch (OpResult_val)
 			{
-				case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
 					break;
 				default:
@@ -169,7 +169,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		int StarsAmount_val = instance.StarsAmount;
 		if (StarsAmount_val != default(int))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(StarsAmount_val, dest);
 		}
 	}
@@ -227,10 +227,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 						int OpResult_raw = source.ReadInt32();
 							switch (OpResult_raw)
 							{
-								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.OK; break;
-								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS; break;
-								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR; break;
-								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR; break;
+								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
 								default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_raw); break;
 							}
 							instance.OpResult = OpResult;
@@ -289,19 +289,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		global::SollaRix.Services.Enums.Network.OperationResult OpResult_val = instance.OpResult;
 		if (OpResult_val != default(global::SollaRix.Services.Enums.Network.OperationResult))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			switch (OpResult_val)
 			{
-				case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
 					break;
 				default:
@@ -367,10 +367,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 						int OpResult_raw = source.ReadInt32();
 							switch (OpResult_raw)
 							{
-								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.OK; break;
-								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS; break;
-								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR; break;
-								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR; break;
+								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
 								default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_raw); break;
 							}
 							instance.OpResult = OpResult;
@@ -419,19 +419,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		global::SollaRix.Services.Enums.Network.OperationResult OpResult_val = instance.OpResult;
 		if (OpResult_val != default(global::SollaRix.Services.Enums.Network.OperationResult))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			switch (OpResult_val)
 			{
-				case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
 					break;
 				default:
@@ -491,10 +491,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 						int OpResult_raw = source.ReadInt32();
 							switch (OpResult_raw)
 							{
-								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.OK; break;
-								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS; break;
-								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR; break;
-								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR; break;
+								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
 								default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_raw); break;
 							}
 							instance.OpResult = OpResult;
@@ -529,19 +529,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		global::SollaRix.Services.Enums.Network.OperationResult OpResult_val = instance.OpResult;
 		if (OpResult_val != default(global::SollaRix.Services.Enums.Network.OperationResult))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			switch (OpResult_val)
 			{
-				case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
 					break;
 				default:
@@ -552,7 +552,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		bool ReplenishResources_val = instance.ReplenishResources;
 		if (ReplenishResources_val != default(bool))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(ReplenishResources_val, dest);
 		}
 	}
@@ -580,10 +580,10 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 						int OpResult_raw = source.ReadInt32();
 							switch (OpResult_raw)
 							{
-								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.OK; break;
-								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.ALREADY_EXISTS; break;
-								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.READ_ERROR; break;
-								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.WRITE_ERROR; break;
+								case 0: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+								case 1: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+								case 2: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+								case 3: OpResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
 								default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_raw); break;
 							}
 							instance.OpResult = OpResult;

@@ -65,16 +65,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                         // Wire values 0 to 3 map to the four known results. Any other number
                         // throws instead of being stored as an undefined enum value.
                         case 0:
-                            opResult = OperationResult.Success;
+                            opResult = OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = OperationResult.Error;
+                            opResult = OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = OperationResult.NotEnoughWood;
+                            opResult = OperationResult.Error;
                             break;
                         case 3:
-                            opResult = OperationResult.NotEnoughGold;
+                            opResult = OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(OperationResult), num);
@@ -121,21 +121,21 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         OperationResult opResult = value.OpResult;
         // Success is the default and is not written, so a reader that sees no field 3 keeps
         // Success. The Success branch below is only reached if this check changes.
-        if (opResult != OperationResult.Success)
+        if (opResult != OperationResult.Nop)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             switch (opResult)
             {
-                case OperationResult.Success:
+                case OperationResult.Nop:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case OperationResult.Error:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case OperationResult.NotEnoughWood:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case OperationResult.NotEnoughGold:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -182,16 +182,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             // fixed even if the enum's underlying values change. Any other member throws.
             switch (resourceType)
             {
-                case ResourceTypes.Any:
+                case ResourceTypes.Gold:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case ResourceTypes.Wood:
+                case ResourceTypes.Mana:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case ResourceTypes.Gold:
+                case ResourceTypes.Gems:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
-                case ResourceTypes.Taxi:
+                case ResourceTypes.Unknown:
                     ProtoWriter.WriteInt32(4, writer);
                     break;
                 default:
@@ -249,16 +249,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            opResult = OperationResult.Success;
+                            opResult = OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = OperationResult.Error;
+                            opResult = OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = OperationResult.NotEnoughWood;
+                            opResult = OperationResult.Error;
                             break;
                         case 3:
-                            opResult = OperationResult.NotEnoughGold;
+                            opResult = OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(OperationResult), num);
@@ -295,16 +295,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                         // Only wire values 1 to 4 map to a member. Anything else, including 0,
                         // raises an enum exception rather than storing an unknown value.
                         case 1:
-                            resourceType = ResourceTypes.Any;
-                            break;
-                        case 2:
-                            resourceType = ResourceTypes.Wood;
-                            break;
-                        case 3:
                             resourceType = ResourceTypes.Gold;
                             break;
+                        case 2:
+                            resourceType = ResourceTypes.Mana;
+                            break;
+                        case 3:
+                            resourceType = ResourceTypes.Gems;
+                            break;
                         case 4:
-                            resourceType = ResourceTypes.Taxi;
+                            resourceType = ResourceTypes.Unknown;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(ResourceTypes), num);
@@ -360,21 +360,21 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             }
         }
         OperationResult opResult = value.OpResult;
-        if (opResult != OperationResult.Success)
+        if (opResult != OperationResult.Nop)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             switch (opResult)
             {
-                case OperationResult.Success:
+                case OperationResult.Nop:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case OperationResult.Error:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case OperationResult.NotEnoughWood:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case OperationResult.NotEnoughGold:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -449,16 +449,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            opResult = OperationResult.Success;
+                            opResult = OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = OperationResult.Error;
+                            opResult = OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = OperationResult.NotEnoughWood;
+                            opResult = OperationResult.Error;
                             break;
                         case 3:
-                            opResult = OperationResult.NotEnoughGold;
+                            opResult = OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(OperationResult), num);
@@ -503,21 +503,21 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             ProtoWriter.WriteInt32(loot, writer);
         }
         OperationResult opResult = value.OpResult;
-        if (opResult != OperationResult.Success)
+        if (opResult != OperationResult.Nop)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             switch (opResult)
             {
-                case OperationResult.Success:
+                case OperationResult.Nop:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case OperationResult.Error:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case OperationResult.NotEnoughWood:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case OperationResult.NotEnoughGold:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -537,16 +537,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             switch (resourceType)
             {
-                case ResourceTypes.Any:
+                case ResourceTypes.Gold:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case ResourceTypes.Wood:
+                case ResourceTypes.Mana:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case ResourceTypes.Gold:
+                case ResourceTypes.Gems:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
-                case ResourceTypes.Taxi:
+                case ResourceTypes.Unknown:
                     ProtoWriter.WriteInt32(4, writer);
                     break;
                 default:
@@ -597,16 +597,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            opResult = OperationResult.Success;
+                            opResult = OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = OperationResult.Error;
+                            opResult = OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = OperationResult.NotEnoughWood;
+                            opResult = OperationResult.Error;
                             break;
                         case 3:
-                            opResult = OperationResult.NotEnoughGold;
+                            opResult = OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(OperationResult), num);
@@ -625,16 +625,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 1:
-                            resourceType = ResourceTypes.Any;
-                            break;
-                        case 2:
-                            resourceType = ResourceTypes.Wood;
-                            break;
-                        case 3:
                             resourceType = ResourceTypes.Gold;
                             break;
+                        case 2:
+                            resourceType = ResourceTypes.Mana;
+                            break;
+                        case 3:
+                            resourceType = ResourceTypes.Gems;
+                            break;
                         case 4:
-                            resourceType = ResourceTypes.Taxi;
+                            resourceType = ResourceTypes.Unknown;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(ResourceTypes), num);

@@ -42,16 +42,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             // number here and in Read.
             switch (tmp3)
             {
-            case SollaRix.Services.Enums.Network.OperationResult.Success:
+            case SollaRix.Services.Enums.Network.OperationResult.Nop:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.ModelError:
+            case SollaRix.Services.Enums.Network.OperationResult.Ok:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted:
+            case SollaRix.Services.Enums.Network.OperationResult.Error:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.InternalServerError:
+            case SollaRix.Services.Enums.Network.OperationResult.Warning:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -74,46 +74,46 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             {
             // None is sent as 1. The reader has no case for wire 0, so a 0 in field 5 makes the
             // read throw.
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.None:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.DefenciveStructure:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Foundation:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_GateBuilding:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage:
                 ProtoWriter.WriteInt32(5, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_GateWoodenDoor:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap:
                 ProtoWriter.WriteInt32(6, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Wood:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Building:
                 ProtoWriter.WriteInt32(7, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Stone:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall:
                 ProtoWriter.WriteInt32(8, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Reinforced_Stone:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge:
                 ProtoWriter.WriteInt32(9, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_Ladder:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern:
                 ProtoWriter.WriteInt32(10, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_ArcherTower:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder:
                 ProtoWriter.WriteInt32(11, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_LadderPlatform:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal:
                 ProtoWriter.WriteInt32(12, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_ArcherTowerFence:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile:
                 ProtoWriter.WriteInt32(13, dest);
                 break;
-            case SollaRix.Services.Enums.TowerBuildings.TbTypes.Foundation_StoneTower:
+            case SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile:
                 ProtoWriter.WriteInt32(14, dest);
                 break;
             default:
@@ -170,16 +170,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                 switch (tmp3)
                 {
                 case (int)0:
-                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.Success;
+                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
                 case (int)1:
-                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.ModelError;
+                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
                 case (int)2:
-                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted;
+                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
                 case (int)3:
-                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    tmp2 = SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     // A wire number outside 0..3 throws rather than storing an undefined enum
@@ -205,46 +205,46 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                 switch (tmp6)
                 {
                 case (int)1:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.None;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine;
                     break;
                 case (int)2:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine;
                     break;
                 case (int)3:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DefenciveStructure;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile;
                     break;
                 case (int)4:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Foundation;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage;
                     break;
                 case (int)5:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_GateBuilding;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage;
                     break;
                 case (int)6:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_GateWoodenDoor;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap;
                     break;
                 case (int)7:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Wood;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Building;
                     break;
                 case (int)8:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Stone;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall;
                     break;
                 case (int)9:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Wall_Reinforced_Stone;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge;
                     break;
                 case (int)10:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_Ladder;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern;
                     break;
                 case (int)11:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_ArcherTower;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder;
                     break;
                 case (int)12:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_LadderPlatform;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal;
                     break;
                 case (int)13:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DefensiveStructure_ArcherTowerFence;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile;
                     break;
                 case (int)14:
-                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Foundation_StoneTower;
+                    tmp5 = SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile;
                     break;
                 default:
                     source.ThrowEnumException(typeof(SollaRix.Services.Enums.TowerBuildings.TbTypes), tmp6);
@@ -292,16 +292,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             switch (tmp3)
             {
-            case SollaRix.Services.Enums.Network.OperationResult.Success:
+            case SollaRix.Services.Enums.Network.OperationResult.Nop:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.ModelError:
+            case SollaRix.Services.Enums.Network.OperationResult.Ok:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted:
+            case SollaRix.Services.Enums.Network.OperationResult.Error:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.InternalServerError:
+            case SollaRix.Services.Enums.Network.OperationResult.Warning:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -364,16 +364,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                 switch (tmp4)
                 {
                 case (int)0:
-                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.Success;
+                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
                 case (int)1:
-                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.ModelError;
+                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
                 case (int)2:
-                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted;
+                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
                 case (int)3:
-                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    tmp3 = SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), tmp4);
@@ -436,16 +436,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             switch (tmp5)
             {
-            case SollaRix.Services.Enums.Network.OperationResult.Success:
+            case SollaRix.Services.Enums.Network.OperationResult.Nop:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.ModelError:
+            case SollaRix.Services.Enums.Network.OperationResult.Ok:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted:
+            case SollaRix.Services.Enums.Network.OperationResult.Error:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case SollaRix.Services.Enums.Network.OperationResult.InternalServerError:
+            case SollaRix.Services.Enums.Network.OperationResult.Warning:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -519,16 +519,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                 switch (tmp6)
                 {
                 case (int)0:
-                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.Success;
+                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
                 case (int)1:
-                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.ModelError;
+                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
                 case (int)2:
-                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.OpNotPermitted;
+                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
                 case (int)3:
-                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    tmp5 = SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), tmp6);

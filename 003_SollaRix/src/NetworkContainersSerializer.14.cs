@@ -48,16 +48,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			// or it throws.
 			switch (field4)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.Success:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Success_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -85,46 +85,46 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			switch (field7)
 			{
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ZaptronOne:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.HaloMachine:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.DreadiumCatalyst:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.MagicSpike:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Catapult:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage:
 				ProtoWriter.WriteInt32(5, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ShockTower:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.FireLandmine:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Building:
 				ProtoWriter.WriteInt32(7, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Phaser:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall:
 				ProtoWriter.WriteInt32(8, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Acidflask:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge:
 				ProtoWriter.WriteInt32(9, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ElectricLightningGun:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern:
 				ProtoWriter.WriteInt32(10, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.RocketLauncher:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder:
 				ProtoWriter.WriteInt32(11, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.SpikeRifle:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal:
 				ProtoWriter.WriteInt32(12, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.ZipBlaster:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile:
 				ProtoWriter.WriteInt32(13, writer);
 				break;
-			case SollaRix.Services.Enums.TowerBuildings.TbTypes.MosquitoSwatter:
+			case SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile:
 				ProtoWriter.WriteInt32(14, writer);
 				break;
 			default:
@@ -217,16 +217,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), value);
@@ -276,46 +276,46 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 1:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ZaptronOne;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine;
 					break;
 				case 2:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.HaloMachine;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine;
 					break;
 				case 3:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.DreadiumCatalyst;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile;
 					break;
 				case 4:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.MagicSpike;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage;
 					break;
 				case 5:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Catapult;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage;
 					break;
 				case 6:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ShockTower;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap;
 					break;
 				case 7:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.FireLandmine;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Building;
 					break;
 				case 8:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Phaser;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall;
 					break;
 				case 9:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Acidflask;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge;
 					break;
 				case 10:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ElectricLightningGun;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern;
 					break;
 				case 11:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.RocketLauncher;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder;
 					break;
 				case 12:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.SpikeRifle;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal;
 					break;
 				case 13:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.ZipBlaster;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile;
 					break;
 				case 14:
-					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.MosquitoSwatter;
+					value2 = SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(SollaRix.Services.Enums.TowerBuildings.TbTypes), value);
@@ -398,16 +398,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			switch (field2)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.Success:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Success_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -476,16 +476,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), value);
@@ -516,7 +516,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 					var obj = list;
 					var token = ProtoReader.StartSubItem(reader);
 					// Passing null makes the nested Read create a fresh item for each entry.
-					var item = Read(null, reader);
+					var item = Read((SollaRix.Services.Containers.Sequences.SequenceItemContainer)null, reader);
 					ProtoReader.EndSubItem(token, reader);
 					obj.Add(item);
 				} while (reader.TryReadFieldHeader(num));
@@ -605,16 +605,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			switch (field3)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.Success:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Success_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Failed_Message:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -675,16 +675,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				switch (value)
 				{
 				case 0:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Success_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					value2 = SollaRix.Services.Enums.Network.OperationResult.Failed_Message;
+					value2 = SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), value);

@@ -127,23 +127,23 @@ public sealed partial class NetworkContainersSerializer : TypeModel
     }
     // Fail is the default, so a failed result sends no field 21. The Fail case inside the switch
     // is therefore never reached from this guard.
-    if (value.OpResult != OperationResult.Fail)
+    if (value.OpResult != OperationResult.Nop)
     {
         ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, dest);
         // Explicit wire numbers 0 to 3 keep the message stable if OperationResult members are
         // reordered. A value outside these cases throws after the header is written.
         switch (value.OpResult)
         {
-            case OperationResult.Fail:
+            case OperationResult.Nop:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case OperationResult.Success:
+            case OperationResult.Ok:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case OperationResult.AlreadyBeingProcessed:
+            case OperationResult.Error:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case OperationResult.InvalidRequest:
+            case OperationResult.Warning:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
             default:
@@ -216,10 +216,8 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(34, global::ProtoBuf.WireType.Variant, dest);
         ProtoWriter.WriteInt32(value.TowerBuildingId, dest);
     }
-    // Trap is the default here, so a Trap building sends no field 35 at all. Because Trap never
-    // reaches the switch, the kinds carry wire values 1 to 14, and Trap is read back only by the
-    // field's absence.
-    if (value.TowerBuildingType != TbTypes.Trap)
+    // The zero default sends no field 35; the kinds carry wire values 1 to 14.
+    if (value.TowerBuildingType != default(TbTypes))
     {
         ProtoWriter.WriteFieldHeader(35, global::ProtoBuf.WireType.Variant, dest);
         // Wire numbers are fixed by these cases, not by the enum's own values. Reordering or
@@ -227,46 +225,46 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         // or it reaches ThrowEnumException.
         switch (value.TowerBuildingType)
         {
-            case TbTypes.Turret:
+            case TbTypes.GoldMine:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case TbTypes.ResourceDrill:
+            case TbTypes.ManaMine:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case TbTypes.TowerHouse:
+            case TbTypes.StraightTile:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case TbTypes.Decorations:
+            case TbTypes.GoldStorage:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
-            case TbTypes.Guild:
+            case TbTypes.ManaStorage:
                 ProtoWriter.WriteInt32((int)5, dest);
                 break;
-            case TbTypes.Generator:
+            case TbTypes.Trap:
                 ProtoWriter.WriteInt32((int)6, dest);
                 break;
-            case TbTypes.Defense:
+            case TbTypes.Building:
                 ProtoWriter.WriteInt32((int)7, dest);
                 break;
-            case TbTypes.MagicStore:
+            case TbTypes.TownHall:
                 ProtoWriter.WriteInt32((int)8, dest);
                 break;
-            case TbTypes.EnergyStore:
+            case TbTypes.Forge:
                 ProtoWriter.WriteInt32((int)9, dest);
                 break;
-            case TbTypes.ResourceStore:
+            case TbTypes.Tavern:
                 ProtoWriter.WriteInt32((int)10, dest);
                 break;
-            case TbTypes.GoldStore:
+            case TbTypes.HutBuilder:
                 ProtoWriter.WriteInt32((int)11, dest);
                 break;
-            case TbTypes.GateAlpha:
+            case TbTypes.Portal:
                 ProtoWriter.WriteInt32((int)12, dest);
                 break;
-            case TbTypes.AdornerGate:
+            case TbTypes.LTurnTile:
                 ProtoWriter.WriteInt32((int)13, dest);
                 break;
-            case TbTypes.AdornerWall:
+            case TbTypes.TTurnTile:
                 ProtoWriter.WriteInt32((int)14, dest);
                 break;
             // Any TbTypes value without a case, including an undefined cast integer, throws after

@@ -17,7 +17,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		// Process Amount.
 		if (tbBuiltContainer0.Amount != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, protoWriter0);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, protoWriter0);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tbBuiltContainer0.Amount, protoWriter0);
 		}
 
@@ -31,25 +31,25 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		}
 
 		// Process OpResult.
-		if (tbBuiltContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+		if (tbBuiltContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 		{
 			// The wire numbers are spelled out rather than cast from the enum, so reordering the
 			// enum members does not change the format. A new member needs a branch here and in
 			// Read, or it throws.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, protoWriter0);
-			if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, protoWriter0);
+			if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)0, protoWriter0);
 			}
-			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Failed)
+			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Ok)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)1, protoWriter0);
 			}
-			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow)
+			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Error)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)2, protoWriter0);
 			}
-			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished)
+			else if (tbBuiltContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Warning)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)3, protoWriter0);
 			}
@@ -70,20 +70,20 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		// Process ResourceType.
 		if (tbBuiltContainer0.ResourceType != default(global::SollaRix.Services.Enums.ResourceTypes))
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, protoWriter0);
-			if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Clean)
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, protoWriter0);
+			if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Gold)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)1, protoWriter0);
 			}
-			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Force)
+			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Mana)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)2, protoWriter0);
 			}
-			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Earth)
+			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Gems)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)3, protoWriter0);
 			}
-			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Water)
+			else if (tbBuiltContainer0.ResourceType == global::SollaRix.Services.Enums.ResourceTypes.Unknown)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)4, protoWriter0);
 			}
@@ -98,7 +98,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		{
 			// Rotation is a byte, but on the wire it is a varint like any integer. A peer could
 			// send a value above 255, which ReadByte would have to reject or truncate.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, protoWriter0);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, protoWriter0);
 			global::ProtoBuf.ProtoWriter.WriteByte(tbBuiltContainer0.Rotation, protoWriter0);
 		}
 
@@ -107,60 +107,60 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		{
 			// Tower types use wire numbers 1 to 14. The default type is not sent, so the reader
 			// gets it only from a fresh instance.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, protoWriter0);
-			if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Power)
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, protoWriter0);
+			if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)1, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Fire)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)2, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Water)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)3, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Earth)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)4, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.PixieEmitter)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)5, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.WarpEmitter)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)6, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MentalEmitterTop)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Building)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)7, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MentalEmitterBottom)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)8, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ObelixParts)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)9, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniMental)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)10, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniPower)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)11, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniWater)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)12, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniFire)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)13, protoWriter0);
 			}
-			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniEarth)
+			else if (tbBuiltContainer0.TbType == global::SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)14, protoWriter0);
 			}
@@ -173,14 +173,14 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		// Process TowerBuildingClientId.
 		if (tbBuiltContainer0.TowerBuildingClientId != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, protoWriter0);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, protoWriter0);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tbBuiltContainer0.TowerBuildingClientId, protoWriter0);
 		}
 
 		// Process TowerBuildingServerId.
 		if (tbBuiltContainer0.TowerBuildingServerId != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, protoWriter0);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, protoWriter0);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tbBuiltContainer0.TowerBuildingServerId, protoWriter0);
 		}
 	}
@@ -244,24 +244,24 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 				// enum exception instead of producing an undefined enum value.
 				if (typeEnum0 == 0)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (typeEnum0 == 1)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (typeEnum0 == 2)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (typeEnum0 == 3)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
 					protoReader0.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), typeEnum0);
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 
 				tbBuiltContainer0.OpResult = value0;
@@ -302,19 +302,19 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 
 				if (typeEnum1 == 1)
 				{
-					value3 = global::SollaRix.Services.Enums.ResourceTypes.Clean;
+					value3 = global::SollaRix.Services.Enums.ResourceTypes.Gold;
 				}
 				else if (typeEnum1 == 2)
 				{
-					value3 = global::SollaRix.Services.Enums.ResourceTypes.Force;
+					value3 = global::SollaRix.Services.Enums.ResourceTypes.Mana;
 				}
 				else if (typeEnum1 == 3)
 				{
-					value3 = global::SollaRix.Services.Enums.ResourceTypes.Earth;
+					value3 = global::SollaRix.Services.Enums.ResourceTypes.Gems;
 				}
 				else if (typeEnum1 == 4)
 				{
-					value3 = global::SollaRix.Services.Enums.ResourceTypes.Water;
+					value3 = global::SollaRix.Services.Enums.ResourceTypes.Unknown;
 				}
 				else
 				{
@@ -352,59 +352,59 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 
 				if (typeEnum2 == 1)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Power;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine;
 				}
 				else if (typeEnum2 == 2)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Fire;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine;
 				}
 				else if (typeEnum2 == 3)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Water;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile;
 				}
 				else if (typeEnum2 == 4)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Earth;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage;
 				}
 				else if (typeEnum2 == 5)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.PixieEmitter;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage;
 				}
 				else if (typeEnum2 == 6)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.WarpEmitter;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap;
 				}
 				else if (typeEnum2 == 7)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MentalEmitterTop;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Building;
 				}
 				else if (typeEnum2 == 8)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MentalEmitterBottom;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall;
 				}
 				else if (typeEnum2 == 9)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.ObelixParts;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge;
 				}
 				else if (typeEnum2 == 10)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniMental;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern;
 				}
 				else if (typeEnum2 == 11)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniPower;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder;
 				}
 				else if (typeEnum2 == 12)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniWater;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal;
 				}
 				else if (typeEnum2 == 13)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniFire;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile;
 				}
 				else if (typeEnum2 == 14)
 				{
-					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.MiniEarth;
+					value5 = global::SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile;
 				}
 				else
 				{
@@ -482,22 +482,22 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		}
 
 		// Process OpResult.
-		if (tBBuiltListContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+		if (tBBuiltListContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, protoWriter1);
-			if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, protoWriter1);
+			if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)0, protoWriter1);
 			}
-			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Failed)
+			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Ok)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)1, protoWriter1);
 			}
-			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow)
+			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Error)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)2, protoWriter1);
 			}
-			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished)
+			else if (tBBuiltListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Warning)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)3, protoWriter1);
 			}
@@ -566,24 +566,24 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 
 				if (typeEnum0 == 0)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (typeEnum0 == 1)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (typeEnum0 == 2)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (typeEnum0 == 3)
 				{
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
 					protoReader1.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), typeEnum0);
-					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value0 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 
 				tBBuiltListContainer0.OpResult = value0;
@@ -684,7 +684,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 			// tell them apart.
 			foreach (int item0 in structuresDamageListContainer0.DamagedBuildingsClientIds)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, protoWriter0);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, protoWriter0);
 				global::ProtoBuf.ProtoWriter.WriteInt32(item0, protoWriter0);
 			}
 		}
@@ -697,22 +697,22 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 		}
 
 		// Process OpResult.
-		if (structuresDamageListContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+		if (structuresDamageListContainer0.OpResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, protoWriter0);
-			if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Succeed)
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, protoWriter0);
+			if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)0, protoWriter0);
 			}
-			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Failed)
+			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Ok)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)1, protoWriter0);
 			}
-			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow)
+			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Error)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)2, protoWriter0);
 			}
-			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished)
+			else if (structuresDamageListContainer0.OpResult == global::SollaRix.Services.Enums.Network.OperationResult.Warning)
 			{
 				global::ProtoBuf.ProtoWriter.WriteInt32((int)3, protoWriter0);
 			}
@@ -768,7 +768,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 					global::ProtoBuf.SubItemToken token0 = global::ProtoBuf.ProtoReader.StartSubItem(protoReader0);
 					// This loop reads varints until the packed block's length is used up. An empty
 					// block adds nothing.
-					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, protoReader0))
+					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, protoReader0))
 					{
 						list0.Add(protoReader0.ReadInt32());
 					}
@@ -815,24 +815,24 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
 
 				if (typeEnum0 == 0)
 				{
-					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (typeEnum0 == 1)
 				{
-					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (typeEnum0 == 2)
 				{
-					value2 = global::SollaRix.Services.Enums.Network.OperationResult.CantSendNow;
+					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (typeEnum0 == 3)
 				{
-					value2 = global::SollaRix.Services.Enums.Network.OperationResult.ReqUnfinished;
+					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
 					protoReader0.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), typeEnum0);
-					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Succeed;
+					value2 = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 
 				structuresDamageListContainer0.OpResult = value2;

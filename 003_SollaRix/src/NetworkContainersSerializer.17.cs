@@ -22,7 +22,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         int num = obj.Amount;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(num, writer);
         }
 
@@ -42,7 +42,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         int num2 = obj.ClientId;
         if (num2 != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(num2, writer);
         }
 
@@ -54,20 +54,20 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         int num3 = obj.Id;
         if (num3 != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteInt32(num3, writer);
         }
 
         OperationResult val3 = obj.OpResult;
         // Error is the skipped default. That makes the case for Error below unreachable, so a
         // reader that gets no field 7 must treat the result as Error.
-        if (val3 != OperationResult.Error) {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+        if (val3 != OperationResult.Nop) {
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             switch (val3) {
-                case OperationResult.Error: ProtoWriter.WriteInt32(0, writer); break;
-                case OperationResult.AlreadyExists: ProtoWriter.WriteInt32(1, writer); break;
-                case OperationResult.PositionInvalid: ProtoWriter.WriteInt32(2, writer); break;
-                case OperationResult.Success: ProtoWriter.WriteInt32(3, writer); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 // Any OperationResult value outside the four listed throws, so a new enum member
                 // also needs a wire number here and in Read.
                 default: ProtoWriter.ThrowEnumException(writer, val3); break;
@@ -86,24 +86,24 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         byte rotation = obj.Rotation;
         if (rotation != 0) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteByte(rotation, writer);
         }
 
         TbOperations val5 = obj.TbOperation;
-        if (val5 != TbOperations.Empty) {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+        if (val5 != default(TbOperations)) {
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             switch (val5) {
-                case TbOperations.Build: ProtoWriter.WriteInt32(1, writer); break;
-                case TbOperations.Change: ProtoWriter.WriteInt32(2, writer); break;
-                case TbOperations.Upgrade: ProtoWriter.WriteInt32(3, writer); break;
+                case TbOperations.Construction: ProtoWriter.WriteInt32(1, writer); break;
+                case TbOperations.Upgrade: ProtoWriter.WriteInt32(2, writer); break;
+                case TbOperations.Nop: ProtoWriter.WriteInt32(3, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, val5); break;
             }
         }
 
         int towerBuildingId = obj.TowerBuildingId;
         if (towerBuildingId != 0) {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             ProtoWriter.WriteInt32(towerBuildingId, writer);
         }
     }
@@ -204,10 +204,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                     }
                     num2 = reader.ReadInt32();
                     switch (num2) {
-                        case 0: val5 = OperationResult.Error; break;
-                        case 1: val5 = OperationResult.AlreadyExists; break;
-                        case 2: val5 = OperationResult.PositionInvalid; break;
-                        case 3: val5 = OperationResult.Success; break;
+                        case 0: val5 = OperationResult.Nop; break;
+                        case 1: val5 = OperationResult.Ok; break;
+                        case 2: val5 = OperationResult.Error; break;
+                        case 3: val5 = OperationResult.Warning; break;
                         default: reader.ThrowEnumException(typeof(OperationResult), num2); break;
                     }
                     obj.OpResult = val5;
@@ -249,9 +249,9 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                     // There is no case for 0 because Empty is never written. A 0 on the wire would
                     // therefore throw here instead of mapping back to Empty.
                     switch (num2) {
-                        case 1: val7 = TbOperations.Build; break;
-                        case 2: val7 = TbOperations.Change; break;
-                        case 3: val7 = TbOperations.Upgrade; break;
+                        case 1: val7 = TbOperations.Construction; break;
+                        case 2: val7 = TbOperations.Upgrade; break;
+                        case 3: val7 = TbOperations.Nop; break;
                         default: reader.ThrowEnumException(typeof(TbOperations), num2); break;
                     }
                     obj.TbOperation = val7;
@@ -291,13 +291,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         }
 
         OperationResult val = obj.OpResult;
-        if (val != OperationResult.Error) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        if (val != OperationResult.Nop) {
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             switch (val) {
-                case OperationResult.Error: ProtoWriter.WriteInt32(0, writer); break;
-                case OperationResult.AlreadyExists: ProtoWriter.WriteInt32(1, writer); break;
-                case OperationResult.PositionInvalid: ProtoWriter.WriteInt32(2, writer); break;
-                case OperationResult.Success: ProtoWriter.WriteInt32(3, writer); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, val); break;
             }
         }
@@ -356,10 +356,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                     }
                     num2 = reader.ReadInt32();
                     switch (num2) {
-                        case 0: val3 = OperationResult.Error; break;
-                        case 1: val3 = OperationResult.AlreadyExists; break;
-                        case 2: val3 = OperationResult.PositionInvalid; break;
-                        case 3: val3 = OperationResult.Success; break;
+                        case 0: val3 = OperationResult.Nop; break;
+                        case 1: val3 = OperationResult.Ok; break;
+                        case 2: val3 = OperationResult.Error; break;
+                        case 3: val3 = OperationResult.Warning; break;
                         default: reader.ThrowEnumException(typeof(OperationResult), num2); break;
                     }
                     obj.OpResult = val3;
@@ -427,7 +427,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         int num = obj.ClientId;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(num, writer);
         }
 
@@ -439,24 +439,24 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         bool instant = obj.Instant;
         if (instant) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(instant, writer);
         }
 
         int newClientId = obj.NewClientId;
         if (newClientId != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(newClientId, writer);
         }
 
         OperationResult val = obj.OpResult;
-        if (val != OperationResult.Error) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+        if (val != OperationResult.Nop) {
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             switch (val) {
-                case OperationResult.Error: ProtoWriter.WriteInt32(0, writer); break;
-                case OperationResult.AlreadyExists: ProtoWriter.WriteInt32(1, writer); break;
-                case OperationResult.PositionInvalid: ProtoWriter.WriteInt32(2, writer); break;
-                case OperationResult.Success: ProtoWriter.WriteInt32(3, writer); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, val); break;
             }
         }
@@ -470,13 +470,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 
         bool replenishResources = obj.ReplenishResources;
         if (replenishResources) {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(replenishResources, writer);
         }
 
         byte rotation = obj.Rotation;
         if (rotation != 0) {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             ProtoWriter.WriteByte(rotation, writer);
         }
 
@@ -484,14 +484,14 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         // The default TbDevelopResultTypes value is skipped. Values 1 to 6 map to wire numbers 1
         // to 6, and anything else throws.
         if (val3 != default(TbDevelopResultTypes)) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             switch (val3) {
-                case TbDevelopResultTypes.Develop: ProtoWriter.WriteInt32(1, writer); break;
-                case TbDevelopResultTypes.Success: ProtoWriter.WriteInt32(2, writer); break;
-                case TbDevelopResultTypes.Build: ProtoWriter.WriteInt32(3, writer); break;
-                case TbDevelopResultTypes.Remove: ProtoWriter.WriteInt32(4, writer); break;
-                case TbDevelopResultTypes.Autofix: ProtoWriter.WriteInt32(5, writer); break;
-                case TbDevelopResultTypes.SyncGUI: ProtoWriter.WriteInt32(6, writer); break;
+                case TbDevelopResultTypes.Success: ProtoWriter.WriteInt32(1, writer); break;
+                case TbDevelopResultTypes.NotEnoughResources: ProtoWriter.WriteInt32(2, writer); break;
+                case TbDevelopResultTypes.IdError: ProtoWriter.WriteInt32(3, writer); break;
+                case TbDevelopResultTypes.NotEnoughHatBuilder: ProtoWriter.WriteInt32(4, writer); break;
+                case TbDevelopResultTypes.ThereAreNoAvailableStructuresInSequences: ProtoWriter.WriteInt32(5, writer); break;
+                case TbDevelopResultTypes.Canceled: ProtoWriter.WriteInt32(6, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, val3); break;
             }
         }
@@ -500,7 +500,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         // field.
         int towerBuildingCatalogId = obj.TowerBuildingCatalogId;
         if (towerBuildingCatalogId != 0) {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             ProtoWriter.WriteInt32(towerBuildingCatalogId, writer);
         }
     }

@@ -74,10 +74,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 // throws rather than storing an undefined enum, so adding a member needs a
                 // matching case here and in every writer.
                 switch (OpResult_tmp9) {
-                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.NotSet; break;
-                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.AlreadyPresentOnTheServer; break;
-                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_tmp9); break;
                 }
                 obj.OpResult = OpResult_tmp3;
@@ -125,12 +125,12 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 // Unlike OperationResult, there is no case 0 here. A wire value of 0 for
                 // TbDevelopResultType throws, and only 1 to 6 are accepted.
                 switch (OpResult_tmp9) {
-                    case 1: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Replace; break;
-                    case 2: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Remove; break;
-                    case 3: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Rotate; break;
-                    case 4: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.RemoveAndReplace; break;
-                    case 5: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.InstantReplace; break;
-                    case 6: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Reset; break;
+                    case 1: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Success; break;
+                    case 2: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.NotEnoughResources; break;
+                    case 3: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.IdError; break;
+                    case 4: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.NotEnoughHatBuilder; break;
+                    case 5: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.ThereAreNoAvailableStructuresInSequences; break;
+                    case 6: TbDevelopResultType_tmp9 = global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes.Canceled; break;
                     default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.TowerBuildings.TbDevelopResultTypes), OpResult_tmp9); break;
                 }
                 obj.TbDevelopResultType = TbDevelopResultType_tmp9;
@@ -172,7 +172,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         // A ClientId of 0 is not written. On reading, the property keeps whatever the constructor
         // set, so a non-zero constructor default would not round-trip a 0.
         if (ClientId_tmp1 != default(int)) {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(ClientId_tmp1, dest);
         }
         string DebugMessage_tmp1 = obj.DebugMessage;
@@ -184,18 +184,18 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         // NotSet (wire value 0) is the default and is omitted. The NotSet case inside the switch
         // is therefore only reached if the enum's default is not NotSet.
         if (OpResult_tmp3 != default(global::SollaRix.Services.Enums.Network.OperationResult)) {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             switch (OpResult_tmp3) {
-                case global::SollaRix.Services.Enums.Network.OperationResult.NotSet:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.AlreadyPresentOnTheServer:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                     break;
                 // A value outside the four known members throws instead of writing an integer that
@@ -216,7 +216,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         byte Rotation_tmp1 = obj.Rotation;
         // A rotation of 0 is omitted. The reader then leaves Rotation at the constructor's value.
         if (Rotation_tmp1 != default(byte)) {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteByte(Rotation_tmp1, dest);
         }
     }
@@ -253,10 +253,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 OpResult_tmp9 = source.ReadInt32();
                 switch (OpResult_tmp9) {
-                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.NotSet; break;
-                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.AlreadyPresentOnTheServer; break;
-                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), OpResult_tmp9); break;
                 }
 
@@ -306,18 +306,18 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         }
         global::SollaRix.Services.Enums.Network.OperationResult OpResult_tmp3 = obj.OpResult;
         if (OpResult_tmp3 != default(global::SollaRix.Services.Enums.Network.OperationResult)) {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             switch (OpResult_tmp3) {
-                case global::SollaRix.Services.Enums.Network.OperationResult.NotSet:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.AlreadyPresentOnTheServer:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                     break;
                 default: ProtoWriter.ThrowEnumException(dest, OpResult_tmp3); break;
@@ -326,7 +326,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         bool ReplenishMissingResources_tmp1 = obj.ReplenishMissingResources;
         // A false value is omitted, so the reader keeps the constructor's value in that case.
         if (ReplenishMissingResources_tmp1) {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(ReplenishMissingResources_tmp1, dest);
         }
         List<global::SollaRix.Services.Containers.TowerBuildings.Develop.TBMoveContainer> TBMoveContainers_tmp1 = obj.TBMoveContainers;
@@ -385,10 +385,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 fieldNumber = source.ReadInt32();
                 switch (fieldNumber) {
-                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.NotSet; break;
-                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.AlreadyPresentOnTheServer; break;
-                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 0: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                    case 1: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                    case 2: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                    case 3: OpResult_tmp3 = global::SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), fieldNumber); break;
                 }
                 obj.OpResult = OpResult_tmp3;

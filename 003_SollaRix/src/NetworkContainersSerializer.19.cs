@@ -54,16 +54,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            newValue = OperationResult.SUCCESS;
+                            newValue = OperationResult.Nop;
                             break;
                         case 1:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_DC;
+                            newValue = OperationResult.Ok;
                             break;
                         case 2:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_PP;
+                            newValue = OperationResult.Error;
                             break;
                         case 3:
-                            newValue = OperationResult.FAILED_TOO_DAMAGED;
+                            newValue = OperationResult.Warning;
                             break;
                         default:
                             source.ThrowEnumException(typeof(OperationResult), num);
@@ -115,7 +115,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         int num = instance.Damage;
         if (num != 0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, destination);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, destination);
             ProtoWriter.WriteInt32(num, destination);
         }
         // A null string is omitted; an empty string is still written under field 2.
@@ -134,21 +134,21 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         OperationResult opResult = instance.OpResult;
         // SUCCESS maps to wire value 0, the default, so it is never written. A reader that sees no
         // field 4 leaves OpResult at its default value.
-        if (opResult != OperationResult.SUCCESS)
+        if (opResult != OperationResult.Nop)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, destination);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, destination);
             // Enum members are mapped to explicit wire numbers rather than cast, so the wire
             // values 1 to 3 stay fixed even if the enum members are reordered. Any value outside
             // this list throws instead of writing an unknown number.
             switch (opResult)
             {
-                case OperationResult.FAILED_NOT_ENOUGH_DC:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, destination);
                     break;
-                case OperationResult.FAILED_NOT_ENOUGH_PP:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, destination);
                     break;
-                case OperationResult.FAILED_TOO_DAMAGED:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, destination);
                     break;
                 default:
@@ -214,16 +214,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            newValue = OperationResult.SUCCESS;
+                            newValue = OperationResult.Nop;
                             break;
                         case 1:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_DC;
+                            newValue = OperationResult.Ok;
                             break;
                         case 2:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_PP;
+                            newValue = OperationResult.Error;
                             break;
                         case 3:
-                            newValue = OperationResult.FAILED_TOO_DAMAGED;
+                            newValue = OperationResult.Warning;
                             break;
                         default:
                             source.ThrowEnumException(typeof(OperationResult), num);
@@ -283,7 +283,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         int num3 = instance.InfluenceStepDamage;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, destination);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, destination);
             ProtoWriter.WriteInt32(num3, destination);
         }
         float num4 = instance.InfluenceStepDuration;
@@ -300,18 +300,18 @@ public sealed partial class NetworkContainersSerializer : TypeModel
         }
         // Field 7 carries the result here; SUCCESS is left out just as in the other containers.
         OperationResult opResult = instance.OpResult;
-        if (opResult != OperationResult.SUCCESS)
+        if (opResult != OperationResult.Nop)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, destination);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, destination);
             switch (opResult)
             {
-                case OperationResult.FAILED_NOT_ENOUGH_DC:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, destination);
                     break;
-                case OperationResult.FAILED_NOT_ENOUGH_PP:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, destination);
                     break;
-                case OperationResult.FAILED_TOO_DAMAGED:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, destination);
                     break;
                 default:
@@ -391,16 +391,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            newValue = OperationResult.SUCCESS;
+                            newValue = OperationResult.Nop;
                             break;
                         case 1:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_DC;
+                            newValue = OperationResult.Ok;
                             break;
                         case 2:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_PP;
+                            newValue = OperationResult.Error;
                             break;
                         case 3:
-                            newValue = OperationResult.FAILED_TOO_DAMAGED;
+                            newValue = OperationResult.Warning;
                             break;
                         default:
                             source.ThrowEnumException(typeof(OperationResult), num);
@@ -467,18 +467,18 @@ public sealed partial class NetworkContainersSerializer : TypeModel
             }
         }
         OperationResult opResult = instance.OpResult;
-        if (opResult != OperationResult.SUCCESS)
+        if (opResult != OperationResult.Nop)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, destination);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, destination);
             switch (opResult)
             {
-                case OperationResult.FAILED_NOT_ENOUGH_DC:
+                case OperationResult.Ok:
                     ProtoWriter.WriteInt32(1, destination);
                     break;
-                case OperationResult.FAILED_NOT_ENOUGH_PP:
+                case OperationResult.Error:
                     ProtoWriter.WriteInt32(2, destination);
                     break;
-                case OperationResult.FAILED_TOO_DAMAGED:
+                case OperationResult.Warning:
                     ProtoWriter.WriteInt32(3, destination);
                     break;
                 default:
@@ -525,7 +525,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     {
                         List<TrapsDataCatalogEntryContainer> list2 = list;
                         SubItemToken token = ProtoReader.StartSubItem(source);
-                        TrapsDataCatalogEntryContainer item = Read(null, source);
+                        TrapsDataCatalogEntryContainer item = Read((TrapsDataCatalogEntryContainer)null, source);
                         ProtoReader.EndSubItem(token, source);
                         list2.Add(item);
                     }
@@ -558,16 +558,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
                     switch (num)
                     {
                         case 0:
-                            newValue = OperationResult.SUCCESS;
+                            newValue = OperationResult.Nop;
                             break;
                         case 1:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_DC;
+                            newValue = OperationResult.Ok;
                             break;
                         case 2:
-                            newValue = OperationResult.FAILED_NOT_ENOUGH_PP;
+                            newValue = OperationResult.Error;
                             break;
                         case 3:
-                            newValue = OperationResult.FAILED_TOO_DAMAGED;
+                            newValue = OperationResult.Warning;
                             break;
                         default:
                             source.ThrowEnumException(typeof(OperationResult), num);

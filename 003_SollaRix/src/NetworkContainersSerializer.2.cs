@@ -39,13 +39,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 					}
 					int opResultValue = source.ReadInt32();
 					if (opResultValue == 0) {
-						opResult = OperationResult.Unknown;
+						opResult = OperationResult.Nop;
 					} else if (opResultValue == 1) {
-						opResult = OperationResult.Success;
+						opResult = OperationResult.Ok;
 					} else if (opResultValue == 2) {
-						opResult = OperationResult.Failure;
-					} else if (opResultValue == 3) {
 						opResult = OperationResult.Error;
+					} else if (opResultValue == 3) {
+						opResult = OperationResult.Warning;
 					} else {
 						// Any number outside 0..3 makes the reader throw, so a sender with a newer
 						// enum value fails here instead of storing an undefined value.
@@ -113,15 +113,15 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 		OperationResult opResult;
 		// Unknown is the default and is never written. A reader that sees no field 3 keeps
 		// Unknown.
-		if ((opResult = obj.OpResult) != OperationResult.Unknown) {
+		if ((opResult = obj.OpResult) != OperationResult.Nop) {
 			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-			if (opResult == OperationResult.Unknown) {
+			if (opResult == OperationResult.Nop) {
 				ProtoWriter.WriteInt32(0, dest);
-			} else if (opResult == OperationResult.Success) {
+			} else if (opResult == OperationResult.Ok) {
 				ProtoWriter.WriteInt32(1, dest);
-			} else if (opResult == OperationResult.Failure) {
-				ProtoWriter.WriteInt32(2, dest);
 			} else if (opResult == OperationResult.Error) {
+				ProtoWriter.WriteInt32(2, dest);
+			} else if (opResult == OperationResult.Warning) {
 				ProtoWriter.WriteInt32(3, dest);
 			} else {
 				ProtoWriter.ThrowEnumException(dest, opResult);
@@ -180,13 +180,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 					}
 					int opResultValue = source.ReadInt32();
 					if (opResultValue == 0) {
-						opResult = OperationResult.Unknown;
+						opResult = OperationResult.Nop;
 					} else if (opResultValue == 1) {
-						opResult = OperationResult.Success;
+						opResult = OperationResult.Ok;
 					} else if (opResultValue == 2) {
-						opResult = OperationResult.Failure;
-					} else if (opResultValue == 3) {
 						opResult = OperationResult.Error;
+					} else if (opResultValue == 3) {
+						opResult = OperationResult.Warning;
 					} else {
 						source.ThrowEnumException(typeof(OperationResult), opResultValue);
 					}
@@ -296,15 +296,15 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 			ProtoWriter.WriteSingle(maxSpeed, dest);
 		}
 		OperationResult opResult;
-		if ((opResult = obj.OpResult) != OperationResult.Unknown) {
+		if ((opResult = obj.OpResult) != OperationResult.Nop) {
 			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
-			if (opResult == OperationResult.Unknown) {
+			if (opResult == OperationResult.Nop) {
 				ProtoWriter.WriteInt32(0, dest);
-			} else if (opResult == OperationResult.Success) {
+			} else if (opResult == OperationResult.Ok) {
 				ProtoWriter.WriteInt32(1, dest);
-			} else if (opResult == OperationResult.Failure) {
-				ProtoWriter.WriteInt32(2, dest);
 			} else if (opResult == OperationResult.Error) {
+				ProtoWriter.WriteInt32(2, dest);
+			} else if (opResult == OperationResult.Warning) {
 				ProtoWriter.WriteInt32(3, dest);
 			} else {
 				ProtoWriter.ThrowEnumException(dest, opResult);
@@ -426,13 +426,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 					}
 					int opResultValue = source.ReadInt32();
 					if (opResultValue == 0) {
-						opResult = OperationResult.Unknown;
+						opResult = OperationResult.Nop;
 					} else if (opResultValue == 1) {
-						opResult = OperationResult.Success;
+						opResult = OperationResult.Ok;
 					} else if (opResultValue == 2) {
-						opResult = OperationResult.Failure;
-					} else if (opResultValue == 3) {
 						opResult = OperationResult.Error;
+					} else if (opResultValue == 3) {
+						opResult = OperationResult.Warning;
 					} else {
 						source.ThrowEnumException(typeof(OperationResult), opResultValue);
 					}
@@ -483,15 +483,15 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 			ProtoWriter.WriteInt32(id, dest);
 		}
 		OperationResult opResult;
-		if ((opResult = obj.OpResult) != OperationResult.Unknown) {
+		if ((opResult = obj.OpResult) != OperationResult.Nop) {
 			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-			if (opResult == OperationResult.Unknown) {
+			if (opResult == OperationResult.Nop) {
 				ProtoWriter.WriteInt32(0, dest);
-			} else if (opResult == OperationResult.Success) {
+			} else if (opResult == OperationResult.Ok) {
 				ProtoWriter.WriteInt32(1, dest);
-			} else if (opResult == OperationResult.Failure) {
-				ProtoWriter.WriteInt32(2, dest);
 			} else if (opResult == OperationResult.Error) {
+				ProtoWriter.WriteInt32(2, dest);
+			} else if (opResult == OperationResult.Warning) {
 				ProtoWriter.WriteInt32(3, dest);
 			} else {
 				ProtoWriter.ThrowEnumException(dest, opResult);
@@ -555,13 +555,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 					}
 					int opResultValue = source.ReadInt32();
 					if (opResultValue == 0) {
-						opResult = OperationResult.Unknown;
+						opResult = OperationResult.Nop;
 					} else if (opResultValue == 1) {
-						opResult = OperationResult.Success;
+						opResult = OperationResult.Ok;
 					} else if (opResultValue == 2) {
-						opResult = OperationResult.Failure;
-					} else if (opResultValue == 3) {
 						opResult = OperationResult.Error;
+					} else if (opResultValue == 3) {
+						opResult = OperationResult.Warning;
 					} else {
 						source.ThrowEnumException(typeof(OperationResult), opResultValue);
 					}

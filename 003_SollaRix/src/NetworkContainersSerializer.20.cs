@@ -1,8 +1,6 @@
 using System;
 
 using SollaRix.Services.Containers;
-using SollaRix.Services.Containers.Abstract;
-using SollaRix.Services.Containers.Towers;
 using SollaRix.Services.Containers.Traps;
 using SollaRix.Services.Containers.Ultimates;
 using SollaRix.Services.Enums.Network;
@@ -42,13 +40,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
             ProtoWriter.WriteString(a4, dest);
         }
 		var a5 = value.OpResult;
-		if (a5 != OperationResult.Success) {
+		if (a5 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
             switch (a5) {
-                case OperationResult.Success: ProtoWriter.WriteInt32(0, dest); break;
-                case OperationResult.Failure: ProtoWriter.WriteInt32(1, dest); break;
-                case OperationResult.Warning: ProtoWriter.WriteInt32(2, dest); break;
-                case OperationResult.Message: ProtoWriter.WriteInt32(3, dest); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, dest); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, dest); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, dest); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest, a5); break;
             }
         }
@@ -105,10 +103,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 var af6 = source.ReadInt32();
                 switch (af6) {
-                    case 0: af5 = OperationResult.Success; break;
-                    case 1: af5 = OperationResult.Failure; break;
-                    case 2: af5 = OperationResult.Warning; break;
-                    case 3: af5 = OperationResult.Message; break;
+                    case 0: af5 = OperationResult.Nop; break;
+                    case 1: af5 = OperationResult.Ok; break;
+                    case 2: af5 = OperationResult.Error; break;
+                    case 3: af5 = OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(OperationResult), af6); break;
                 }
                 af5 = af5;
@@ -147,13 +145,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
             ProtoWriter.WriteSingle(a2, dest);
         }
 		var a3 = value.OpResult;
-		if (a3 != OperationResult.Success) {
+		if (a3 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             switch (a3) {
-                case OperationResult.Success: ProtoWriter.WriteInt32(0, dest); break;
-                case OperationResult.Failure: ProtoWriter.WriteInt32(1, dest); break;
-                case OperationResult.Warning: ProtoWriter.WriteInt32(2, dest); break;
-                case OperationResult.Message: ProtoWriter.WriteInt32(3, dest); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, dest); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, dest); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, dest); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest, a3); break;
             }
         }
@@ -194,10 +192,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 var af4 = source.ReadInt32();
                 switch (af4) {
-                    case 0: af3 = OperationResult.Success; break;
-                    case 1: af3 = OperationResult.Failure; break;
-                    case 2: af3 = OperationResult.Warning; break;
-                    case 3: af3 = OperationResult.Message; break;
+                    case 0: af3 = OperationResult.Nop; break;
+                    case 1: af3 = OperationResult.Ok; break;
+                    case 2: af3 = OperationResult.Error; break;
+                    case 3: af3 = OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(OperationResult), af4); break;
                 }
                 af3 = af3;
@@ -233,13 +231,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
             ProtoWriter.WriteSingle(a2, dest);
         }
 		var a3 = value.OpResult;
-		if (a3 != OperationResult.Success) {
+		if (a3 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             switch (a3) {
-                case OperationResult.Success: ProtoWriter.WriteInt32(0, dest); break;
-                case OperationResult.Failure: ProtoWriter.WriteInt32(1, dest); break;
-                case OperationResult.Warning: ProtoWriter.WriteInt32(2, dest); break;
-                case OperationResult.Message: ProtoWriter.WriteInt32(3, dest); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, dest); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, dest); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, dest); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest, a3); break;
             }
         }
@@ -290,10 +288,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 var af4 = source.ReadInt32();
                 switch (af4) {
-                    case 0: af3 = OperationResult.Success; break;
-                    case 1: af3 = OperationResult.Failure; break;
-                    case 2: af3 = OperationResult.Warning; break;
-                    case 3: af3 = OperationResult.Message; break;
+                    case 0: af3 = OperationResult.Nop; break;
+                    case 1: af3 = OperationResult.Ok; break;
+                    case 2: af3 = OperationResult.Error; break;
+                    case 3: af3 = OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(OperationResult), af4); break;
                 }
                 af3 = af3;
@@ -350,13 +348,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
             ProtoWriter.WriteSingle(a3, dest);
         }
 		var a4 = value.OpResult;
-		if (a4 != OperationResult.Success) {
+		if (a4 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch (a4) {
-                case OperationResult.Success: ProtoWriter.WriteInt32(0, dest); break;
-                case OperationResult.Failure: ProtoWriter.WriteInt32(1, dest); break;
-                case OperationResult.Warning: ProtoWriter.WriteInt32(2, dest); break;
-                case OperationResult.Message: ProtoWriter.WriteInt32(3, dest); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, dest); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, dest); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, dest); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest, a4); break;
             }
         }
@@ -410,10 +408,10 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
                 }
                 var af5 = source.ReadInt32();
                 switch (af5) {
-                    case 0: af4 = OperationResult.Success; break;
-                    case 1: af4 = OperationResult.Failure; break;
-                    case 2: af4 = OperationResult.Warning; break;
-                    case 3: af4 = OperationResult.Message; break;
+                    case 0: af4 = OperationResult.Nop; break;
+                    case 1: af4 = OperationResult.Ok; break;
+                    case 2: af4 = OperationResult.Error; break;
+                    case 3: af4 = OperationResult.Warning; break;
                     default: source.ThrowEnumException(typeof(OperationResult), af5); break;
                 }
                 af4 = af4;
@@ -462,13 +460,13 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
             ProtoWriter.WriteSingle(a3, dest);
         }
 		var a4 = value.OpResult;
-		if (a4 != OperationResult.Success) {
+		if (a4 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch (a4) {
-                case OperationResult.Success: ProtoWriter.WriteInt32(0, dest); break;
-                case OperationResult.Failure: ProtoWriter.WriteInt32(1, dest); break;
-                case OperationResult.Warning: ProtoWriter.WriteInt32(2, dest); break;
-                case OperationResult.Message: ProtoWriter.WriteInt32(3, dest); break;
+                case OperationResult.Nop: ProtoWriter.WriteInt32(0, dest); break;
+                case OperationResult.Ok: ProtoWriter.WriteInt32(1, dest); break;
+                case OperationResult.Error: ProtoWriter.WriteInt32(2, dest); break;
+                case OperationResult.Warning: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest, a4); break;
             }
         }

@@ -76,16 +76,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 				global::SollaRix.Services.Enums.Network.OperationResult operationResult = default(global::SollaRix.Services.Enums.Network.OperationResult);
 				switch (num3) {
 				case 0:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.EnumNone;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.BadData;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), num3);
@@ -216,21 +216,21 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 		// property at its default. A set result costs 2 bytes: tag (5 << 3) | 0 = 40 plus a
 		// one-byte varint for 1 to 3.
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			// Each named result maps explicitly to its wire number. Any value outside the four
 			// names throws through ThrowEnumException, so an out-of-range cast never reaches the
 			// stream as a raw number.
 			switch (opResult) {
-			case global::SollaRix.Services.Enums.Network.OperationResult.EnumNone:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.BadData:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:
@@ -309,16 +309,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 				global::SollaRix.Services.Enums.Network.OperationResult operationResult = default(global::SollaRix.Services.Enums.Network.OperationResult);
 				switch (num3) {
 				case 0:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.EnumNone;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.BadData;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), num3);
@@ -405,20 +405,20 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 		// For this type OpResult sits at field 7. The tag byte is (7 << 3) | 0 = 56, and a zero
 		// value is omitted like the zero floats.
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 			// An unnamed numeric value throws here, so the only values that reach the stream are 0
 			// to 3.
 			switch (opResult) {
-			case global::SollaRix.Services.Enums.Network.OperationResult.EnumNone:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.BadData:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:
@@ -535,16 +535,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 				global::SollaRix.Services.Enums.Network.OperationResult operationResult = default(global::SollaRix.Services.Enums.Network.OperationResult);
 				switch (num3) {
 				case 0:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.EnumNone;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.BadData;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), num3);
@@ -651,18 +651,18 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 		// OpResult is field 4 here. A set value costs 2 bytes: tag (4 << 3) | 0 = 32 plus a
 		// one-byte varint.
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			switch (opResult) {
-			case global::SollaRix.Services.Enums.Network.OperationResult.EnumNone:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case global::SollaRix.Services.Enums.Network.OperationResult.BadData:
+			case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:
@@ -721,16 +721,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
 				global::SollaRix.Services.Enums.Network.OperationResult operationResult = default(global::SollaRix.Services.Enums.Network.OperationResult);
 				switch (num3) {
 				case 0:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.EnumNone;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 					break;
 				case 1:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 					break;
 				case 2:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 					break;
 				case 3:
-					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.BadData;
+					operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 					break;
 				default:
 					source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), num3);

@@ -512,16 +512,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Network.OperationResult.Ok:
+		case SollaRix.Services.Enums.Network.OperationResult.Nop:
 			ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case SollaRix.Services.Enums.Network.OperationResult.Error:
+		case SollaRix.Services.Enums.Network.OperationResult.Ok:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case SollaRix.Services.Enums.Network.OperationResult.PermissionDenied:
+		case SollaRix.Services.Enums.Network.OperationResult.Error:
 			ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
-		case SollaRix.Services.Enums.Network.OperationResult.ResourceMissing:
+		case SollaRix.Services.Enums.Network.OperationResult.Warning:
 			ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 			break;
 		default:
@@ -541,16 +541,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		switch (num)
 		{
 		case 0:
-			result = SollaRix.Services.Enums.Network.OperationResult.Ok;
+			result = SollaRix.Services.Enums.Network.OperationResult.Nop;
 			break;
 		case 1:
-			result = SollaRix.Services.Enums.Network.OperationResult.Error;
+			result = SollaRix.Services.Enums.Network.OperationResult.Ok;
 			break;
 		case 2:
-			result = SollaRix.Services.Enums.Network.OperationResult.PermissionDenied;
+			result = SollaRix.Services.Enums.Network.OperationResult.Error;
 			break;
 		case 3:
-			result = SollaRix.Services.Enums.Network.OperationResult.ResourceMissing;
+			result = SollaRix.Services.Enums.Network.OperationResult.Warning;
 			break;
 		default:
 			source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), num);
@@ -568,31 +568,31 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Ok:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Success:
 			ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Error:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadPlayerType:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.AlreadyLogin:
 			ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.ServerIsFull:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.InvalidPassword:
 			ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.UsernameIsTaken:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerNotFound:
 			ProtoBuf.ProtoWriter.WriteInt32(4, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadVersion:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerUnderAttack:
 			ProtoBuf.ProtoWriter.WriteInt32(5, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadPassword:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.AttackEnded:
 			ProtoBuf.ProtoWriter.WriteInt32(6, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Timeout:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientVersion:
 			ProtoBuf.ProtoWriter.WriteInt32(7, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned:
+		case SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientPlatform:
 			ProtoBuf.ProtoWriter.WriteInt32(8, dest);
 			break;
 		default:
@@ -608,31 +608,31 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		switch (num)
 		{
 		case 0:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Ok;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Success;
 			break;
 		case 1:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Error;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned;
 			break;
 		case 2:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadPlayerType;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.AlreadyLogin;
 			break;
 		case 3:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.ServerIsFull;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.InvalidPassword;
 			break;
 		case 4:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.UsernameIsTaken;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerNotFound;
 			break;
 		case 5:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadVersion;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerUnderAttack;
 			break;
 		case 6:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.BadPassword;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.AttackEnded;
 			break;
 		case 7:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Timeout;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientVersion;
 			break;
 		case 8:
-			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned;
+			result = SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientPlatform;
 			break;
 		default:
 			source.ThrowEnumException(typeof(SollaRix.Services.Enums.Credentials.PlayerLoginResult), num);
@@ -646,16 +646,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Platform.Unknown:
+		case SollaRix.Services.Enums.Platform.None:
 			ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case SollaRix.Services.Enums.Platform.Windows:
+		case SollaRix.Services.Enums.Platform.Dev:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case SollaRix.Services.Enums.Platform.Linux:
+		case SollaRix.Services.Enums.Platform.IOS:
 			ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
-		case SollaRix.Services.Enums.Platform.OSX:
+		case SollaRix.Services.Enums.Platform.Android:
 			ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 			break;
 		default:
@@ -671,16 +671,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		switch (num)
 		{
 		case 0:
-			result = SollaRix.Services.Enums.Platform.Unknown;
+			result = SollaRix.Services.Enums.Platform.None;
 			break;
 		case 1:
-			result = SollaRix.Services.Enums.Platform.Windows;
+			result = SollaRix.Services.Enums.Platform.Dev;
 			break;
 		case 2:
-			result = SollaRix.Services.Enums.Platform.Linux;
+			result = SollaRix.Services.Enums.Platform.IOS;
 			break;
 		case 3:
-			result = SollaRix.Services.Enums.Platform.OSX;
+			result = SollaRix.Services.Enums.Platform.Android;
 			break;
 		default:
 			source.ThrowEnumException(typeof(SollaRix.Services.Enums.Platform), num);
@@ -698,10 +698,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Player.PlayerTypes.Admin:
+		case SollaRix.Services.Enums.Player.PlayerTypes.Human:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case SollaRix.Services.Enums.Player.PlayerTypes.User:
+		case SollaRix.Services.Enums.Player.PlayerTypes.Pc:
 			ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
 		default:
@@ -720,10 +720,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		switch (num)
 		{
 		case 1:
-			result = SollaRix.Services.Enums.Player.PlayerTypes.Admin;
+			result = SollaRix.Services.Enums.Player.PlayerTypes.Human;
 			break;
 		case 2:
-			result = SollaRix.Services.Enums.Player.PlayerTypes.User;
+			result = SollaRix.Services.Enums.Player.PlayerTypes.Pc;
 			break;
 		default:
 			source.ThrowEnumException(typeof(SollaRix.Services.Enums.Player.PlayerTypes), num);
@@ -741,19 +741,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Credentials.ReconnectResult.Ok:
+		case SollaRix.Services.Enums.Credentials.ReconnectResult.Success:
 			ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.ReconnectResult.Error:
+		case SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInGame:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.ReconnectResult.BadGuid:
+		case SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInDb:
 			ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.ReconnectResult.BadPassword:
+		case SollaRix.Services.Enums.Credentials.ReconnectResult.InvalidToken:
 			ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 			break;
-		case SollaRix.Services.Enums.Credentials.ReconnectResult.Timeout:
+		case SollaRix.Services.Enums.Credentials.ReconnectResult.UnknownError:
 			ProtoBuf.ProtoWriter.WriteInt32(4, dest);
 			break;
 		default:
@@ -769,19 +769,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		switch (num)
 		{
 		case 0:
-			result = SollaRix.Services.Enums.Credentials.ReconnectResult.Ok;
+			result = SollaRix.Services.Enums.Credentials.ReconnectResult.Success;
 			break;
 		case 1:
-			result = SollaRix.Services.Enums.Credentials.ReconnectResult.Error;
+			result = SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInGame;
 			break;
 		case 2:
-			result = SollaRix.Services.Enums.Credentials.ReconnectResult.BadGuid;
+			result = SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInDb;
 			break;
 		case 3:
-			result = SollaRix.Services.Enums.Credentials.ReconnectResult.BadPassword;
+			result = SollaRix.Services.Enums.Credentials.ReconnectResult.InvalidToken;
 			break;
 		case 4:
-			result = SollaRix.Services.Enums.Credentials.ReconnectResult.Timeout;
+			result = SollaRix.Services.Enums.Credentials.ReconnectResult.UnknownError;
 			break;
 		default:
 			source.ThrowEnumException(typeof(SollaRix.Services.Enums.Credentials.ReconnectResult), num);
@@ -795,7 +795,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (obj)
 		{
-		case SollaRix.Services.Enums.Events.EventTypes.MapReceived:
+		case SollaRix.Services.Enums.Events.EventTypes.Raid:
 			ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
 		default:
@@ -813,7 +813,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 		int num = source.ReadInt32();
 		if (num == 1)
 		{
-			result = SollaRix.Services.Enums.Events.EventTypes.MapReceived;
+			result = SollaRix.Services.Enums.Events.EventTypes.Raid;
 		}
 		else
 		{
@@ -846,16 +846,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			switch (opResult)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.Ok:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.Error:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.PermissionDenied:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.ResourceMissing:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:

@@ -45,31 +45,31 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			// default on read. Only the four listed values are accepted; any other number throws
 			// instead of being written as a bare integer.
 			OperationResult j = a.OpResult;
-			if (j != OperationResult.Undefined)
+			if (j != OperationResult.Nop)
 			{
 								ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 								OperationResult f = j;
-								if (f == OperationResult.Undefined)
+								if (f == OperationResult.Nop)
 								{
-																ProtoWriter.WriteInt32((int)OperationResult.Undefined, b);
+																ProtoWriter.WriteInt32((int)OperationResult.Nop, b);
 								}
 								else
 								{
-																if (f == OperationResult.UnknownRoom)
+																if (f == OperationResult.Ok)
 																{
-																								ProtoWriter.WriteInt32((int)OperationResult.UnknownRoom, b);
+																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
 																}
 																else
 																{
-																								if (f == OperationResult.NotEmpty)
+																								if (f == OperationResult.Error)
 																								{
-																																ProtoWriter.WriteInt32((int)OperationResult.NotEmpty, b);
+																																ProtoWriter.WriteInt32((int)OperationResult.Error, b);
 																								}
 																								else
 																								{
-																																if (f == OperationResult.Ok)
+																																if (f == OperationResult.Warning)
 																																{
-																																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
+																																								ProtoWriter.WriteInt32((int)OperationResult.Warning, b);
 																																}
 																																else
 																																{
@@ -126,16 +126,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																																switch (g)
 																																{
 																																case 0:
-																																								i = OperationResult.Undefined;
+																																								i = OperationResult.Nop;
 																																								break;
 																																case 1:
-																																								i = OperationResult.UnknownRoom;
+																																								i = OperationResult.Ok;
 																																								break;
 																																case 2:
-																																								i = OperationResult.NotEmpty;
+																																								i = OperationResult.Error;
 																																								break;
 																																case 3:
-																																								i = OperationResult.Ok;
+																																								i = OperationResult.Warning;
 																																								break;
 																																default:
 																																								b.ThrowEnumException(typeof(OperationResult), g);
@@ -169,7 +169,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																								{
 																																List<ChampionGraveLocationContainer> l = e;
 																																SubItemToken h = ProtoReader.StartSubItem(b);
-																																ChampionGraveLocationContainer m = Read(null, b);
+																																ChampionGraveLocationContainer m = Read((ChampionGraveLocationContainer)null, b);
 																																ProtoReader.EndSubItem(h, b);
 																																l.Add(m);
 																								}
@@ -231,31 +231,31 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 								ProtoWriter.WriteString(h2, b);
 			}
 			OperationResult i = a.OpResult;
-			if (i != OperationResult.Undefined)
+			if (i != OperationResult.Nop)
 			{
 								ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 								OperationResult e = i;
-								if (e == OperationResult.Undefined)
+								if (e == OperationResult.Nop)
 								{
-																ProtoWriter.WriteInt32((int)OperationResult.Undefined, b);
+																ProtoWriter.WriteInt32((int)OperationResult.Nop, b);
 								}
 								else
 								{
-																if (e == OperationResult.UnknownRoom)
+																if (e == OperationResult.Ok)
 																{
-																								ProtoWriter.WriteInt32((int)OperationResult.UnknownRoom, b);
+																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
 																}
 																else
 																{
-																								if (e == OperationResult.NotEmpty)
+																								if (e == OperationResult.Error)
 																								{
-																																ProtoWriter.WriteInt32((int)OperationResult.NotEmpty, b);
+																																ProtoWriter.WriteInt32((int)OperationResult.Error, b);
 																								}
 																								else
 																								{
-																																if (e == OperationResult.Ok)
+																																if (e == OperationResult.Warning)
 																																{
-																																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
+																																								ProtoWriter.WriteInt32((int)OperationResult.Warning, b);
 																																}
 																																else
 																																{
@@ -299,16 +299,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																																switch (g)
 																																{
 																																case 0:
-																																								i = OperationResult.Undefined;
+																																								i = OperationResult.Nop;
 																																								break;
 																																case 1:
-																																								i = OperationResult.UnknownRoom;
+																																								i = OperationResult.Ok;
 																																								break;
 																																case 2:
-																																								i = OperationResult.NotEmpty;
+																																								i = OperationResult.Error;
 																																								break;
 																																case 3:
-																																								i = OperationResult.Ok;
+																																								i = OperationResult.Warning;
 																																								break;
 																																default:
 																																								b.ThrowEnumException(typeof(OperationResult), g);
@@ -434,31 +434,31 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 								}
 			}
 			OperationResult l = a.OpResult;
-			if (l != OperationResult.Undefined)
+			if (l != OperationResult.Nop)
 			{
 																	ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
  																									OperationResult f = l;
-																																if (f == OperationResult.Undefined)
+																																if (f == OperationResult.Nop)
 																																{
-																																																ProtoWriter.WriteInt32((int)OperationResult.Undefined, b);
+																																																ProtoWriter.WriteInt32((int)OperationResult.Nop, b);
 																																}
 																																else
 																																{
-																																								if (f == OperationResult.UnknownRoom)
+																																								if (f == OperationResult.Ok)
 																																								{
-																																																ProtoWriter.WriteInt32((int)OperationResult.UnknownRoom, b);
+																																																ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
 																																								}
 																																								else
 																																								{
-																																																if (f == OperationResult.NotEmpty)
+																																																if (f == OperationResult.Error)
 																																																{
-																																																								ProtoWriter.WriteInt32((int)OperationResult.NotEmpty, b);
+																																																								ProtoWriter.WriteInt32((int)OperationResult.Error, b);
 																																																}
 																																																else
 																																																{
-																																																								if (f == OperationResult.Ok)
+																																																								if (f == OperationResult.Warning)
 																																																								{
-																																																																ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
+																																																																ProtoWriter.WriteInt32((int)OperationResult.Warning, b);
 																																																								}
 																																																								else
 																																																								{
@@ -529,7 +529,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																																								{
 																																																List<UltimatesDataCatalogEntryContainer> v = m;
 																																																SubItemToken n = ProtoReader.StartSubItem(b);
-																																																UltimatesDataCatalogEntryContainer w = Read(null, b);
+																																																UltimatesDataCatalogEntryContainer w = Read((UltimatesDataCatalogEntryContainer)null, b);
 																																																ProtoReader.EndSubItem(n, b);
 																																																v.Add(w);
 																																								}
@@ -571,16 +571,16 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																																switch (h)
 																																{
 																																case 0:
-																																								j = OperationResult.Undefined;
+																																								j = OperationResult.Nop;
 																																								break;
 																																case 1:
-																																								j = OperationResult.UnknownRoom;
+																																								j = OperationResult.Ok;
 																																								break;
 																																case 2:
-																																								j = OperationResult.NotEmpty;
+																																								j = OperationResult.Error;
 																																								break;
 																																case 3:
-																																								j = OperationResult.Ok;
+																																								j = OperationResult.Warning;
 																																								break;
 																																default:
 																																								b.ThrowEnumException(typeof(OperationResult), h);
@@ -605,7 +605,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 																								{
 																																List<ChampionsCatalogEntryContainer> p = g;
 																																SubItemToken i = ProtoReader.StartSubItem(b);
-																																ChampionsCatalogEntryContainer q = Read(null, b);
+																																ChampionsCatalogEntryContainer q = Read((ChampionsCatalogEntryContainer)null, b);
 																																ProtoReader.EndSubItem(i, b);
 																																p.Add(q);
 																								}
@@ -764,31 +764,31 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			// Same mapping as in the containers: Undefined is omitted, and any value outside the
 			// four known ones throws.
 			OperationResult t = a.OpResult;
-			if (t != OperationResult.Undefined)
+			if (t != OperationResult.Nop)
 			{
 								ProtoWriter.WriteFieldHeader(16, WireType.Variant, b);
 								OperationResult d = t;
-								if (d == OperationResult.Undefined)
+								if (d == OperationResult.Nop)
 								{
-																ProtoWriter.WriteInt32((int)OperationResult.Undefined, b);
+																ProtoWriter.WriteInt32((int)OperationResult.Nop, b);
 								}
 								else
 								{
-																if (d == OperationResult.UnknownRoom)
+																if (d == OperationResult.Ok)
 																{
-																								ProtoWriter.WriteInt32((int)OperationResult.UnknownRoom, b);
+																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
 																}
 																else
 																{
-																								if (d == OperationResult.NotEmpty)
+																								if (d == OperationResult.Error)
 																								{
-																																ProtoWriter.WriteInt32((int)OperationResult.NotEmpty, b);
+																																ProtoWriter.WriteInt32((int)OperationResult.Error, b);
 																								}
 																								else
 																								{
-																																if (d == OperationResult.Ok)
+																																if (d == OperationResult.Warning)
 																																{
-																																								ProtoWriter.WriteInt32((int)OperationResult.Ok, b);
+																																								ProtoWriter.WriteInt32((int)OperationResult.Warning, b);
 																																}
 																																else
 																																{

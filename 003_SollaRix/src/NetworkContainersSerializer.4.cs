@@ -3,19 +3,7 @@ using System.Collections.Generic;
 using SollaRix.Services;
 using SollaRix.Services.Containers;
 using SollaRix.Services.Containers.Champions;
-using SollaRix.Services.DTO;
-using SollaRix.Services.Enums.Commands;
-using SollaRix.Services.Enums.Equipment;
 using SollaRix.Services.Enums.Network;
-using SollaRix.Services.Exceptions;
-using SollaRix.Services.Commands;
-using SollaRix.Services.Commands.ClientToServerTest;
-using Loaders;
-using DTO;
-using SollaRix.Services.Serializer.Commands;
-using SollaRix.Services.Effects;
-using SollaRix.Services.WebAPI.Data;
-using SollaRix.Services.DTO.Status;
 
 public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeModel
 {
@@ -247,19 +235,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 				int num5 = reader.ReadInt32();
 				if (num5 == 0)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.OK;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (num5 == 1)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.DENIED;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (num5 == 2)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (num5 == 3)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.FAIL;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
@@ -394,16 +382,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 			// other enum value throws instead of being sent as a raw integer.
 			switch (opResult)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.OK:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.DENIED:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.FAIL:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -463,19 +451,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 				int num3 = reader.ReadInt32();
 				if (num3 == 0)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.OK;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (num3 == 1)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.DENIED;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (num3 == 2)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (num3 == 3)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.FAIL;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
@@ -571,16 +559,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 			switch (opResult)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.OK:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.DENIED:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.FAIL:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -674,19 +662,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 				int num3 = reader.ReadInt32();
 				if (num3 == 0)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.OK;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (num3 == 1)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.DENIED;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (num3 == 2)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (num3 == 3)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.FAIL;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{
@@ -743,16 +731,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 			switch (opResult)
 			{
-			case SollaRix.Services.Enums.Network.OperationResult.OK:
+			case SollaRix.Services.Enums.Network.OperationResult.Nop:
 				ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.DENIED:
+			case SollaRix.Services.Enums.Network.OperationResult.Ok:
 				ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM:
+			case SollaRix.Services.Enums.Network.OperationResult.Error:
 				ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
-			case SollaRix.Services.Enums.Network.OperationResult.FAIL:
+			case SollaRix.Services.Enums.Network.OperationResult.Warning:
 				ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -829,19 +817,19 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 				// any other value throws through the reader, the same as the writer's check.
 				if (num2 == 0)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.OK;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
 				}
 				else if (num2 == 1)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.DENIED;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
 				}
 				else if (num2 == 2)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.INVALID_ITEM;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Error;
 				}
 				else if (num2 == 3)
 				{
-					operationResult = SollaRix.Services.Enums.Network.OperationResult.FAIL;
+					operationResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
 				}
 				else
 				{

@@ -70,10 +70,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             // wire contract stays the same if the C# enum is renumbered. Any member not listed
             // here makes the write throw.
             switch (opResult) {
-                case SollaRix.Services.Enums.Network.OperationResult.OK: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.FAIL: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.ERROR: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.TIMEOUT: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Ok: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Error: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Warning: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, opResult); break;
             }
         }
@@ -175,10 +175,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         }
                         int opResultValue = source.ReadInt32();
                         switch (opResultValue) {
-                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.OK; break;
-                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.FAIL; break;
-                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.ERROR; break;
-                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.TIMEOUT; break;
+                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             // An integer outside 0 to 3 throws, so obj.OpResult is never set to an
                             // unnamed value.
                             default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue); break;
@@ -383,10 +383,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
             switch (opResult) {
-                case SollaRix.Services.Enums.Network.OperationResult.OK: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.FAIL: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.ERROR: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.TIMEOUT: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Ok: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Error: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Warning: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, opResult); break;
             }
         }
@@ -458,10 +458,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         }
                         int opResultValue = source.ReadInt32();
                         switch (opResultValue) {
-                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.OK; break;
-                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.FAIL; break;
-                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.ERROR; break;
-                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.TIMEOUT; break;
+                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue); break;
                         }
                         obj.OpResult = opResult;
@@ -588,15 +588,15 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
             switch (loginResult) {
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.OK: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.EXPIRED: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.INVALID: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.LOCKED: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.SMASHED: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.RAID_DISABLED: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.NOT_EXISTS: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.IN_BATTLE: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.NOT_OWNER: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Success: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.AlreadyLogin: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.InvalidPassword: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerNotFound: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerUnderAttack: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.AttackEnded: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientVersion: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientPlatform: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, loginResult); break;
             }
         }
@@ -608,10 +608,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
             switch (opResult) {
-                case SollaRix.Services.Enums.Network.OperationResult.OK: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.FAIL: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.ERROR: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case SollaRix.Services.Enums.Network.OperationResult.TIMEOUT: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Ok: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Error: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case SollaRix.Services.Enums.Network.OperationResult.Warning: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, opResult); break;
             }
         }
@@ -625,9 +625,9 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);
             switch (platform) {
                 case SollaRix.Services.Enums.Platform.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case SollaRix.Services.Enums.Platform.IOS: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case SollaRix.Services.Enums.Platform.ANDROID: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case SollaRix.Services.Enums.Platform.WEBGL: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case SollaRix.Services.Enums.Platform.Dev: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case SollaRix.Services.Enums.Platform.IOS: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case SollaRix.Services.Enums.Platform.Android: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, platform); break;
             }
         }
@@ -756,15 +756,15 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         // A value outside 0 to 8 throws before LoginResult is assigned.
                         int loginResultValue = source.ReadInt32();
                         switch (loginResultValue) {
-                            case 0: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.OK; break;
-                            case 1: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.EXPIRED; break;
-                            case 2: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.INVALID; break;
-                            case 3: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.LOCKED; break;
-                            case 4: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.SMASHED; break;
-                            case 5: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.RAID_DISABLED; break;
-                            case 6: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.NOT_EXISTS; break;
-                            case 7: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.IN_BATTLE; break;
-                            case 8: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.NOT_OWNER; break;
+                            case 0: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Success; break;
+                            case 1: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.Banned; break;
+                            case 2: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.AlreadyLogin; break;
+                            case 3: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.InvalidPassword; break;
+                            case 4: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerNotFound; break;
+                            case 5: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.PlayerUnderAttack; break;
+                            case 6: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.AttackEnded; break;
+                            case 7: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientVersion; break;
+                            case 8: loginResult = SollaRix.Services.Enums.Credentials.PlayerLoginResult.IncorrectClientPlatform; break;
                             default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Credentials.PlayerLoginResult), loginResultValue); break;
                         }
                         obj.LoginResult = loginResult;
@@ -779,10 +779,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         }
                         int opResultValue = source.ReadInt32();
                         switch (opResultValue) {
-                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.OK; break;
-                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.FAIL; break;
-                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.ERROR; break;
-                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.TIMEOUT; break;
+                            case 0: opResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: opResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: opResult = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: opResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue); break;
                         }
                         obj.OpResult = opResult;
@@ -800,9 +800,9 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         int platformValue = source.ReadInt32();
                         switch (platformValue) {
                             case 0: platform = SollaRix.Services.Enums.Platform.None; break;
-                            case 1: platform = SollaRix.Services.Enums.Platform.IOS; break;
-                            case 2: platform = SollaRix.Services.Enums.Platform.ANDROID; break;
-                            case 3: platform = SollaRix.Services.Enums.Platform.WEBGL; break;
+                            case 1: platform = SollaRix.Services.Enums.Platform.Dev; break;
+                            case 2: platform = SollaRix.Services.Enums.Platform.IOS; break;
+                            case 3: platform = SollaRix.Services.Enums.Platform.Android; break;
                             default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Platform), platformValue); break;
                         }
                         obj.Platform = platform;

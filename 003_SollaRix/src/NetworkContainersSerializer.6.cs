@@ -16,7 +16,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             if ((tmp = obj.ClanId).HasValue)
             {
                 int val = tmp.GetValueOrDefault();
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(val, writer);
             }
         }
@@ -27,7 +27,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             // the constructor would therefore come back in place of a real 0.
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -35,7 +35,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.CurrentLevel;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -61,7 +61,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Experience;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -69,7 +69,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Gold;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -77,7 +77,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Id;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -106,7 +106,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Mana;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -125,22 +125,22 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             // whatever the new object holds.
             if (tmp != (SollaRix.Services.Enums.Network.OperationResult)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
                 // The wire numbers come from this switch and not from the enum's own numeric
                 // values, so renumbering the enum does not change the format. A new enum member
                 // without a case here throws instead of being written.
                 switch (tmp)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.Success:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(0)), writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.EntityNotFound:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(1)), writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.EntityAlreadyExists:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(2)), writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.ValidationFail:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(3)), writer);
                         break;
                     default:
@@ -153,7 +153,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             bool tmp = obj.PermanentBan;
             if (tmp != (bool)(false))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
             }
         }
@@ -161,15 +161,15 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             SollaRix.Services.Enums.Player.PlayerTypes tmp = obj.PlayerType;
             if (tmp != (SollaRix.Services.Enums.Player.PlayerTypes)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Variant, writer);
                 // The wire values start at 1 here, unlike OperationResult. Enum value 0 is never
                 // written, so it has no wire number.
                 switch (tmp)
                 {
-                    case SollaRix.Services.Enums.Player.PlayerTypes.Player:
+                    case SollaRix.Services.Enums.Player.PlayerTypes.Human:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(1)), writer);
                         break;
-                    case SollaRix.Services.Enums.Player.PlayerTypes.Bot:
+                    case SollaRix.Services.Enums.Player.PlayerTypes.Pc:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(2)), writer);
                         break;
                     default:
@@ -182,7 +182,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.ProfileState;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -190,7 +190,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Rating;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -245,7 +245,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.TowerHouseGoldCapacity;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -253,7 +253,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.TowerHouseLevel;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -261,7 +261,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.TowerHouseManaCapacity;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -441,10 +441,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         // value.
                         switch (val)
                         {
-                            case ((int)(0)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.Success; break;
-                            case ((int)(1)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.EntityNotFound; break;
-                            case ((int)(2)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.EntityAlreadyExists; break;
-                            case ((int)(3)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.ValidationFail; break;
+                            case ((int)(0)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case ((int)(1)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case ((int)(2)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case ((int)(3)): vOpResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), val); break;
                         }
                         obj.OpResult = vOpResult;
@@ -472,8 +472,8 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         // 0.
                         switch (val)
                         {
-                            case ((int)(1)): vPlayerType = SollaRix.Services.Enums.Player.PlayerTypes.Player; break;
-                            case ((int)(2)): vPlayerType = SollaRix.Services.Enums.Player.PlayerTypes.Bot; break;
+                            case ((int)(1)): vPlayerType = SollaRix.Services.Enums.Player.PlayerTypes.Human; break;
+                            case ((int)(2)): vPlayerType = SollaRix.Services.Enums.Player.PlayerTypes.Pc; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Player.PlayerTypes), val); break;
                         }
                         obj.PlayerType = vPlayerType;
@@ -628,7 +628,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Id;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -636,7 +636,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Token;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -700,7 +700,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             int tmp = obj.Id;
             if (tmp != (int)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
             }
         }
@@ -708,7 +708,7 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             SollaRix.Services.Enums.Credentials.ReconnectResult tmp = obj.ReconnectResult;
             if (tmp != (SollaRix.Services.Enums.Credentials.ReconnectResult)(0))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 // Same scheme as OpResult. Wire numbers 0..4 are fixed here, an unmapped member
                 // throws, and enum value 0 is skipped by the check above.
                 switch (tmp)
@@ -716,16 +716,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                     case SollaRix.Services.Enums.Credentials.ReconnectResult.Success:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(0)), writer);
                         break;
-                    case SollaRix.Services.Enums.Credentials.ReconnectResult.Failed:
+                    case SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInGame:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(1)), writer);
                         break;
-                    case SollaRix.Services.Enums.Credentials.ReconnectResult.Timeout:
+                    case SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInDb:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(2)), writer);
                         break;
-                    case SollaRix.Services.Enums.Credentials.ReconnectResult.TemporaryBan:
+                    case SollaRix.Services.Enums.Credentials.ReconnectResult.InvalidToken:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(3)), writer);
                         break;
-                    case SollaRix.Services.Enums.Credentials.ReconnectResult.PermanentBan:
+                    case SollaRix.Services.Enums.Credentials.ReconnectResult.UnknownError:
                         global::ProtoBuf.ProtoWriter.WriteInt32(((int)(4)), writer);
                         break;
                     default:
@@ -768,10 +768,10 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                         switch (val)
                         {
                             case ((int)(0)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.Success; break;
-                            case ((int)(1)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.Failed; break;
-                            case ((int)(2)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.Timeout; break;
-                            case ((int)(3)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.TemporaryBan; break;
-                            case ((int)(4)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.PermanentBan; break;
+                            case ((int)(1)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInGame; break;
+                            case ((int)(2)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.PlayerNotFoundInDb; break;
+                            case ((int)(3)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.InvalidToken; break;
+                            case ((int)(4)): vReconnectResult = SollaRix.Services.Enums.Credentials.ReconnectResult.UnknownError; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Credentials.ReconnectResult), val); break;
                         }
                         obj.ReconnectResult = vReconnectResult;

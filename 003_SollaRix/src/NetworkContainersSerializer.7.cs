@@ -12,7 +12,7 @@ using SollaRix.Services.Enums.Network;
 /// nothing else here describes the layout. Renumbering a field on one side only breaks every peer
 /// that reads the old number.
 /// </summary>
-public sealed class NetworkContainersSerializer : TypeModel {
+public sealed partial class NetworkContainersSerializer : TypeModel {
 
 	/// <summary>
 	/// Writes a resource production item. A field is written only when its value differs from the
@@ -30,12 +30,12 @@ public sealed class NetworkContainersSerializer : TypeModel {
 			// Amount goes out as a plain varint. For example, 300 becomes the header byte for
 			// field 1 followed by two payload bytes. A negative long always takes ten payload
 			// bytes.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt64(amount, writer);
 		}
 		long capacity = container.Capacity;
 		if (capacity != 0L) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt64(capacity, writer);
 		}
 		string debugMessage = container.DebugMessage;
@@ -52,7 +52,7 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		}
 		bool isBoosted = container.IsBoosted;
 		if (isBoosted) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(isBoosted, writer);
 		}
 		SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
@@ -60,18 +60,18 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		// underlying value 0 is never written, and a reader that finds field 6 missing keeps the
 		// property's current value.
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			// Wire numbers 0 to 3 are mapped by member name, not by cast. Reordering or
 			// renumbering the enum members keeps the wire format stable, but a new member has to
 			// be added here and in every Read switch, or it will throw.
 			switch (opResult) {
-				case SollaRix.Services.Enums.Network.OperationResult.Ok:
+				case SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Error:
+				case SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Timeout:
+				case SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				case SollaRix.Services.Enums.Network.OperationResult.Warning:
@@ -87,7 +87,7 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		}
 		int playerTowerBuildingId = container.PlayerTowerBuildingId;
 		if (playerTowerBuildingId != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(playerTowerBuildingId, writer);
 		}
 	}
@@ -169,13 +169,13 @@ public sealed class NetworkContainersSerializer : TypeModel {
 					// 3 throws, so a peer that sends a newer result value cannot be read here.
 					switch (rawValue) {
 						case 0:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Nop);
 							break;
 						case 1:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
 							break;
 						case 2:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Timeout);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
 							break;
 						case 3:
 							opResult = (SollaRix.Services.Enums.Network.OperationResult.Warning);
@@ -273,15 +273,15 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		}
 		SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			switch (opResult) {
-				case SollaRix.Services.Enums.Network.OperationResult.Ok:
+				case SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Error:
+				case SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Timeout:
+				case SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				case SollaRix.Services.Enums.Network.OperationResult.Warning:
@@ -429,13 +429,13 @@ public sealed class NetworkContainersSerializer : TypeModel {
 					int rawValue = reader.ReadInt32();
 					switch (rawValue) {
 						case 0:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Nop);
 							break;
 						case 1:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
 							break;
 						case 2:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Timeout);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
 							break;
 						case 3:
 							opResult = (SollaRix.Services.Enums.Network.OperationResult.Warning);
@@ -521,15 +521,15 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		// Here OperationResult is field 3, not field 6 as in the resource production item. The
 		// number is per type and must match this type's Read.
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			switch (opResult) {
-				case SollaRix.Services.Enums.Network.OperationResult.Ok:
+				case SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Error:
+				case SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Timeout:
+				case SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				case SollaRix.Services.Enums.Network.OperationResult.Warning:
@@ -547,7 +547,7 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		}
 		int playerTowerBuildingId = container.PlayerTowerBuildingId;
 		if (playerTowerBuildingId != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(playerTowerBuildingId, writer);
 		}
 	}
@@ -590,13 +590,13 @@ public sealed class NetworkContainersSerializer : TypeModel {
 					int rawValue = reader.ReadInt32();
 					switch (rawValue) {
 						case 0:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Nop);
 							break;
 						case 1:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
 							break;
 						case 2:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Timeout);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
 							break;
 						case 3:
 							opResult = (SollaRix.Services.Enums.Network.OperationResult.Warning);
@@ -663,15 +663,15 @@ public sealed class NetworkContainersSerializer : TypeModel {
 		}
 		SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
 		if (opResult != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			switch (opResult) {
-				case SollaRix.Services.Enums.Network.OperationResult.Ok:
+				case SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Error:
+				case SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case SollaRix.Services.Enums.Network.OperationResult.Timeout:
+				case SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				case SollaRix.Services.Enums.Network.OperationResult.Warning:
@@ -714,13 +714,13 @@ public sealed class NetworkContainersSerializer : TypeModel {
 					int rawValue = reader.ReadInt32();
 					switch (rawValue) {
 						case 0:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Nop);
 							break;
 						case 1:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Ok);
 							break;
 						case 2:
-							opResult = (SollaRix.Services.Enums.Network.OperationResult.Timeout);
+							opResult = (SollaRix.Services.Enums.Network.OperationResult.Error);
 							break;
 						case 3:
 							opResult = (SollaRix.Services.Enums.Network.OperationResult.Warning);

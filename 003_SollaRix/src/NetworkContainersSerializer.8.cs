@@ -297,19 +297,19 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				OperationResult operationResult;
 				if (num1 == 0)
 				{
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				else if (num1 == 1)
 				{
-					operationResult = OperationResult.True;
+					operationResult = OperationResult.Ok;
 				}
 				else if (num1 == 2)
 				{
-					operationResult = OperationResult.Default;
+					operationResult = OperationResult.Error;
 				}
 				else if (num1 == 3)
 				{
-					operationResult = OperationResult.AlreadyExists;
+					operationResult = OperationResult.Warning;
 				}
 				else
 				{
@@ -318,7 +318,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 					source.ThrowEnumException(typeof(OperationResult), num1);
 					// The wire numbers 0..3 must stay aligned with the Write mapping for
 					// OperationResult; changing either side alone breaks round-tripping.
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				obj.OpResult = operationResult;
 			}
@@ -459,19 +459,19 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 		{
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			OperationResult operationResult = opResult;
-			if (operationResult == OperationResult.False)
+			if (operationResult == OperationResult.Nop)
 			{
 				ProtoWriter.WriteInt32(0, writer);
 			}
-			else if (operationResult == OperationResult.True)
+			else if (operationResult == OperationResult.Ok)
 			{
 				ProtoWriter.WriteInt32(1, writer);
 			}
-			else if (operationResult == OperationResult.Default)
+			else if (operationResult == OperationResult.Error)
 			{
 				ProtoWriter.WriteInt32(2, writer);
 			}
-			else if (operationResult == OperationResult.AlreadyExists)
+			else if (operationResult == OperationResult.Warning)
 			{
 				ProtoWriter.WriteInt32(3, writer);
 			}
@@ -532,24 +532,24 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				int num1 = source.ReadInt32();
 				if (num1 == 0)
 				{
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				else if (num1 == 1)
 				{
-					operationResult = OperationResult.True;
+					operationResult = OperationResult.Ok;
 				}
 				else if (num1 == 2)
 				{
-					operationResult = OperationResult.Default;
+					operationResult = OperationResult.Error;
 				}
 				else if (num1 == 3)
 				{
-					operationResult = OperationResult.AlreadyExists;
+					operationResult = OperationResult.Warning;
 				}
 				else
 				{
 					source.ThrowEnumException(typeof(OperationResult), num1);
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				obj.OpResult = operationResult;
 			}
@@ -610,19 +610,19 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 		{
 			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			OperationResult operationResult = opResult;
-			if (operationResult == OperationResult.False)
+			if (operationResult == OperationResult.Nop)
 			{
 				ProtoWriter.WriteInt32(0, writer);
 			}
-			else if (operationResult == OperationResult.True)
+			else if (operationResult == OperationResult.Ok)
 			{
 				ProtoWriter.WriteInt32(1, writer);
 			}
-			else if (operationResult == OperationResult.Default)
+			else if (operationResult == OperationResult.Error)
 			{
 				ProtoWriter.WriteInt32(2, writer);
 			}
-			else if (operationResult == OperationResult.AlreadyExists)
+			else if (operationResult == OperationResult.Warning)
 			{
 				ProtoWriter.WriteInt32(3, writer);
 			}
@@ -660,11 +660,11 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 			{
 				ProtoWriter.WriteInt32(2, writer);
 			}
-			else if (resourceType1 == SollaRix.Services.Enums.ResourceTypes.Elixir)
+			else if (resourceType1 == SollaRix.Services.Enums.ResourceTypes.Gems)
 			{
 				ProtoWriter.WriteInt32(3, writer);
 			}
-			else if (resourceType1 == SollaRix.Services.Enums.ResourceTypes.Dark)
+			else if (resourceType1 == SollaRix.Services.Enums.ResourceTypes.Unknown)
 			{
 				ProtoWriter.WriteInt32(4, writer);
 			}
@@ -721,24 +721,24 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				int num2 = source.ReadInt32();
 				if (num2 == 0)
 				{
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				else if (num2 == 1)
 				{
-					operationResult = OperationResult.True;
+					operationResult = OperationResult.Ok;
 				}
 				else if (num2 == 2)
 				{
-					operationResult = OperationResult.Default;
+					operationResult = OperationResult.Error;
 				}
 				else if (num2 == 3)
 				{
-					operationResult = OperationResult.AlreadyExists;
+					operationResult = OperationResult.Warning;
 				}
 				else
 				{
 					source.ThrowEnumException(typeof(OperationResult), num2);
-					operationResult = OperationResult.False;
+					operationResult = OperationResult.Nop;
 				}
 				obj.OpResult = operationResult;
 			}
@@ -782,11 +782,11 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 				}
 				else if (num3 == 3)
 				{
-					resourceType = SollaRix.Services.Enums.ResourceTypes.Elixir;
+					resourceType = SollaRix.Services.Enums.ResourceTypes.Gems;
 				}
 				else if (num3 == 4)
 				{
-					resourceType = SollaRix.Services.Enums.ResourceTypes.Dark;
+					resourceType = SollaRix.Services.Enums.ResourceTypes.Unknown;
 				}
 				else
 				{

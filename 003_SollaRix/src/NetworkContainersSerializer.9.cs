@@ -40,18 +40,18 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
         // Unknown is the default and is left off the wire, so a reader that sees no field 3 gets
         // Unknown back. Because of this check the Unknown branch below is never taken.
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             // Each enum member is mapped to a fixed wire number (Unknown 0, Ok 1, BadRequest 2,
             // InternalServerError 3) and not to its own underlying value, so reordering the enum
             // does not change the format. Any member outside these four throws.
-            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Nop) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Ok) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.BadRequest) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Error) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.InternalServerError) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Warning) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
             } else {
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, opResult);
@@ -97,13 +97,13 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                 // Wire numbers 0-3 match the mapping used by Write; any other number throws
                 // instead of storing an undefined enum value.
                 if (number == 0) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.Unknown;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
                 } else if (number == 1) {
                     opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
                 } else if (number == 2) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.BadRequest;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
                 } else if (number == 3) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
                 } else {
                     reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), number);
                 }
@@ -280,15 +280,15 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
-            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Nop) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Ok) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.BadRequest) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Error) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.InternalServerError) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Warning) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
             } else {
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, opResult);
@@ -333,13 +333,13 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                 }
                 int number = reader.ReadInt32();
                 if (number == 0) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.Unknown;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
                 } else if (number == 1) {
                     opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
                 } else if (number == 2) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.BadRequest;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
                 } else if (number == 3) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
                 } else {
                     reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), number);
                 }
@@ -396,15 +396,15 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             ProtoBuf.ProtoWriter.WriteString(nickname, writer);
         }
         SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
-            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Nop) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Ok) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.BadRequest) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Error) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.InternalServerError) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Warning) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
             } else {
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, opResult);
@@ -488,13 +488,13 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                 }
                 number = reader.ReadInt32();
                 if (number == 0) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.Unknown;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
                 } else if (number == 1) {
                     opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
                 } else if (number == 2) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.BadRequest;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
                 } else if (number == 3) {
-                    opResult = SollaRix.Services.Enums.Network.OperationResult.InternalServerError;
+                    opResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
                 } else {
                     reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), number);
                 }
@@ -550,17 +550,17 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             ProtoBuf.ProtoWriter.WriteString(debugMessage, writer);
         }
         SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop) {
             // OpResult is field 2 here, not field 3 as in the other containers, so field numbers
             // cannot be copied between containers.
             ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
-            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Unknown) {
+            if (opResult == SollaRix.Services.Enums.Network.OperationResult.Nop) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Ok) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.BadRequest) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Error) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.InternalServerError) {
+            } else if (opResult == SollaRix.Services.Enums.Network.OperationResult.Warning) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
             } else {
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, opResult);

@@ -46,21 +46,21 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         // Invalid is never put on the wire. When field 3 is absent, the reader leaves OpResult as
         // the new instance holds it. So a round trip keeps Invalid only as long as that is the
         // property's starting value.
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Invalid)
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             switch (opResult)
             {
-                case SollaRix.Services.Enums.Network.OperationResult.Invalid:
+                case SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.Success:
+                case SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotExists:
+                case SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotSupported:
+                case SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -164,16 +164,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                     switch (value)
                     {
                         case 0:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Invalid;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotExists;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotSupported;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             // A wire value other than 0 to 3 throws instead of being cast. So a
@@ -236,21 +236,21 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         }
 
         SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Invalid)
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
             switch (opResult)
             {
-                case SollaRix.Services.Enums.Network.OperationResult.Invalid:
+                case SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.Success:
+                case SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotExists:
+                case SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotSupported:
+                case SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -334,16 +334,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                     switch (value)
                     {
                         case 0:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Invalid;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotExists;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotSupported;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             // Unknown result codes throw instead of being stored.
@@ -410,21 +410,21 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
             }
         }
         SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Invalid)
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             switch (opResult)
             {
-                case SollaRix.Services.Enums.Network.OperationResult.Invalid:
+                case SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.Success:
+                case SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotExists:
+                case SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotSupported:
+                case SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -515,16 +515,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                     switch (value)
                     {
                         case 0:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Invalid;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotExists;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotSupported;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), value);
@@ -581,21 +581,21 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
         }
 
         SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Invalid)
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
             switch (opResult)
             {
-                case SollaRix.Services.Enums.Network.OperationResult.Invalid:
+                case SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.Success:
+                case SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotExists:
+                case SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotSupported:
+                case SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:
@@ -673,16 +673,16 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
                     switch (value)
                     {
                         case 0:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Invalid;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Success;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotExists;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.NotSupported;
+                            opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), value); break;
@@ -740,21 +740,21 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 
         SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
         // Invalid is left off the wire, as in the other containers.
-        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Invalid)
+        if (opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             switch (opResult)
             {
-                case SollaRix.Services.Enums.Network.OperationResult.Invalid:
+                case SollaRix.Services.Enums.Network.OperationResult.Nop:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.Success:
+                case SollaRix.Services.Enums.Network.OperationResult.Ok:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotExists:
+                case SollaRix.Services.Enums.Network.OperationResult.Error:
                     global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
-                case SollaRix.Services.Enums.Network.OperationResult.NotSupported:
+                case SollaRix.Services.Enums.Network.OperationResult.Warning:
                     global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 default:

@@ -46,6 +46,11 @@ namespace SollaRix.Services.Gems
 
             // достигаем последнего?
             idxLastSuitableLevel = GetLowerIndex(levels, timeSpan);
+            // A remainder below the first level costs that level's price, and nothing when it is zero.
+            if (idxLastSuitableLevel < 0)
+            {
+                return (Int32)(multiply * Last(levels).Price + (timeSpan > TimeSpan.Zero ? levels[0].Price : 0));
+            }
             var idxNextFirstSuited = GetUpperIndex(levels, timeSpan);
             // This is reached when the remainder is at or above the last level's time, which has
             // no upper level to interpolate towards.

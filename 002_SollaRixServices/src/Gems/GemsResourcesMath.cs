@@ -42,6 +42,12 @@ namespace SollaRix.Services.Gems
             }
 
             // достигаем последнего?
+            idxLastSuitableLevel = GetLowerIndex(levels, resources);
+            // A remainder at or below the smallest level costs that level's price, and nothing when it is zero.
+            if (idxLastSuitableLevel < 0)
+            {
+                return multiply * Last(levels).Price + (resources > 0 ? levels[0].Price : 0);
+            }
             var idxNextFirstSuited = GetUpperIndex(levels, resources);
             if (idxNextFirstSuited < 0)
             {

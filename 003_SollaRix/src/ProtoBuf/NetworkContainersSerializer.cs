@@ -1,13 +1,11 @@
 using System.CodeDom.Compiler;
+using ProtoBuf;
+using ProtoBuf.Meta;
 
 
 
 #pragma warning disable CS1591
 
-namespace ProtoBuf
-{
-    namespace Meta
-    {
         public sealed partial class NetworkContainersSerializer : TypeModel
         {
             /// <summary>
@@ -455,8 +453,6 @@ namespace ProtoBuf
             }
         }
 
-    }
 
-}
 
 #pragma warning restore CS1591

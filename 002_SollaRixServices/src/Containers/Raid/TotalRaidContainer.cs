@@ -3,7 +3,6 @@ using ProtoBuf;
 using System.Collections.Generic;
 using SollaRix.Services.Containers.Maps;
 using SollaRix.Services.Containers.Raid.Replay;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 

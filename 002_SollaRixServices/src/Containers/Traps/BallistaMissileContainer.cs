@@ -14,7 +14,7 @@ namespace SollaRix.Services.Containers.Traps
     /// wire tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class BallistaMissileContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// them breaks compatibility with data already serialized.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class BallistaTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// change the wire layout.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class CoalsTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// so renames shift the tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class DiscthrowerMissileContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

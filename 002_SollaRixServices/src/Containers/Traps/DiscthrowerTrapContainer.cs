@@ -14,7 +14,7 @@ namespace SollaRix.Services.Containers.Traps
     /// launcher, and alphabetical implicit numbering applies.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class DiscthrowerTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// one changes the serialized tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class ElectroshockersTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

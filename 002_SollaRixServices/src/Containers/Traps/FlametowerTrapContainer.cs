@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// shift the wire tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class FlametowerTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

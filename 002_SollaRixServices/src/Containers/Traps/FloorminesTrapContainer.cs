@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// so renaming either one changes the tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class FloorminesTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

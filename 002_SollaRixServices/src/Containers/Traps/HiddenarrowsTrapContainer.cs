@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// names.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class HiddenarrowsTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

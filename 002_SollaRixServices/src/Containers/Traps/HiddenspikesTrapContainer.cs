@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// break older data.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class HiddenspikesTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// inserting or renaming one shifts the tags of the others.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class ThreadmillTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

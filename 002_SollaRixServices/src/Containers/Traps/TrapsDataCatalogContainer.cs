@@ -14,7 +14,7 @@ namespace SollaRix.Services.Containers.Traps
     /// the entries, which use explicit tags.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class TrapsDataCatalogContainer : IContainer
     {
         #region Implementation of IContainer

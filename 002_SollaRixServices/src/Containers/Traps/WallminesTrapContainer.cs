@@ -13,7 +13,7 @@ namespace SollaRix.Services.Containers.Traps
     /// the serialized layout.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class WallminesTrapContainer : ITrapDataContainer
     {
         #region Implementation of IContainer

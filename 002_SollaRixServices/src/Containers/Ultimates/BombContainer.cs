@@ -16,7 +16,7 @@ namespace SollaRix.Services.Containers.Ultimates
     /// CoolDownTime or the others breaks stored data.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class BombContainer : IUltimateDataContainer
     {
         #region Fields

@@ -16,7 +16,7 @@ namespace SollaRix.Services.Containers.Ultimates
     /// names.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class DashContainer : IUltimateDataContainer
     {
         #region Fields

@@ -15,7 +15,7 @@ namespace SollaRix.Services.Containers.Ultimates
     /// adding or renaming any of them shifts the tags of the rest.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class DestructiveLeapContainer : IUltimateDataContainer
     {
         #region Fields

@@ -16,7 +16,7 @@ namespace SollaRix.Services.Containers.Ultimates
     /// format.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class DisruptingRoarContainer : IUltimateDataContainer
     {
         #region Fields

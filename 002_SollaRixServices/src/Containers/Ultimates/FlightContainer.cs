@@ -15,7 +15,7 @@ namespace SollaRix.Services.Containers.Ultimates
     /// rename or insertion shifts the tags of others.
     /// </summary>
     [System.Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.PublicOnly)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public sealed class FlightContainer : IUltimateDataContainer
     {
         #region Fields

@@ -1,4 +1,3 @@
-namespace ProtoBuf.Meta {
     using ProtoBuf;
     using ProtoBuf.Serializers;
     using System;
@@ -59,16 +58,16 @@ namespace ProtoBuf.Meta {
                 // too.
                 switch (f1)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.Unknown:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Successful:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Failure:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Incorrect:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     // A value outside the four known members throws instead of writing a number
@@ -121,16 +120,16 @@ namespace ProtoBuf.Meta {
                 ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 switch (f2)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.Unknown:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Successful:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Failure:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Incorrect:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -173,16 +172,16 @@ namespace ProtoBuf.Meta {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (f3)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.Unknown:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Successful:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Failure:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Incorrect:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -225,16 +224,16 @@ namespace ProtoBuf.Meta {
                 ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 switch (f5)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.Unknown:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Successful:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Failure:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Incorrect:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -273,10 +272,10 @@ namespace ProtoBuf.Meta {
                         int enumVal = reader.ReadInt32();
                         switch (enumVal)
                         {
-                            case 0: f1f = SollaRix.Services.Enums.Network.OperationResult.Unknown; break;
-                            case 1: f1f = SollaRix.Services.Enums.Network.OperationResult.Successful; break;
-                            case 2: f1f = SollaRix.Services.Enums.Network.OperationResult.Failure; break;
-                            case 3: f1f = SollaRix.Services.Enums.Network.OperationResult.Incorrect; break;
+                            case 0: f1f = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: f1f = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: f1f = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: f1f = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             // A wire value outside 0 to 3 throws instead of storing an undefined
                             // enum value.
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), enumVal); break;
@@ -416,10 +415,10 @@ namespace ProtoBuf.Meta {
                         int enumVal = reader.ReadInt32();
                         switch (enumVal)
                         {
-                            case 0: f2f = SollaRix.Services.Enums.Network.OperationResult.Unknown; break;
-                            case 1: f2f = SollaRix.Services.Enums.Network.OperationResult.Successful; break;
-                            case 2: f2f = SollaRix.Services.Enums.Network.OperationResult.Failure; break;
-                            case 3: f2f = SollaRix.Services.Enums.Network.OperationResult.Incorrect; break;
+                            case 0: f2f = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: f2f = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: f2f = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: f2f = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), enumVal); break;
                         }
                         var x1 = f2f;
@@ -477,10 +476,10 @@ namespace ProtoBuf.Meta {
                         int enumVal = reader.ReadInt32();
                         switch (enumVal)
                         {
-                            case 0: f4f = SollaRix.Services.Enums.Network.OperationResult.Unknown; break;
-                            case 1: f4f = SollaRix.Services.Enums.Network.OperationResult.Successful; break;
-                            case 2: f4f = SollaRix.Services.Enums.Network.OperationResult.Failure; break;
-                            case 3: f4f = SollaRix.Services.Enums.Network.OperationResult.Incorrect; break;
+                            case 0: f4f = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: f4f = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: f4f = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: f4f = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), enumVal); break;
                         }
                         var x3 = f4f;
@@ -499,4 +498,3 @@ namespace ProtoBuf.Meta {
         }
         #endregion
     } // class NetworkContainersSerializer
-} // namespace ProtoBuf.Meta

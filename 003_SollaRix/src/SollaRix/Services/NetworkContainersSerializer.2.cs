@@ -1,5 +1,3 @@
-namespace SollaRix.Services
-{
     using global::System;
     using global::System.Collections;
     using global::System.Collections.Generic;
@@ -59,10 +57,10 @@ namespace SollaRix.Services
                 // value without a case throws instead of being sent as an unreadable number.
                 switch (tmp5)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.SUCCESS: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.FAILED:  ProtoWriter.WriteInt32((int)1, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.CHEATS:  ProtoWriter.WriteInt32((int)2, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.ALERT:   ProtoWriter.WriteInt32((int)3, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:  ProtoWriter.WriteInt32((int)1, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:  ProtoWriter.WriteInt32((int)2, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:   ProtoWriter.WriteInt32((int)3, writer); break;
                     default: ProtoWriter.ThrowEnumException(writer, tmp5); break;
                 }
             }
@@ -192,10 +190,10 @@ namespace SollaRix.Services
                         int rawResult1 = reader.ReadInt32();
                         switch (rawResult1)
                         {
-                            case 0: tmp13 = SollaRix.Services.Enums.Network.OperationResult.SUCCESS; break;
-                            case 1: tmp13 = SollaRix.Services.Enums.Network.OperationResult.FAILED; break;
-                            case 2: tmp13 = SollaRix.Services.Enums.Network.OperationResult.CHEATS; break;
-                            case 3: tmp13 = SollaRix.Services.Enums.Network.OperationResult.ALERT; break;
+                            case 0: tmp13 = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: tmp13 = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: tmp13 = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: tmp13 = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), rawResult1); break;
                         }
                         obj.OpResult = tmp13;
@@ -360,10 +358,10 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
                 switch (tmp9)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.SUCCESS: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.FAILED:  ProtoWriter.WriteInt32((int)1, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.CHEATS:  ProtoWriter.WriteInt32((int)2, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.ALERT:   ProtoWriter.WriteInt32((int)3, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:  ProtoWriter.WriteInt32((int)1, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:  ProtoWriter.WriteInt32((int)2, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:   ProtoWriter.WriteInt32((int)3, writer); break;
                     default: ProtoWriter.ThrowEnumException(writer, tmp9); break;
                 }
             }
@@ -519,10 +517,10 @@ namespace SollaRix.Services
                         int rawResult2 = reader.ReadInt32();
                         switch (rawResult2)
                         {
-                            case 0: tmp25 = SollaRix.Services.Enums.Network.OperationResult.SUCCESS; break;
-                            case 1: tmp25 = SollaRix.Services.Enums.Network.OperationResult.FAILED; break;
-                            case 2: tmp25 = SollaRix.Services.Enums.Network.OperationResult.CHEATS; break;
-                            case 3: tmp25 = SollaRix.Services.Enums.Network.OperationResult.ALERT; break;
+                            case 0: tmp25 = SollaRix.Services.Enums.Network.OperationResult.Nop; break;
+                            case 1: tmp25 = SollaRix.Services.Enums.Network.OperationResult.Ok; break;
+                            case 2: tmp25 = SollaRix.Services.Enums.Network.OperationResult.Error; break;
+                            case 3: tmp25 = SollaRix.Services.Enums.Network.OperationResult.Warning; break;
                             default: reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), rawResult2); break;
                         }
                         obj.OpResult = tmp25;
@@ -642,10 +640,10 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
                 switch (tmp15)
                 {
-                    case SollaRix.Services.Enums.Network.OperationResult.SUCCESS: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.FAILED:  ProtoWriter.WriteInt32((int)1, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.CHEATS:  ProtoWriter.WriteInt32((int)2, writer); break;
-                    case SollaRix.Services.Enums.Network.OperationResult.ALERT:   ProtoWriter.WriteInt32((int)3, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:  ProtoWriter.WriteInt32((int)1, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:  ProtoWriter.WriteInt32((int)2, writer); break;
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:   ProtoWriter.WriteInt32((int)3, writer); break;
                     default: ProtoWriter.ThrowEnumException(writer, tmp15); break;
                 }
             }
@@ -705,4 +703,3 @@ namespace SollaRix.Services
             }
         }
     }
-}

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace SollaRix.Services
-{
     /// <summary>
     /// Serializer for entire Network Containers in Runtime
     /// </summary>
@@ -121,16 +119,16 @@ namespace SollaRix.Services
                         switch (fieldNumber)
                         {
                             case 0:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.ERROR;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), fieldNumber);
@@ -207,16 +205,16 @@ namespace SollaRix.Services
                 // throw instead of being sent.
                 switch (opResult)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.ERROR:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -316,16 +314,16 @@ namespace SollaRix.Services
                             switch (opResultValue)
                             {
                                 case 0:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                                     break;
                                 case 1:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.ERROR;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                                     break;
                                 case 2:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                                     break;
                                 case 3:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), opResultValue);
@@ -415,16 +413,16 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 switch (opResult)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.ERROR:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -541,16 +539,16 @@ namespace SollaRix.Services
                         switch (opResultValue)
                         {
                             case 0:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.ERROR;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), opResultValue);
@@ -631,16 +629,16 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 switch (opResult)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.ERROR:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -761,16 +759,16 @@ namespace SollaRix.Services
                             switch (id)
                             {
                                 case 0:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                                     break;
                                 case 1:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.ERROR;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                                     break;
                                 case 2:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                                     break;
                                 case 3:
-                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION;
+                                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), id);
@@ -856,16 +854,16 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 switch (opResult)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.ERROR:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -947,16 +945,16 @@ namespace SollaRix.Services
                         switch (id)
                         {
                             case 0:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.ERROR;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CLIENT_UPDATE;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.FORCE_CHAT_MODERATION;
+                                opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), id);
@@ -1036,4 +1034,3 @@ namespace SollaRix.Services
             return instance;
         }
     }
-}

@@ -1,6 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace SollaRix.Services
-{
+using Enums = SollaRix.Services.Enums;
 
     public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.TypeModel
     {
@@ -72,16 +71,16 @@ namespace SollaRix.Services
                         switch (opResultValue)
                         {
                             case 0:
-                                __val__ = Enums.Network.OperationResult.Success;
+                                __val__ = Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                __val__ = Enums.Network.OperationResult.Failure;
+                                __val__ = Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
                                 __val__ = Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                __val__ = Enums.Network.OperationResult.Unknown;
+                                __val__ = Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 // Values other than 0 to 3 throw and abort the whole read; no
@@ -169,19 +168,19 @@ namespace SollaRix.Services
                 var __typ__obj__opResult = __typ__opResult;
                 switch (__typ__obj__opResult)
                 {
-                    case Enums.Network.OperationResult.Success:
+                    case Enums.Network.OperationResult.Nop:
                         // Success is written as 0, Failure 1, Error 2, Unknown 3; these numbers
                         // must stay in step with the Read switch and with every peer, independent
                         // of the C# declaration order.
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case Enums.Network.OperationResult.Failure:
+                    case Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                         break;
                     case Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case Enums.Network.OperationResult.Unknown:
+                    case Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                         break;
                     default:
@@ -261,16 +260,16 @@ namespace SollaRix.Services
                         switch (opResultValue)
                         {
                             case 0:
-                                __val__ = Enums.Network.OperationResult.Success;
+                                __val__ = Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                __val__ = Enums.Network.OperationResult.Failure;
+                                __val__ = Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
                                 __val__ = Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                __val__ = Enums.Network.OperationResult.Unknown;
+                                __val__ = Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 // Any number outside 0 to 3, such as 7 or -1, is rejected rather
@@ -365,16 +364,16 @@ namespace SollaRix.Services
                 var __typ__obj__opResult = __typ__opResult;
                 switch (__typ__obj__opResult)
                 {
-                    case Enums.Network.OperationResult.Success:
+                    case Enums.Network.OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case Enums.Network.OperationResult.Failure:
+                    case Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                         break;
                     case Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case Enums.Network.OperationResult.Unknown:
+                    case Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                         break;
                     default:
@@ -442,16 +441,16 @@ namespace SollaRix.Services
                         switch (opResultValue)
                         {
                             case 0:
-                                __val__ = Enums.Network.OperationResult.Success;
+                                __val__ = Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                __val__ = Enums.Network.OperationResult.Failure;
+                                __val__ = Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
                                 __val__ = Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                __val__ = Enums.Network.OperationResult.Unknown;
+                                __val__ = Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(Enums.Network.OperationResult), opResultValue); break;
@@ -502,16 +501,16 @@ namespace SollaRix.Services
                 var __typ__obj__opResult = __typ__opResult;
                 switch (__typ__obj__opResult)
                 {
-                    case Enums.Network.OperationResult.Success:
+                    case Enums.Network.OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case Enums.Network.OperationResult.Failure:
+                    case Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                         break;
                     case Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case Enums.Network.OperationResult.Unknown:
+                    case Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                         break;
                     default:
@@ -554,16 +553,16 @@ namespace SollaRix.Services
                         switch (opResultValue)
                         {
                             case 0:
-                                __val__ = Enums.Network.OperationResult.Success;
+                                __val__ = Enums.Network.OperationResult.Nop;
                                 break;
                             case 1:
-                                __val__ = Enums.Network.OperationResult.Failure;
+                                __val__ = Enums.Network.OperationResult.Ok;
                                 break;
                             case 2:
                                 __val__ = Enums.Network.OperationResult.Error;
                                 break;
                             case 3:
-                                __val__ = Enums.Network.OperationResult.Unknown;
+                                __val__ = Enums.Network.OperationResult.Warning;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(Enums.Network.OperationResult), opResultValue); break;
@@ -613,16 +612,16 @@ namespace SollaRix.Services
                 var __typ__obj__opResult = __typ__opResult;
                 switch (__typ__obj__opResult)
                 {
-                    case Enums.Network.OperationResult.Success:
+                    case Enums.Network.OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case Enums.Network.OperationResult.Failure:
+                    case Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                         break;
                     case Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case Enums.Network.OperationResult.Unknown:
+                    case Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                         break;
                     default:
@@ -660,6 +659,5 @@ namespace SollaRix.Services
         }
     }
 
-}
 
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -9,8 +9,6 @@
 
 #pragma warning disable CS1591, CS0612, CS3021
 using System;
-namespace SollaRix.Services
-{
   public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeModel
   {
     private static void Write(global::SollaRix.Services.Containers.Ultimates.UltimatesDataCatalogEntryContainer obj, ProtoBuf.ProtoWriter writer)
@@ -667,5 +665,4 @@ namespace SollaRix.Services
       }
     }
   }
-}
 #pragma warning restore CS1591, CS0612, CS3021

@@ -1,11 +1,5 @@
-namespace SollaRix.Services
-{
-    using SollaRix.Services.Containers.Player;
-    using SollaRix.Services.Containers.Shop;
-    using SollaRix.Services.Containers.Clan;
     using SollaRix.Services.Containers.Environment;
     using SollaRix.Services.Containers.Events;
-    using SollaRix.Services.Containers.Battle;
     using SollaRix.Services.Containers.Events.Raid;
     using ProtoBuf;
     using ProtoBuf.Meta;
@@ -14,7 +8,6 @@ namespace SollaRix.Services
     using SollaRix.Services.Enums.Network;
     using SollaRix.Services.Enums.Events;
     using SollaRix.Services.Interfaces;
-    using SollaRix.Services.Containers.Player.Adventure;
 
     public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.TypeModel
     {
@@ -58,10 +51,10 @@ namespace SollaRix.Services
                 // Read.
                 switch (field4)
                 {
-                    case OperationResult.Success: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case OperationResult.Failure: ProtoWriter.WriteInt32((int)1, writer); break;
-                    case OperationResult.Fatal: ProtoWriter.WriteInt32((int)2, writer); break;
-                    case OperationResult.Unknown: ProtoWriter.WriteInt32((int)3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32((int)1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32((int)2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32((int)3, writer); break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, field4);
                         break;
@@ -119,10 +112,10 @@ namespace SollaRix.Services
                         int opResultValue = reader.ReadInt32();
                         switch (opResultValue)
                         {
-                            case 0: field4 = OperationResult.Success; break;
-                            case 1: field4 = OperationResult.Failure; break;
-                            case 2: field4 = OperationResult.Fatal; break;
-                            case 3: field4 = OperationResult.Unknown; break;
+                            case 0: field4 = OperationResult.Nop; break;
+                            case 1: field4 = OperationResult.Ok; break;
+                            case 2: field4 = OperationResult.Error; break;
+                            case 3: field4 = OperationResult.Warning; break;
                             default:
                                 reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue);
                                 break;
@@ -176,7 +169,7 @@ namespace SollaRix.Services
                 // EventType throws while writing.
                 switch (field2)
                 {
-                    case EventTypes.RaidInfo: ProtoWriter.WriteInt32((int)1, writer); break;
+                    case EventTypes.Raid: ProtoWriter.WriteInt32((int)1, writer); break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, field2);
                         break;
@@ -212,10 +205,10 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 switch (field7)
                 {
-                    case OperationResult.Success: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case OperationResult.Failure: ProtoWriter.WriteInt32((int)1, writer); break;
-                    case OperationResult.Fatal: ProtoWriter.WriteInt32((int)2, writer); break;
-                    case OperationResult.Unknown: ProtoWriter.WriteInt32((int)3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32((int)1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32((int)2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32((int)3, writer); break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, field7);
                         break;
@@ -246,7 +239,7 @@ namespace SollaRix.Services
                         {
                             // Only wire value 1 is accepted. Any other EventType value in the
                             // stream throws.
-                            case 1: eventType = EventTypes.RaidInfo; break;
+                            case 1: eventType = EventTypes.Raid; break;
                             default:
                                 reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Events.EventTypes), eventTypeValue);
                                 break;
@@ -288,10 +281,10 @@ namespace SollaRix.Services
                         int opResultValue = reader.ReadInt32();
                         switch (opResultValue)
                         {
-                            case 0: field7 = OperationResult.Success; break;
-                            case 1: field7 = OperationResult.Failure; break;
-                            case 2: field7 = OperationResult.Fatal; break;
-                            case 3: field7 = OperationResult.Unknown; break;
+                            case 0: field7 = OperationResult.Nop; break;
+                            case 1: field7 = OperationResult.Ok; break;
+                            case 2: field7 = OperationResult.Error; break;
+                            case 3: field7 = OperationResult.Warning; break;
                             default:
                                 reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue);
                                 break;
@@ -344,10 +337,10 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 switch (field3)
                 {
-                    case OperationResult.Success: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case OperationResult.Failure: ProtoWriter.WriteInt32((int)1, writer); break;
-                    case OperationResult.Fatal: ProtoWriter.WriteInt32((int)2, writer); break;
-                    case OperationResult.Unknown: ProtoWriter.WriteInt32((int)3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32((int)1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32((int)2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32((int)3, writer); break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, field3);
                         break;
@@ -403,10 +396,10 @@ namespace SollaRix.Services
                         int opResultValue = reader.ReadInt32();
                         switch (opResultValue)
                         {
-                            case 0: field3 = OperationResult.Success; break;
-                            case 1: field3 = OperationResult.Failure; break;
-                            case 2: field3 = OperationResult.Fatal; break;
-                            case 3: field3 = OperationResult.Unknown; break;
+                            case 0: field3 = OperationResult.Nop; break;
+                            case 1: field3 = OperationResult.Ok; break;
+                            case 2: field3 = OperationResult.Error; break;
+                            case 3: field3 = OperationResult.Warning; break;
                             default:
                                 reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), opResultValue);
                                 break;
@@ -568,10 +561,10 @@ namespace SollaRix.Services
                 ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
                 switch (field21)
                 {
-                    case OperationResult.Success: ProtoWriter.WriteInt32((int)0, writer); break;
-                    case OperationResult.Failure: ProtoWriter.WriteInt32((int)1, writer); break;
-                    case OperationResult.Fatal: ProtoWriter.WriteInt32((int)2, writer); break;
-                    case OperationResult.Unknown: ProtoWriter.WriteInt32((int)3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32((int)0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32((int)1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32((int)2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32((int)3, writer); break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, field21);
                         break;
@@ -615,4 +608,3 @@ namespace SollaRix.Services
             }
         }
     }
-}

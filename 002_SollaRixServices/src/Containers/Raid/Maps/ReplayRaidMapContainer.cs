@@ -5,7 +5,6 @@ using SollaRix.Services.Containers.Maps;
 using SollaRix.Services.Containers.Raid.Replay;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.Network;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Interfaces;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using ProtoBuf;
 using System;
 using SollaRix.Services.Containers.Raid.Replay.Commands;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 

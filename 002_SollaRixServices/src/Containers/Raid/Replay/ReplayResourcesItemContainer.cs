@@ -1,7 +1,6 @@
 using System;
 using ProtoBuf;
 using SollaRix.Services.Enums;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 

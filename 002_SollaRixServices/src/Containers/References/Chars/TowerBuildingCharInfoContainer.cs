@@ -1,6 +1,5 @@
 using ProtoBuf;
 using System;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 

@@ -1,7 +1,6 @@
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 

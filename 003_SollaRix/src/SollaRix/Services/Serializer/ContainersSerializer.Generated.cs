@@ -2,9 +2,10 @@ using System;
 using Container = SollaRix.Services.Containers;
 using ProtoBuf.Meta;
 using Enums = SollaRix.Services.Enums;
+using Interfaces = SollaRix.Services.Interfaces;
+using MapFormats = SollaRix.Services.MapFormats;
+using SollaRix.Services;
 
-namespace SollaRix.Services.Serializer
-{
     /// <summary type="SollaRix.Services.Serializer.ContainersSerializer">
     /// General serialization class for containers.
     /// </summary>
@@ -209,4 +210,3 @@ namespace SollaRix.Services.Serializer
 
         #endregion
     }
-}

@@ -4,7 +4,6 @@ using ProtoBuf.Meta;
 using SollaRix.Services.Containers;
 using SollaRix.Services.Containers.Raid;
 
-namespace SollaRix.Services.Serializer {
 	/// <summary>
 	/// Serializer for non standart types ( like containers )
 	/// </summary>
@@ -31,22 +30,22 @@ namespace SollaRix.Services.Serializer {
 				// Ok is the default and is left off the wire. A reader that sees no field 2 leaves
 				// OpResult untouched, so the receiving object must already default to Ok for the
 				// value to survive the round trip.
-				if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Ok) {
+				if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop) {
 					ProtoWriter.WriteFieldHeader (2, global::ProtoBuf.WireType.Variant, writer);
 					switch (opResult) {
 						default:
 							ProtoWriter.ThrowEnumException (writer, opResult);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 							ProtoWriter.WriteInt32 (0, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 							ProtoWriter.WriteInt32 (1, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.NotFound:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 							ProtoWriter.WriteInt32 (2, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 							ProtoWriter.WriteInt32 (3, writer);
 							break;
 					}
@@ -135,16 +134,16 @@ namespace SollaRix.Services.Serializer {
 								reader.ThrowEnumException (typeof (global::SollaRix.Services.Enums.Network.OperationResult), value);
 								break;
 							case 0:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 								break;
 							case 1:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 								break;
 							case 2:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.NotFound;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 								break;
 							case 3:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 								break;
 						}
 
@@ -238,22 +237,22 @@ namespace SollaRix.Services.Serializer {
 				}
 			} {
 				global::SollaRix.Services.Enums.Network.OperationResult opResult = cmdItem.OpResult;
-				if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Ok) {
+				if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop) {
 					ProtoWriter.WriteFieldHeader (4, global::ProtoBuf.WireType.Variant, writer);
 					switch (opResult) {
 						default:
 							ProtoWriter.ThrowEnumException (writer, opResult);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 							ProtoWriter.WriteInt32 (0, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 							ProtoWriter.WriteInt32 (1, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.NotFound:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 							ProtoWriter.WriteInt32 (2, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty:
+						case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 							ProtoWriter.WriteInt32 (3, writer);
 							break;
 					}
@@ -261,70 +260,70 @@ namespace SollaRix.Services.Serializer {
 
 			} {
 				global::SollaRix.Services.Enums.Network.OperationTypes operationType = cmdItem.OperationType;
-				if (operationType != global::SollaRix.Services.Enums.Network.OperationTypes.None) {
+				if (operationType != global::SollaRix.Services.Enums.Network.OperationTypes.Ping) {
 					ProtoWriter.WriteFieldHeader (5, global::ProtoBuf.WireType.Variant, writer);
 					switch (operationType) {
 						default:
 							ProtoWriter.ThrowEnumException (writer, operationType);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.None:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Ping:
 							ProtoWriter.WriteInt32 (0, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Move:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Identity:
 							ProtoWriter.WriteInt32 (1, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Split:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Map:
 							ProtoWriter.WriteInt32 (2, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Merge:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.OpponentElection:
 							ProtoWriter.WriteInt32 (3, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Clone:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Chat:
 							ProtoWriter.WriteInt32 (4, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Compare:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Environment:
 							ProtoWriter.WriteInt32 (5, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Swap:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.GetMinesTable:
 							ProtoWriter.WriteInt32 (6, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Request:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.BuildProcess:
 							ProtoWriter.WriteInt32 (7, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Open:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Sequences:
 							ProtoWriter.WriteInt32 (8, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Close:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Champions:
 							ProtoWriter.WriteInt32 (9, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Buy:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Raid:
 							ProtoWriter.WriteInt32 (10, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Sell:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.BoostProcess:
 							ProtoWriter.WriteInt32 (11, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.New:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.References:
 							ProtoWriter.WriteInt32 (12, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Delete:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Gems:
 							ProtoWriter.WriteInt32 (13, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Save:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Shield:
 							ProtoWriter.WriteInt32 (14, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Load:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.LeaderBoards:
 							ProtoWriter.WriteInt32 (15, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.LockAccount:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Events:
 							ProtoWriter.WriteInt32 (16, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Rename:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Inapp:
 							ProtoWriter.WriteInt32 (17, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.ReturnToSS:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.GetEncryptionConfig:
 							ProtoWriter.WriteInt32 (18, writer);
 							break;
-						case global::SollaRix.Services.Enums.Network.OperationTypes.Any:
+						case global::SollaRix.Services.Enums.Network.OperationTypes.Debug:
 							// Any goes on the wire as 255, not as the next number after
 							// ReturnToSS. The numbers are not contiguous, and 255 takes two bytes
 							// as a varint. A new member needs a matching case both here and in the
@@ -416,16 +415,16 @@ namespace SollaRix.Services.Serializer {
 								reader.ThrowEnumException (typeof (global::SollaRix.Services.Enums.Network.OperationResult), value);
 								break;
 							case 0:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 								break;
 							case 1:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 								break;
 							case 2:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.NotFound;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 								break;
 							case 3:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 								break;
 						}
 
@@ -444,66 +443,66 @@ namespace SollaRix.Services.Serializer {
 								reader.ThrowEnumException (typeof (global::SollaRix.Services.Enums.Network.OperationTypes), value);
 								break;
 							case 0:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.None;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Ping;
 								break;
 							case 1:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Move;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Identity;
 								break;
 							case 2:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Split;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Map;
 								break;
 							case 3:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Merge;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.OpponentElection;
 								break;
 							case 4:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Clone;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Chat;
 								break;
 							case 5:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Compare;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Environment;
 								break;
 							case 6:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Swap;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.GetMinesTable;
 								break;
 							case 7:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Request;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.BuildProcess;
 								break;
 							case 8:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Open;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Sequences;
 								break;
 							case 9:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Close;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Champions;
 								break;
 							case 10:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Buy;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Raid;
 								break;
 							case 11:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Sell;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.BoostProcess;
 								break;
 							case 12:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.New;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.References;
 								break;
 							case 13:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Delete;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Gems;
 								break;
 							case 14:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Save;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Shield;
 								break;
 							case 15:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Load;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.LeaderBoards;
 								break;
 							case 16:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.LockAccount;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Events;
 								break;
 							case 17:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Rename;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Inapp;
 								break;
 							case 18:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.ReturnToSS;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.GetEncryptionConfig;
 								break;
 							// This must stay in step with the writer's mapping of Any to 255. Any
 							// other number outside 0–18 throws.
 							case 255:
-								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Any;
+								operationTypes = global::SollaRix.Services.Enums.Network.OperationTypes.Debug;
 								break;
 						}
 
@@ -546,22 +545,22 @@ namespace SollaRix.Services.Serializer {
 			}
 
 			global::SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
-			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Ok) {
+			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop) {
 				ProtoWriter.WriteFieldHeader (4, global::ProtoBuf.WireType.Variant, writer);
 				switch (opResult) {
 					default:
 						ProtoWriter.ThrowEnumException (writer, opResult);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 						ProtoWriter.WriteInt32 (0, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 						ProtoWriter.WriteInt32 (1, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.NotFound:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 						ProtoWriter.WriteInt32 (2, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 						ProtoWriter.WriteInt32 (3, writer);
 						break;
 				}
@@ -650,16 +649,16 @@ namespace SollaRix.Services.Serializer {
 								reader.ThrowEnumException (typeof (global::SollaRix.Services.Enums.Network.OperationResult), value);
 								break;
 							case 0:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 								break;
 							case 1:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 								break;
 							case 2:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.NotFound;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 								break;
 							case 3:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 								break;
 						}
 
@@ -733,22 +732,22 @@ namespace SollaRix.Services.Serializer {
 			}
 
 			global::SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
-			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Ok) {
+			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop) {
 				ProtoWriter.WriteFieldHeader (4, global::ProtoBuf.WireType.Variant, writer);
 				switch (opResult) {
 					default:
 						ProtoWriter.ThrowEnumException (writer, opResult);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 						ProtoWriter.WriteInt32 (0, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 						ProtoWriter.WriteInt32 (1, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.NotFound:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 						ProtoWriter.WriteInt32 (2, writer);
 						break;
-					case global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty:
+					case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 						ProtoWriter.WriteInt32 (3, writer);
 						break;
 				}
@@ -821,16 +820,16 @@ namespace SollaRix.Services.Serializer {
 								reader.ThrowEnumException (typeof (global::SollaRix.Services.Enums.Network.OperationResult), value);
 								break;
 							case 0:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 								break;
 							case 1:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 								break;
 							case 2:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.NotFound;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 								break;
 							case 3:
-								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.ContainersIsEmpty;
+								operationResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 								break;
 						}
 
@@ -847,4 +846,3 @@ namespace SollaRix.Services.Serializer {
 			return container;
 		}
 	}
-}

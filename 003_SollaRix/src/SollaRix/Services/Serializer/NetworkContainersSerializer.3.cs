@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace SollaRix.Services.Serializer
-{
     public sealed partial class NetworkContainersSerializer : TypeModel
     {
 
@@ -298,16 +296,16 @@ namespace SollaRix.Services.Serializer
             		switch(number)
             		{
             			case 0:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Continue;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
             				break;
             			case 1:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Completed;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
             				break;
             			case 2:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Abort;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
             				break;
             			case 3:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
             				break;
             			default:
             				reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), number);
@@ -547,21 +545,21 @@ namespace SollaRix.Services.Serializer
         	global::SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
         	// Continue maps to wire value 0 and is omitted. This is why the Continue case inside
         	// the switch is never reached from here.
-        	if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Continue)
+        	if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
         	{
         		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         		switch(opResult)
         		{
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Continue:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
         				ProtoWriter.WriteInt32(0, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Completed:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
         				ProtoWriter.WriteInt32(1, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Abort:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
         				ProtoWriter.WriteInt32(2, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
         				ProtoWriter.WriteInt32(3, writer);
         				break;
         			default:
@@ -634,16 +632,16 @@ namespace SollaRix.Services.Serializer
             		switch(number)
             		{
             			case 0:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Continue;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
             				break;
             			case 1:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Completed;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
             				break;
             			case 2:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Abort;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
             				break;
             			case 3:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
             				break;
             			default:
             				reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), number);
@@ -704,21 +702,21 @@ namespace SollaRix.Services.Serializer
         	global::SollaRix.Services.Enums.Network.OperationResult opResult = container.OpResult;
         	// Continue is the zero value and is not written. A reader leaves OpResult unchanged
         	// when field 2 is missing.
-        	if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Continue)
+        	if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
         	{
         		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         		switch(opResult)
         		{
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Continue:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
         				ProtoWriter.WriteInt32(0, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Completed:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
         				ProtoWriter.WriteInt32(1, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Abort:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
         				ProtoWriter.WriteInt32(2, writer);
         				break;
-        			case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+        			case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
         				ProtoWriter.WriteInt32(3, writer);
         				break;
         			default:
@@ -797,16 +795,16 @@ namespace SollaRix.Services.Serializer
             		switch(number)
             		{
             			case 0:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Continue;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
             				break;
             			case 1:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Completed;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
             				break;
             			case 2:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Abort;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
             				break;
             			case 3:
-            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
+            				opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
             				break;
             			default:
             				reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), number);
@@ -957,4 +955,3 @@ namespace SollaRix.Services.Serializer
             return container;
         }
     }
-}

@@ -9,8 +9,6 @@ using SollaRix.Services.Containers.Raid.Replay;
 using SollaRix.Services.Containers.References.Chars;
 using SollaRix.Services.Enums.Network;
 
-namespace SollaRix.Services.Serializer
-{
 	public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.TypeModel
 	{
 		/// <summary>
@@ -335,20 +333,20 @@ namespace SollaRix.Services.Serializer
 						int opResultValue = source.ReadInt32();
 						// Ok is the default used before the switch picks a value, matching the
 						// writer, which omits the field for Ok.
-						OperationResult opResult = OperationResult.Ok;
+						OperationResult opResult = OperationResult.Nop;
 						switch (opResultValue)
 						{
 							case 0:
-								opResult = OperationResult.Ok;
+								opResult = OperationResult.Nop;
 								break;
 							case 1:
-								opResult = OperationResult.NotEnoughRights;
+								opResult = OperationResult.Ok;
 								break;
 							case 2:
 								opResult = OperationResult.Error;
 								break;
 							case 3:
-								opResult = OperationResult.UserBanned;
+								opResult = OperationResult.Warning;
 								break;
 							default:
 								source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), opResultValue);
@@ -517,21 +515,21 @@ namespace SollaRix.Services.Serializer
 			global::SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
 			// OperationResult.Ok is the default and is never written; the reader treats a missing
 			// field 2 as Ok.
-			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Ok)
+			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 			{
 				Protobuf::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::SollaRix.Services.Enums.Network.OperationResult result = opResult;
 				// This inner check always passes here, because Ok was already excluded above, so
 				// the Ok branch that writes 0 is never taken.
-				if (result != global::SollaRix.Services.Enums.Network.OperationResult.Ok)
+				if (result != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 				{
 					// Enum members are written with fixed wire numbers 1 to 3, which must stay in
 					// step with the read switch; an unmapped member throws.
-					if (result == global::SollaRix.Services.Enums.Network.OperationResult.NotEnoughRights)
+					if (result == global::SollaRix.Services.Enums.Network.OperationResult.Ok)
 						Protobuf::ProtoWriter.WriteInt32(1, dest);
 					else if (result == global::SollaRix.Services.Enums.Network.OperationResult.Error)
 						Protobuf::ProtoWriter.WriteInt32(2, dest);
-					else if (result == global::SollaRix.Services.Enums.Network.OperationResult.UserBanned)
+					else if (result == global::SollaRix.Services.Enums.Network.OperationResult.Warning)
 						Protobuf::ProtoWriter.WriteInt32(3, dest);
 					else
 						Protobuf::ProtoWriter.ThrowEnumException(dest, result);
@@ -587,20 +585,20 @@ namespace SollaRix.Services.Serializer
 						// Wire values outside 0 to 3 throw through the reader rather than being
 						// stored as an unknown OperationResult.
 						int opResultValue = source.ReadInt32();
-						OperationResult opResult = OperationResult.Ok;
+						OperationResult opResult = OperationResult.Nop;
 						switch (opResultValue)
 						{
 							case 0:
-								opResult = OperationResult.Ok;
+								opResult = OperationResult.Nop;
 								break;
 							case 1:
-								opResult = OperationResult.NotEnoughRights;
+								opResult = OperationResult.Ok;
 								break;
 							case 2:
 								opResult = OperationResult.Error;
 								break;
 							case 3:
-								opResult = OperationResult.UserBanned;
+								opResult = OperationResult.Warning;
 								break;
 							default:
 								source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), opResultValue);
@@ -656,4 +654,3 @@ namespace SollaRix.Services.Serializer
 			return value;
 		}
 	}
-}

@@ -1,4 +1,3 @@
-namespace SollaRix.Services.Serializer;
 using global::System;
 
 #pragma warning disable CS1591, CS1573, CS0612, CS3021, IDE0079, IDE1006
@@ -149,7 +148,7 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
             // Unknown is the default and is left off the wire entirely; a reader that finds no
             // field 8 sees Unknown, so the Unknown case inside the switch is never reached from
             // here.
-            if (s != global::SollaRix.Services.Enums.Network.OperationResult.Unknown)
+            if (s != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 // The enum is mapped member by member to fixed wire numbers (Success 1,
@@ -157,13 +156,13 @@ public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.
                 // not change what clients read, but adding a member needs a new case here.
                 switch (s)
                 {
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Unknown:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.Success:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.NotEnoughResources:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
-                    case global::SollaRix.Services.Enums.Network.OperationResult.InternalServerError:
+                    case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
                     default:
                         // Any value outside the listed members, such as a cast integer, throws

@@ -10,7 +10,6 @@
 
 #pragma warning disable 1591
 
-namespace SollaRix.Services.Serializer {
     
     
     public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeModel {
@@ -30,7 +29,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.Champions.ChampionTypeContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.Champions.ChampionTypeContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.Champions.ChampionTypeContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -67,7 +66,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.Champions.ChampionsCatalogEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.Champions.ChampionsCatalogEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.Champions.ChampionsCatalogEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -104,7 +103,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.CommonProperties.CommonPropertEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.CommonProperties.CommonPropertEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.CommonProperties.CommonPropertEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -153,7 +152,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.Gems.GemResSigmentItemContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Gems.GemResSigmentItemContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Gems.GemResSigmentItemContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -190,7 +189,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.Gems.GemTimeSigmentItemContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Gems.GemTimeSigmentItemContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Gems.GemTimeSigmentItemContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -227,7 +226,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.LevelsExperience.LevelsExperienceEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.LevelsExperience.LevelsExperienceEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.LevelsExperience.LevelsExperienceEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -261,16 +260,16 @@ namespace SollaRix.Services.Serializer {
                     int value = reader.ReadInt32();
                     switch (value) {
                         case 0:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Overload;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.ErrorLogError;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), value);
@@ -291,7 +290,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.Shield.ShieldEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Shield.ShieldEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Shield.ShieldEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -328,7 +327,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.Raid.StorageRobberyLimitEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Raid.StorageRobberyLimitEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Raid.StorageRobberyLimitEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -365,7 +364,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.TowerBuildings.Catalog.TbCatalogItemContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.TowerBuildings.Catalog.TbCatalogItemContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.TowerBuildings.Catalog.TbCatalogItemContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -402,7 +401,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.References.Chars.TowerBuildingCharItemContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Chars.TowerBuildingCharItemContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.References.Chars.TowerBuildingCharItemContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -439,7 +438,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.Traps.TrapsDataCatalogEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.Traps.TrapsDataCatalogEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.Traps.TrapsDataCatalogEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -476,7 +475,7 @@ namespace SollaRix.Services.Serializer {
                     do {
                         SollaRix.Services.Containers.Ultimates.UltimatesDataCatalogEntryContainer item;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        item = SollaRix.Services.Serializer.NetworkContainersSerializer.Read((SollaRix.Services.Containers.Ultimates.UltimatesDataCatalogEntryContainer)null, reader);
+                        item = NetworkContainersSerializer.Read((SollaRix.Services.Containers.Ultimates.UltimatesDataCatalogEntryContainer)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         items.Add(item);
                     }
@@ -536,19 +535,19 @@ namespace SollaRix.Services.Serializer {
                 ProtoBuf.ProtoWriter.WriteInt32(id, writer);
             }
             SollaRix.Services.Enums.Network.OperationResult opResult = instance.OpResult;
-            if ((opResult != SollaRix.Services.Enums.Network.OperationResult.Ok)) {
+            if ((opResult != SollaRix.Services.Enums.Network.OperationResult.Nop)) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
                 switch (opResult) {
-                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
+                    case SollaRix.Services.Enums.Network.OperationResult.Nop:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Error:
+                    case SollaRix.Services.Enums.Network.OperationResult.Ok:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.Overload:
+                    case SollaRix.Services.Enums.Network.OperationResult.Error:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case SollaRix.Services.Enums.Network.OperationResult.ErrorLogError:
+                    case SollaRix.Services.Enums.Network.OperationResult.Warning:
                         ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -608,16 +607,16 @@ namespace SollaRix.Services.Serializer {
                     int value = reader.ReadInt32();
                     switch (value) {
                         case 0:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Nop;
                             break;
                         case 1:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Ok;
                             break;
                         case 2:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.Overload;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Error;
                             break;
                         case 3:
-                            opResult = SollaRix.Services.Enums.Network.OperationResult.ErrorLogError;
+                            opResult = SollaRix.Services.Enums.Network.OperationResult.Warning;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), value);
@@ -651,6 +650,5 @@ namespace SollaRix.Services.Serializer {
             return instance;
         }
     }
-}
 
 #pragma warning restore 1591

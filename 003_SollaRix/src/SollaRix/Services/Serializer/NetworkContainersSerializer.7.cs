@@ -6,8 +6,6 @@ using SollaRix.Services.Containers.TowerBuildings.Catalog;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Enums.TowerBuildings;
 
-namespace SollaRix.Services.Serializer
-{
     /// <summary>
     /// Сериализатор запросов и ответов клиента
     /// </summary>
@@ -297,16 +295,16 @@ namespace SollaRix.Services.Serializer
                             switch (operationResultValue)
                             {
                                 case 0:
-                                    operationResultTmp = OperationResult.Success;
+                                    operationResultTmp = OperationResult.Nop;
                                     break;
                                 case 1:
-                                    operationResultTmp = OperationResult.SpellCheckError;
+                                    operationResultTmp = OperationResult.Ok;
                                     break;
                                 case 2:
-                                    operationResultTmp = OperationResult.ErrorServerError;
+                                    operationResultTmp = OperationResult.Error;
                                     break;
                                 case 3:
-                                    operationResultTmp = OperationResult.ErrorLogicError;
+                                    operationResultTmp = OperationResult.Warning;
                                     break;
                                 default:
                                     _protoReader.ThrowEnumException(typeof(OperationResult), operationResultValue);
@@ -480,46 +478,46 @@ namespace SollaRix.Services.Serializer
                             switch (tbTypeValue)
                             {
                                     case 1:
-                                        tbTypeTmp = TbTypes.BlackStarMine;
+                                        tbTypeTmp = TbTypes.GoldMine;
                                         break;
                                     case 2:
-                                        tbTypeTmp = TbTypes.BlueStarMine;
+                                        tbTypeTmp = TbTypes.ManaMine;
                                         break;
                                     case 3:
-                                        tbTypeTmp = TbTypes.BonusChamber;
+                                        tbTypeTmp = TbTypes.StraightTile;
                                         break;
                                     case 4:
-                                        tbTypeTmp = TbTypes.Burner;
+                                        tbTypeTmp = TbTypes.GoldStorage;
                                         break;
                                     case 5:
-                                        tbTypeTmp = TbTypes.Dragonfly;
+                                        tbTypeTmp = TbTypes.ManaStorage;
                                         break;
                                     case 6:
-                                        tbTypeTmp = TbTypes.EnergyAccumulator;
+                                        tbTypeTmp = TbTypes.Trap;
                                         break;
                                     case 7:
-                                        tbTypeTmp = TbTypes.GoldChamber;
+                                        tbTypeTmp = TbTypes.Building;
                                         break;
                                     case 8:
-                                        tbTypeTmp = TbTypes.Grasshopper;
+                                        tbTypeTmp = TbTypes.TownHall;
                                         break;
                                     case 9:
-                                        tbTypeTmp = TbTypes.GrayStarMine;
+                                        tbTypeTmp = TbTypes.Forge;
                                         break;
                                     case 10:
-                                        tbTypeTmp = TbTypes.ManaChamber;
+                                        tbTypeTmp = TbTypes.Tavern;
                                         break;
                                     case 11:
-                                        tbTypeTmp = TbTypes.RedStarMine;
+                                        tbTypeTmp = TbTypes.HutBuilder;
                                         break;
                                     case 12:
-                                        tbTypeTmp = TbTypes.ResourceTile;
+                                        tbTypeTmp = TbTypes.Portal;
                                         break;
                                     case 13:
-                                        tbTypeTmp = TbTypes.Tank;
+                                        tbTypeTmp = TbTypes.LTurnTile;
                                         break;
                                     case 14:
-                                        tbTypeTmp = TbTypes.YellowStarMine;
+                                        tbTypeTmp = TbTypes.TTurnTile;
                                         break;
                                     default: _protoReader.ThrowEnumException(typeof(TbTypes), tbTypeValue);
                                         break;
@@ -606,23 +604,23 @@ namespace SollaRix.Services.Serializer
             // On read, a missing field 3 leaves OpResult at whatever the instance holds, so the
             // pair round-trips only when the new instance starts at Success.
             OperationResult operationResult102 = _item.OpResult;
-            if (OperationResult.Success != operationResult102)
+            if (OperationResult.Nop != operationResult102)
             {
                 // Enum values are written as explicit wire numbers 0 to 3 to match the reader's
                 // mapping. A value outside the enum throws instead of sending an undefined code.
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, _protoWriter);
                 switch (operationResult102)
                 {
-                    case OperationResult.Success:
+                    case OperationResult.Nop:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, _protoWriter);
                         break;
-                    case OperationResult.SpellCheckError:
+                    case OperationResult.Ok:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, _protoWriter);
                         break;
-                    case OperationResult.ErrorServerError:
+                    case OperationResult.Error:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, _protoWriter);
                         break;
-                    case OperationResult.ErrorLogicError:
+                    case OperationResult.Warning:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, _protoWriter);
                         break;
                     default:
@@ -736,16 +734,16 @@ namespace SollaRix.Services.Serializer
                             switch (operationResultValue)
                             {
                                     case 0:
-                                        operationResult92 = OperationResult.Success;
+                                        operationResult92 = OperationResult.Nop;
                                         break;
                                     case 1:
-                                        operationResult92 = OperationResult.SpellCheckError;
+                                        operationResult92 = OperationResult.Ok;
                                         break;
                                     case 2:
-                                        operationResult92 = OperationResult.ErrorServerError;
+                                        operationResult92 = OperationResult.Error;
                                         break;
                                     case 3:
-                                        operationResult92 = OperationResult.ErrorLogicError;
+                                        operationResult92 = OperationResult.Warning;
                                         break;
                                     default: _protoReader.ThrowEnumException(typeof(OperationResult), operationResultValue);
                                         break;
@@ -776,4 +774,3 @@ namespace SollaRix.Services.Serializer
             return _item;
         }
     }
-}

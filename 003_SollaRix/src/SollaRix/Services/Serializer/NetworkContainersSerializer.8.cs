@@ -5,8 +5,6 @@ using SollaRix.Services.Containers.Traps;
 using ProtoBuf;
 using SollaRix.Services.Enums.Network;
 
-namespace SollaRix.Services.Serializer
-{
 	public sealed partial class NetworkContainersSerializer : TypeModel
 	{
 		/// <summary>
@@ -100,16 +98,16 @@ namespace SollaRix.Services.Serializer
 					switch (intValue = reader.ReadInt32())
 					{
 					case 0:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Succeeded;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 						break;
 					case 1:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.InProgress;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 						break;
 					case 2:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 						break;
 					case 3:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Canceled;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), intValue);
@@ -226,16 +224,16 @@ namespace SollaRix.Services.Serializer
 				// declaration does not change the bytes sent.
 				switch (enumInstance)
 				{
-				case global::SollaRix.Services.Enums.Network.OperationResult.Succeeded:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.InProgress:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Canceled:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 					break;
 				default:
@@ -367,16 +365,16 @@ namespace SollaRix.Services.Serializer
 					switch (enumValue = reader.ReadInt32())
 					{
 					case 0:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Succeeded;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 						break;
 					case 1:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.InProgress;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 						break;
 					case 2:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 						break;
 					case 3:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Canceled;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), enumValue);
@@ -463,16 +461,16 @@ namespace SollaRix.Services.Serializer
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 				switch (enumInstance)
 				{
-				case global::SollaRix.Services.Enums.Network.OperationResult.Succeeded:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.InProgress:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Canceled:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 					break;
 				default:
@@ -582,16 +580,16 @@ namespace SollaRix.Services.Serializer
 					switch (intValue = reader.ReadInt32())
 					{
 					case 0:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Succeeded;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 						break;
 					case 1:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.InProgress;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 						break;
 					case 2:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 						break;
 					case 3:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Canceled;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), intValue);
@@ -665,16 +663,16 @@ namespace SollaRix.Services.Serializer
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 				switch (enumInstance)
 				{
-				case global::SollaRix.Services.Enums.Network.OperationResult.Succeeded:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.InProgress:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Canceled:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 					break;
 				default:
@@ -765,16 +763,16 @@ namespace SollaRix.Services.Serializer
 					switch (intValue = reader.ReadInt32())
 					{
 					case 0:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Succeeded;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
 						break;
 					case 1:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.InProgress;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
 						break;
 					case 2:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Failed;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
 						break;
 					case 3:
-						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Canceled;
+						opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), intValue);
@@ -877,16 +875,16 @@ namespace SollaRix.Services.Serializer
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 				switch (enumInstance)
 				{
-				case global::SollaRix.Services.Enums.Network.OperationResult.Succeeded:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.InProgress:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Failed:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Error:
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 					break;
-				case global::SollaRix.Services.Enums.Network.OperationResult.Canceled:
+				case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 					break;
 				default:
@@ -897,4 +895,3 @@ namespace SollaRix.Services.Serializer
 			}
 		}
 	}
-}

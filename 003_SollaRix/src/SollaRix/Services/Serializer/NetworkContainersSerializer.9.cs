@@ -1,21 +1,13 @@
 using System;
 
 using SollaRix.Services.Enums.Network;
-using SollaRix.Services.Enums.Other;
 
 using SollaRix.Services.Containers;
-using SollaRix.Services.Containers.Menu;
-using SollaRix.Services.Containers.Other;
-using SollaRix.Services.Containers.RuntimeMovement;
-using SollaRix.Services.Containers.RuntimeSet;
 using SollaRix.Services.Containers.Ultimates;
-using SollaRix.Services.Containers.Rank;
 
 using ProtoBuf.Meta;
 using ProtoBuf;
 
-namespace SollaRix.Services.Serializer
-{
     public sealed partial class NetworkContainersSerializer : TypeModel
     {
         /// <summary>
@@ -65,7 +57,7 @@ namespace SollaRix.Services.Serializer
             // fixed wire number (NONE=0, OK=1, NULL=2, ERROR=3). The wire numbers do not depend on
             // the enum's own numeric values, but any new enum member must be added to both this
             // switch and the one in Read.
-            if (((resultType) != (OperationResult.NONE)))
+            if (((resultType) != (OperationResult.Nop)))
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 switch (resultType)
@@ -74,10 +66,10 @@ namespace SollaRix.Services.Serializer
                     // from an int, throws here. The field header has already been written by then,
                     // so the output stream is left partly written.
                     default: ProtoWriter.ThrowEnumException(writer, resultType); break;
-                    case OperationResult.NONE: ProtoWriter.WriteInt32(0, writer); break;
-                    case OperationResult.OK: ProtoWriter.WriteInt32(1, writer); break;
-                    case OperationResult.NULL: ProtoWriter.WriteInt32(2, writer); break;
-                    case OperationResult.ERROR: ProtoWriter.WriteInt32(3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 }
             }
             float speedIncreaceValue = value.SpeedIncreaceValue;
@@ -200,10 +192,10 @@ namespace SollaRix.Services.Serializer
                         // This throws, so the break below it is never reached and OpResult keeps
                         // its previous value.
                         default: reader.ThrowEnumException(typeof(OperationResult), intValue); break;
-                        case 0: resultType = OperationResult.NONE; break;
-                        case 1: resultType = OperationResult.OK; break;
-                        case 2: resultType = OperationResult.NULL; break;
-                        case 3: resultType = OperationResult.ERROR; break;
+                        case 0: resultType = OperationResult.Nop; break;
+                        case 1: resultType = OperationResult.Nop; break;
+                        case 2: resultType = OperationResult.Nop; break;
+                        case 3: resultType = OperationResult.Nop; break;
                     }
                     value.OpResult = resultType;
                     continue;
@@ -288,16 +280,16 @@ namespace SollaRix.Services.Serializer
             OperationResult resultType = value.OpResult;
             // NONE is omitted. The other known results map to the fixed wire numbers 1 to 3, and
             // an unknown member throws after the field-3 header has been written.
-            if (((resultType) != (OperationResult.NONE)))
+            if (((resultType) != (OperationResult.Nop)))
             {
                 ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 switch (resultType)
                 {
                     default: ProtoWriter.ThrowEnumException(writer, resultType); break;
-                    case OperationResult.NONE: ProtoWriter.WriteInt32(0, writer); break;
-                    case OperationResult.OK: ProtoWriter.WriteInt32(1, writer); break;
-                    case OperationResult.NULL: ProtoWriter.WriteInt32(2, writer); break;
-                    case OperationResult.ERROR: ProtoWriter.WriteInt32(3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 }
             }
         }
@@ -364,10 +356,10 @@ namespace SollaRix.Services.Serializer
                     switch (intValue)
                     {
                         default: reader.ThrowEnumException(typeof(OperationResult), intValue); break;
-                        case 0: resultType = OperationResult.NONE; break;
-                        case 1: resultType = OperationResult.OK; break;
-                        case 2: resultType = OperationResult.NULL; break;
-                        case 3: resultType = OperationResult.ERROR; break;
+                        case 0: resultType = OperationResult.Nop; break;
+                        case 1: resultType = OperationResult.Nop; break;
+                        case 2: resultType = OperationResult.Nop; break;
+                        case 3: resultType = OperationResult.Nop; break;
                     }
                     value.OpResult = resultType;
                     continue;
@@ -431,16 +423,16 @@ namespace SollaRix.Services.Serializer
             OperationResult resultType = value.OpResult;
             // The result is written as wire number 1 to 3 under field 5. NONE is omitted, and an
             // unrecognised member throws after the header is written.
-            if (((resultType) != (OperationResult.NONE)))
+            if (((resultType) != (OperationResult.Nop)))
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 switch (resultType)
                 {
                     default: ProtoWriter.ThrowEnumException(writer, resultType); break;
-                    case OperationResult.NONE: ProtoWriter.WriteInt32(0, writer); break;
-                    case OperationResult.OK: ProtoWriter.WriteInt32(1, writer); break;
-                    case OperationResult.NULL: ProtoWriter.WriteInt32(2, writer); break;
-                    case OperationResult.ERROR: ProtoWriter.WriteInt32(3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 }
             }
             float startSpeed = value.StartSpeed;
@@ -544,10 +536,10 @@ namespace SollaRix.Services.Serializer
                     switch (intValue)
                     {
                         default: reader.ThrowEnumException(typeof(OperationResult), intValue); break;
-                        case 0: resultType = OperationResult.NONE; break;
-                        case 1: resultType = OperationResult.OK; break;
-                        case 2: resultType = OperationResult.NULL; break;
-                        case 3: resultType = OperationResult.ERROR; break;
+                        case 0: resultType = OperationResult.Nop; break;
+                        case 1: resultType = OperationResult.Nop; break;
+                        case 2: resultType = OperationResult.Nop; break;
+                        case 3: resultType = OperationResult.Nop; break;
                     }
                     value.OpResult = resultType;
                     continue;
@@ -631,16 +623,16 @@ namespace SollaRix.Services.Serializer
             OperationResult resultType = value.OpResult;
             // NONE is skipped. OK, NULL and ERROR go out as 1, 2 and 3 under field 6, and any
             // other member throws after the header.
-            if (((resultType) != (OperationResult.NONE)))
+            if (((resultType) != (OperationResult.Nop)))
             {
                 ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 switch (resultType)
                 {
                     default: ProtoWriter.ThrowEnumException(writer, resultType); break;
-                    case OperationResult.NONE: ProtoWriter.WriteInt32(0, writer); break;
-                    case OperationResult.OK: ProtoWriter.WriteInt32(1, writer); break;
-                    case OperationResult.NULL: ProtoWriter.WriteInt32(2, writer); break;
-                    case OperationResult.ERROR: ProtoWriter.WriteInt32(3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 }
             }
             float startSpeed = value.StartSpeed;
@@ -758,10 +750,10 @@ namespace SollaRix.Services.Serializer
                     switch (intValue)
                     {
                         default: reader.ThrowEnumException(typeof(OperationResult), intValue); break;
-                        case 0: resultType = OperationResult.NONE; break;
-                        case 1: resultType = OperationResult.OK; break;
-                        case 2: resultType = OperationResult.NULL; break;
-                        case 3: resultType = OperationResult.ERROR; break;
+                        case 0: resultType = OperationResult.Nop; break;
+                        case 1: resultType = OperationResult.Nop; break;
+                        case 2: resultType = OperationResult.Nop; break;
+                        case 3: resultType = OperationResult.Nop; break;
                     }
                     value.OpResult = resultType;
                     continue;
@@ -831,16 +823,16 @@ namespace SollaRix.Services.Serializer
             OperationResult resultType = value.OpResult;
             // NONE is omitted. The other known results are written as 1 to 3, and an unknown
             // member throws after the field-4 header.
-            if (((resultType) != (OperationResult.NONE)))
+            if (((resultType) != (OperationResult.Nop)))
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (resultType)
                 {
                     default: ProtoWriter.ThrowEnumException(writer, resultType); break;
-                    case OperationResult.NONE: ProtoWriter.WriteInt32(0, writer); break;
-                    case OperationResult.OK: ProtoWriter.WriteInt32(1, writer); break;
-                    case OperationResult.NULL: ProtoWriter.WriteInt32(2, writer); break;
-                    case OperationResult.ERROR: ProtoWriter.WriteInt32(3, writer); break;
+                    case OperationResult.Nop: ProtoWriter.WriteInt32(0, writer); break;
+                    case OperationResult.Ok: ProtoWriter.WriteInt32(1, writer); break;
+                    case OperationResult.Error: ProtoWriter.WriteInt32(2, writer); break;
+                    case OperationResult.Warning: ProtoWriter.WriteInt32(3, writer); break;
                 }
             }
             float timeScaleFactor = value.TimeScaleFactor;
@@ -930,10 +922,10 @@ namespace SollaRix.Services.Serializer
                     switch (intValue)
                     {
                         default: reader.ThrowEnumException(typeof(OperationResult), intValue); break;
-                        case 0: resultType = OperationResult.NONE; break;
-                        case 1: resultType = OperationResult.OK; break;
-                        case 2: resultType = OperationResult.NULL; break;
-                        case 3: resultType = OperationResult.ERROR; break;
+                        case 0: resultType = OperationResult.Nop; break;
+                        case 1: resultType = OperationResult.Nop; break;
+                        case 2: resultType = OperationResult.Nop; break;
+                        case 3: resultType = OperationResult.Nop; break;
                     }
                     value.OpResult = resultType;
                     continue;
@@ -974,4 +966,3 @@ namespace SollaRix.Services.Serializer
             return value;
         }
     }
-}

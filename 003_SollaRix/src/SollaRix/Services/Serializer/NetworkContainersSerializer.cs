@@ -1,8 +1,6 @@
 using System;
 using ProtoBuf;
 using System.Collections.Generic;
-namespace SollaRix.Services.Serializer
-{
   public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeModel
   {
     /// <summary>
@@ -52,18 +50,18 @@ namespace SollaRix.Services.Serializer
         // renumbering these cases breaks compatibility with existing peers.
         switch(opResult)
         {
-          case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
             // FAIL is only written when it differs from the enum default. Otherwise the check
             // above already skipped the field.
             global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
             global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Error:
             global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
             global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -187,17 +185,17 @@ namespace SollaRix.Services.Serializer
             var opResult = (global::SollaRix.Services.Enums.Network.OperationResult)source.ReadInt32();
             switch (opResult)
             {
-                case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FAIL;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.OK:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.RETRY;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     // ThrowEnumException stops the read. Execution never falls through to assign
@@ -295,16 +293,16 @@ namespace SollaRix.Services.Serializer
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         switch(opResult)
         {
-          case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
             global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
             global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Error:
             global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
             global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -356,17 +354,17 @@ namespace SollaRix.Services.Serializer
             var opResult = (global::SollaRix.Services.Enums.Network.OperationResult)source.ReadInt32();
             switch (opResult)
             {
-                case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FAIL;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.OK:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.RETRY;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), (int)opResult);
@@ -455,16 +453,16 @@ namespace SollaRix.Services.Serializer
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         switch(opResult)
         {
-          case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
             global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
             global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Error:
             global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
             global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -532,17 +530,17 @@ namespace SollaRix.Services.Serializer
             var opResult = (global::SollaRix.Services.Enums.Network.OperationResult)source.ReadInt32();
             switch (opResult)
             {
-                case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FAIL;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.OK:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.RETRY;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), (int)opResult);
@@ -597,16 +595,16 @@ namespace SollaRix.Services.Serializer
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
         switch(opResult)
         {
-          case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
             global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.OK:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
             global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Error:
             global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
             break;
-          case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
+          case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
             global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -660,17 +658,17 @@ namespace SollaRix.Services.Serializer
             var opResult = (global::SollaRix.Services.Enums.Network.OperationResult)source.ReadInt32();
             switch (opResult)
             {
-                case global::SollaRix.Services.Enums.Network.OperationResult.FAIL:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.FAIL;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Nop:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Nop;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.OK:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.OK;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Ok:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Ok;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.RETRY:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.RETRY;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Error:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Error;
                     break;
-                case global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT:
-                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.TIMEOUT;
+                case global::SollaRix.Services.Enums.Network.OperationResult.Warning:
+                    opResult = global::SollaRix.Services.Enums.Network.OperationResult.Warning;
                     break;
                 default:
                     source.ThrowEnumException(typeof(global::SollaRix.Services.Enums.Network.OperationResult), (int)opResult);
@@ -697,4 +695,3 @@ namespace SollaRix.Services.Serializer
       return ___value;
     }
   }
-}

@@ -4,8 +4,6 @@ using SollaRix.Services.Containers.Traps;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.Network;
 
-namespace SollaRix.Services.Serializer
-{
     public sealed partial class NetworkContainersSerializer : global::ProtoBuf.Meta.TypeModel
     {
         #region custom
@@ -25,7 +23,7 @@ namespace SollaRix.Services.Serializer
                 // absent field, and both leave the property at its constructed value.
                 if (val != default(int))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                     // WriteInt32 is not zigzag-encoded, so negative amounts or ids cost ten bytes
                     // on the wire.
                     ProtoBuf.ProtoWriter.WriteInt32(val, dest);
@@ -35,7 +33,7 @@ namespace SollaRix.Services.Serializer
                 int val = obj.Capacity;
                 if (val != default(int))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -55,22 +53,22 @@ namespace SollaRix.Services.Serializer
                 // only runs if the default member differs from NotSet.
                 if (val != default(SollaRix.Services.Enums.Network.OperationResult))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                     // The wire numbers are fixed per member rather than taken from the enum's
                     // underlying values. Renumbering the enum in code does not change the format,
                     // but reordering these cases does.
                     switch (val)
                     {
-                        case SollaRix.Services.Enums.Network.OperationResult.NotSet:
+                        case SollaRix.Services.Enums.Network.OperationResult.Nop:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(0), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Success:
+                        case SollaRix.Services.Enums.Network.OperationResult.Ok:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(1), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Blocked:
+                        case SollaRix.Services.Enums.Network.OperationResult.Error:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Error:
+                        case SollaRix.Services.Enums.Network.OperationResult.Warning:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
                         default:
@@ -87,7 +85,7 @@ namespace SollaRix.Services.Serializer
                 // no wire form. Wire values start at 1 for Gold.
                 if (val != default(SollaRix.Services.Enums.ResourceTypes))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
                         case SollaRix.Services.Enums.ResourceTypes.Gold:
@@ -96,10 +94,10 @@ namespace SollaRix.Services.Serializer
                         case SollaRix.Services.Enums.ResourceTypes.Mana:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.ResourceTypes.LumberHearts:
+                        case SollaRix.Services.Enums.ResourceTypes.Gems:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
-                        case SollaRix.Services.Enums.ResourceTypes.LumberLogs:
+                        case SollaRix.Services.Enums.ResourceTypes.Unknown:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(4), dest);
                             break;
                         default:
@@ -112,7 +110,7 @@ namespace SollaRix.Services.Serializer
                 int val = obj.TbCatalogId;
                 if (val != default(int))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -120,7 +118,7 @@ namespace SollaRix.Services.Serializer
                 int val = obj.TbClientId;
                 if (val != default(int))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -129,16 +127,16 @@ namespace SollaRix.Services.Serializer
                 // Wire values for operations run from 1 to 3. The default operation is not sent.
                 if (val != default(SollaRix.Services.Enums.TowerBuildings.TbOperations))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
-                        case SollaRix.Services.Enums.TowerBuildings.TbOperations.Build:
+                        case SollaRix.Services.Enums.TowerBuildings.TbOperations.Construction:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(1), dest);
                             break;
                         case SollaRix.Services.Enums.TowerBuildings.TbOperations.Upgrade:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbOperations.Demolish:
+                        case SollaRix.Services.Enums.TowerBuildings.TbOperations.Nop:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
                         default:
@@ -154,49 +152,49 @@ namespace SollaRix.Services.Serializer
                 // on either side.
                 if (val != default(SollaRix.Services.Enums.TowerBuildings.TbTypes))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Castle:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(1), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Storehouse:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Lumbermill:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaCollector:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(4), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(5), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.ArcaneTower:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(6), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.BallistaTurret:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Building:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(7), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.FireTower:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(8), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Barrack:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(9), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.StrategyTable:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(10), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.ForgeAndArmory:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(11), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.SpikyWall:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(12), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.WoodMakeupWall:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(13), dest);
                             break;
-                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.PoisonBarrel:
+                        case SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(14), dest);
                             break;
                         default:
@@ -241,10 +239,10 @@ namespace SollaRix.Services.Serializer
                             // so an older reader rejects enum members added later.
                             switch (rawValue)
                             {
-                                case (int)(0): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.NotSet; break; }
-                                case (int)(1): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Success; break; }
-                                case (int)(2): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Blocked; break; }
-                                case (int)(3): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Error; break; }
+                                case (int)(0): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break; }
+                                case (int)(1): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break; }
+                                case (int)(2): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Error; break; }
+                                case (int)(3): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break; }
                                 default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), rawValue); break;
                             }
                         }
@@ -257,8 +255,8 @@ namespace SollaRix.Services.Serializer
                             {
                                 case (int)(1): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.Gold; break; }
                                 case (int)(2): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.Mana; break; }
-                                case (int)(3): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.LumberHearts; break; }
-                                case (int)(4): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.LumberLogs; break; }
+                                case (int)(3): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.Gems; break; }
+                                case (int)(4): { obj.ResourceType = SollaRix.Services.Enums.ResourceTypes.Unknown; break; }
                                 default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.ResourceTypes), rawValue); break;
                             }
                         }
@@ -277,9 +275,9 @@ namespace SollaRix.Services.Serializer
                             int rawValue = source.ReadInt32();
                             switch (rawValue)
                             {
-                                case (int)(1): { obj.TbOperation = SollaRix.Services.Enums.TowerBuildings.TbOperations.Build; break; }
+                                case (int)(1): { obj.TbOperation = SollaRix.Services.Enums.TowerBuildings.TbOperations.Construction; break; }
                                 case (int)(2): { obj.TbOperation = SollaRix.Services.Enums.TowerBuildings.TbOperations.Upgrade; break; }
-                                case (int)(3): { obj.TbOperation = SollaRix.Services.Enums.TowerBuildings.TbOperations.Demolish; break; }
+                                case (int)(3): { obj.TbOperation = SollaRix.Services.Enums.TowerBuildings.TbOperations.Nop; break; }
                                 default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.TowerBuildings.TbOperations), rawValue); break;
                             }
                         }
@@ -290,20 +288,20 @@ namespace SollaRix.Services.Serializer
                             int rawValue = source.ReadInt32();
                             switch (rawValue)
                             {
-                                case (int)(1): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Castle; break; }
-                                case (int)(2): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Storehouse; break; }
-                                case (int)(3): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Lumbermill; break; }
-                                case (int)(4): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaCollector; break; }
-                                case (int)(5): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine; break; }
-                                case (int)(6): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.ArcaneTower; break; }
-                                case (int)(7): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.BallistaTurret; break; }
-                                case (int)(8): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.FireTower; break; }
-                                case (int)(9): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Barrack; break; }
-                                case (int)(10): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.StrategyTable; break; }
-                                case (int)(11): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.ForgeAndArmory; break; }
-                                case (int)(12): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.SpikyWall; break; }
-                                case (int)(13): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.WoodMakeupWall; break; }
-                                case (int)(14): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.PoisonBarrel; break; }
+                                case (int)(1): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldMine; break; }
+                                case (int)(2): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaMine; break; }
+                                case (int)(3): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.StraightTile; break; }
+                                case (int)(4): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage; break; }
+                                case (int)(5): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage; break; }
+                                case (int)(6): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Trap; break; }
+                                case (int)(7): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Building; break; }
+                                case (int)(8): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.TownHall; break; }
+                                case (int)(9): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Forge; break; }
+                                case (int)(10): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Tavern; break; }
+                                case (int)(11): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.HutBuilder; break; }
+                                case (int)(12): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.Portal; break; }
+                                case (int)(13): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.LTurnTile; break; }
+                                case (int)(14): { obj.TbType = SollaRix.Services.Enums.TowerBuildings.TbTypes.TTurnTile; break; }
                                 default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.TowerBuildings.TbTypes), rawValue); break;
                             }
                         }
@@ -334,7 +332,7 @@ namespace SollaRix.Services.Serializer
                 long val = obj.CurrentGoldCapacity;
                 if (val != default(long))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt64(val, dest);
                 }
             }
@@ -342,7 +340,7 @@ namespace SollaRix.Services.Serializer
                 long val = obj.CurrentManaCapacity;
                 if (val != default(long))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt64(val, dest);
                 }
             }
@@ -358,19 +356,19 @@ namespace SollaRix.Services.Serializer
                 SollaRix.Services.Enums.Network.OperationResult val = obj.OpResult;
                 if (val != default(SollaRix.Services.Enums.Network.OperationResult))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
-                        case SollaRix.Services.Enums.Network.OperationResult.NotSet:
+                        case SollaRix.Services.Enums.Network.OperationResult.Nop:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(0), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Success:
+                        case SollaRix.Services.Enums.Network.OperationResult.Ok:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(1), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Blocked:
+                        case SollaRix.Services.Enums.Network.OperationResult.Error:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Error:
+                        case SollaRix.Services.Enums.Network.OperationResult.Warning:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
                         default:
@@ -410,7 +408,7 @@ namespace SollaRix.Services.Serializer
                 long val = obj.TotalGoldAmount;
                 if (val != default(long))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt64(val, dest);
                 }
             }
@@ -418,7 +416,7 @@ namespace SollaRix.Services.Serializer
                 long val = obj.TotalManaAmount;
                 if (val != default(long))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt64(val, dest);
                 }
             }
@@ -454,10 +452,10 @@ namespace SollaRix.Services.Serializer
                             int rawValue = source.ReadInt32();
                             switch (rawValue)
                             {
-                                case (int)(0): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.NotSet; break; }
-                                case (int)(1): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Success; break; }
-                                case (int)(2): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Blocked; break; }
-                                case (int)(3): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Error; break; }
+                                case (int)(0): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Nop; break; }
+                                case (int)(1): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Ok; break; }
+                                case (int)(2): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Error; break; }
+                                case (int)(3): { obj.OpResult = SollaRix.Services.Enums.Network.OperationResult.Warning; break; }
                                 default: source.ThrowEnumException(typeof(SollaRix.Services.Enums.Network.OperationResult), rawValue); break;
                             }
                         }
@@ -480,7 +478,7 @@ namespace SollaRix.Services.Serializer
                                 ProtoBuf.SubItemToken token2 = ProtoBuf.ProtoReader.StartSubItem(source);
                                 // Each entry is read with a null target, so every element is a
                                 // fresh TbStateEntry created inside its own sub-item boundary.
-                                SollaRix.Services.Containers.TowerBuildings.States.TbStateEntry newQ = Read(null, source);
+                                SollaRix.Services.Containers.TowerBuildings.States.TbStateEntry newQ = Read((SollaRix.Services.Containers.TowerBuildings.States.TbStateEntry)null, source);
                                 ProtoBuf.ProtoReader.EndSubItem(token2, source);
                                 targetList.Add(newQ);
                             } while (source.TryReadFieldHeader(fieldNumber2));
@@ -529,7 +527,7 @@ namespace SollaRix.Services.Serializer
                 int val = obj.Damage;
                 if (val != default(int))
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                     ProtoBuf.ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -568,19 +566,19 @@ namespace SollaRix.Services.Serializer
                     // In this message the operation result sits at field 5, not field 4 as in the
                     // building messages. The numbers are per message and cannot be shared across
                     // types.
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
-                        case SollaRix.Services.Enums.Network.OperationResult.NotSet:
+                        case SollaRix.Services.Enums.Network.OperationResult.Nop:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(0), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Success:
+                        case SollaRix.Services.Enums.Network.OperationResult.Ok:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(1), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Blocked:
+                        case SollaRix.Services.Enums.Network.OperationResult.Error:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(2), dest);
                             break;
-                        case SollaRix.Services.Enums.Network.OperationResult.Error:
+                        case SollaRix.Services.Enums.Network.OperationResult.Warning:
                             ProtoBuf.ProtoWriter.WriteInt32((int)(3), dest);
                             break;
                         default:
@@ -602,5 +600,4 @@ namespace SollaRix.Services.Serializer
 
         }
         #endregion
-}
 }

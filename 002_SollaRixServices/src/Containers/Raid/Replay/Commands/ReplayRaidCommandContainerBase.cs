@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using SollaRix.Services.Exceptions;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 
