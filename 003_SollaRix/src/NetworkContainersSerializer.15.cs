@@ -9,7 +9,7 @@ public sealed partial class NetworkContainersSerializer : TypeModel
 {
     /// <summary>
     /// Writes fields in ascending field-number order, 1 to 36, and omits any field equal to its
-    /// default (0, 0F, false, null, TimeSpan.Zero, Fail or Trap). A reader must treat an absent
+    /// default (0, 0F, false, null, TimeSpan.Zero, Nop or a zero TbTypes). A reader must treat an absent
     /// field as that default, so changing a default on either side silently alters decoded values.
     /// </summary>
     private static void Write(TbCatalogItemContainer value, ProtoWriter dest)

@@ -11,7 +11,7 @@ using SollaRix.Services.Enums.TowerBuildings;
 public sealed partial class NetworkContainersSerializer : TypeModel {
     /// <summary>
     /// Writes a TBDevContainer as tagged fields. Each scalar equal to its default (0,
-    /// TimeSpan.Zero, null, Error, Empty) is left out, and the reader restores it from the type's
+    /// TimeSpan.Zero, null, Nop, a zero TbOperations) is left out, and the reader restores it from the type's
     /// own initial value. The tag numbers 1 to 11 and the enum numbers must stay identical to the
     /// ones Read expects.
     /// </summary>
@@ -59,8 +59,8 @@ public sealed partial class NetworkContainersSerializer : TypeModel {
         }
 
         OperationResult val3 = obj.OpResult;
-        // Error is the skipped default. That makes the case for Error below unreachable, so a
-        // reader that gets no field 7 must treat the result as Error.
+        // Nop is the skipped default. That makes the case for Nop below unreachable, so a
+        // reader that gets no field 7 must treat the result as Nop.
         if (val3 != OperationResult.Nop) {
             ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             switch (val3) {

@@ -503,8 +503,8 @@ public sealed partial class NetworkContainersSerializer : ProtoBuf.Meta.TypeMode
 	}
 
 	/// <summary>
-	/// Each member is written under field 1 as a fixed wire number (Ok 0, Error 1, PermissionDenied
-	/// 2, ResourceMissing 3). Renumbering a member changes the wire format. Any value outside these
+	/// Each member is written under field 1 as a fixed wire number (Nop 0, Ok 1, Error
+	/// 2, Warning 3). Renumbering a member changes the wire format. Any value outside these
 	/// members throws instead of being written.
 	/// </summary>
 	private static void Write(SollaRix.Services.Enums.Network.OperationResult obj, ProtoBuf.ProtoWriter dest)

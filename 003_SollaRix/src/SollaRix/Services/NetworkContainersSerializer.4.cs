@@ -169,7 +169,7 @@ using Enums = SollaRix.Services.Enums;
                 switch (__typ__obj__opResult)
                 {
                     case Enums.Network.OperationResult.Nop:
-                        // Success is written as 0, Failure 1, Error 2, Unknown 3; these numbers
+                        // Nop is written as 0, Ok 1, Error 2, Warning 3; these numbers
                         // must stay in step with the Read switch and with every peer, independent
                         // of the C# declaration order.
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);

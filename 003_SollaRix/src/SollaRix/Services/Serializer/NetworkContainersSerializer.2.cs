@@ -27,8 +27,8 @@ using SollaRix.Services.Containers.Raid;
 				}
 			} {
 				global::SollaRix.Services.Enums.Network.OperationResult opResult = packet.OpResult;
-				// Ok is the default and is left off the wire. A reader that sees no field 2 leaves
-				// OpResult untouched, so the receiving object must already default to Ok for the
+				// Nop is the default and is left off the wire. A reader that sees no field 2 leaves
+				// OpResult untouched, so the receiving object must already default to Nop for the
 				// value to survive the round trip.
 				if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop) {
 					ProtoWriter.WriteFieldHeader (2, global::ProtoBuf.WireType.Variant, writer);

@@ -331,8 +331,8 @@ using SollaRix.Services.Enums.Network;
 						// Only the wire values 0 to 3 map to OperationResult; any other value
 						// makes the reader throw instead of storing an unknown code.
 						int opResultValue = source.ReadInt32();
-						// Ok is the default used before the switch picks a value, matching the
-						// writer, which omits the field for Ok.
+						// Nop is the default used before the switch picks a value, matching the
+						// writer, which omits the field for Nop.
 						OperationResult opResult = OperationResult.Nop;
 						switch (opResultValue)
 						{
@@ -513,14 +513,14 @@ using SollaRix.Services.Enums.Network;
 				Protobuf::ProtoWriter.WriteString(debugMessage, dest);
 			}
 			global::SollaRix.Services.Enums.Network.OperationResult opResult = value.OpResult;
-			// OperationResult.Ok is the default and is never written; the reader treats a missing
-			// field 2 as Ok.
+			// OperationResult.Nop is the default and is never written; the reader treats a missing
+			// field 2 as Nop.
 			if (opResult != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 			{
 				Protobuf::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::SollaRix.Services.Enums.Network.OperationResult result = opResult;
-				// This inner check always passes here, because Ok was already excluded above, so
-				// the Ok branch that writes 0 is never taken.
+				// This inner check always passes here, because Nop was already excluded above, so
+				// the Nop branch that writes 0 is never taken.
 				if (result != global::SollaRix.Services.Enums.Network.OperationResult.Nop)
 				{
 					// Enum members are written with fixed wire numbers 1 to 3, which must stay in
