@@ -1,4 +1,4 @@
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using UnityEngine;
 
 public class AttackPveCastleButtonController : MonoBehaviour {

@@ -5,7 +5,7 @@ using SollaRix.Client.Network.Scenarios;
 using System;
 using System.Globalization;
 using SollaRix.Services.Gems;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Enums;
 using UnityEngine;
 

@@ -4,23 +4,13 @@ using SollaRix.Client.Collections.Syncronized;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Mechanics.Bins.Quantity;
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.Client.UI.General;
 using SollaRix.Services.Containers.TowerBuildings.Catalog;
 using SollaRix.Services.Enums.TowerBuildings;
 using UnityEngine;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
-using SollaRix.Client.NotificationCenter;
-using SollaRix.Client.UIScreens.General.Helper.TimeBar;
-using SollaRix.Client.UIScreens.General.Helper.TimeBar.Builder;
-using SollaRix.Client.UIScreens.General.Helpers;
 using SollaRix.Scripts;
-using SollaRix.Scripts.Sounds;
 using SollaRix.Services.Containers;
-using SollaRix.Services.Containers.TowerBuildings.DefenceBuilding;
-using SollaRix.Services.Enums.Spells;
-using SollaRix.Services.Extensions;
-using SollaRix.UIScreens.Builder.MessageBoxes;
 using SollaRix.UIScreens.Builder.Notifications;
 
 /// <summary>
@@ -35,7 +25,7 @@ public class BuildersRoomShopItemController : ShopItemController
         TbCatalogItemContainer itemContainer = null;
         bool isEnabled = false;
 
-        var buildingItems = ReferenceDataScenario.Instance.GetCatalogItems(TbTypes.Builderworkplace);
+        var buildingItems = ReferenceDataScenario.Instance.GetCatalogItems(TbTypes.HutBuilder);
         var buildingItemsArray = buildingItems.ToArray();
         // Stops at the first item with a free count; if none has one, itemContainer ends as the
         // last item and the entry stays inactive.

@@ -2,8 +2,6 @@ using SollaRix.Client.Collections.Syncronized;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Mechanics.Bins.Quantity;
 using SollaRix.Client.UI;
-using SollaRix.Client.UI.General;
-using SollaRix.Scripts.Sounds;
 using SollaRix.UIScreens.Builder.Notifications;
 using UnityEngine;
 

@@ -5,14 +5,8 @@ using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.Analytics;
 using System.Collections.Generic;
-using SollaRix.Client.UIScreens.General.Helpers;
-using SollaRix.Client.UI.General;
-using SollaRix.Services.Events;
-using SollaRix.Services.Enums.Effects;
-using SollaRix.Services.Enums.General;
 using SollaRix.UIScreens.Builder.Notifications;
 using SollaRix.Client.UI;
-using SollaRix.Client.NotificationCenter;
 using UnityEngine;
 
 /// <summary>

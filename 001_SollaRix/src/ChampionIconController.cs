@@ -1,5 +1,4 @@
 using SollaRix.Client;
-using SollaRix.Client.Resource;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using SollaRix.Client;
 using SollaRix.Client.Camera;
 using SollaRix.Client.Character.InputHandling;
 using SollaRix.Client.Collections.Syncronized;
-using SollaRix.Client.UnitController;
 
 using UnityEngine;
 

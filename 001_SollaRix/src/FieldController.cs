@@ -1,4 +1,3 @@
-using SollaRix.Client.Data;
 using SollaRix.Client.Extensions;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using SollaRix.Scripts;
 using SollaRix.Services;
-using SollaRix.Services.Events;
 using Assets.Scripts.UIScreens.Builder.Shop;
 using System.Globalization;
 using SollaRix.Purchases;

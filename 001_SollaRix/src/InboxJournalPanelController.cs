@@ -1,4 +1,3 @@
-using SollaRix.Client.Network.Background;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using System;

@@ -66,7 +66,7 @@ public class RaidResourceFXComponent : MonoBehaviour
                 MusicManager.PlayCharacterGoldCollectSound();
             }
         }
-        else if (_raidResourceComponent.Resources.ContainsKey(ResourceTypes.Elixir))
+        else if (_raidResourceComponent.Resources.ContainsKey(ResourceTypes.Mana))
         {
             if (_raidResourceComponent.IsStorageResource)
             {
@@ -77,7 +77,7 @@ public class RaidResourceFXComponent : MonoBehaviour
                 MusicManager.PlayCharacterElexirCollectSound();
             }
         }
-        else if (_raidResourceComponent.Resources.ContainsKey(ResourceTypes.Gem))
+        else if (_raidResourceComponent.Resources.ContainsKey(ResourceTypes.Gems))
         {
             Debug.LogWarning("No sound for gem collecting!", this);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SollaRix.Client.CityBuilder;
-using SollaRix.Resources;
 using SollaRix.Services;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -5,12 +5,9 @@ using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.CityBuilder.Controllers.Edit.Tracing;
 using SollaRix.Client.Collections.Syncronized;
-using SollaRix.Client.ExtensionMethods;
 using SollaRix.Client.Mechanics.Bins.Quantity;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
-using SollaRix.Client.UI.Catalogue;
-using SollaRix.Client.UI.Catalogue.Modifiers;
 using SollaRix.UIScreens.Builder.Notifications;
 using UnityEngine;
 

@@ -6,7 +6,7 @@ using SollaRix.Client.Extensions;
 using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.Mechanics.Raid.Champions;
 using SollaRix.Client.UI;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Containers.Raid;
 using UnityEngine;
 

@@ -1,16 +1,19 @@
 namespace SollaRix.Services
 {
     /// <summary>
-    /// The last member, None, marks that no screen is set.
+    /// None marks that no screen is set.
     /// </summary>
     public enum Screen
     {
-        PlayerСastle,
+        PlayerCastle,
         LevelsSelect,
         Raid,
         PreviewPveCastle,
         PreviewPvpCastle,
         Tutorial,
-        None
+        None,
+        Loading,
+        CityEditor,
+        Replay
     }
 }

@@ -8,6 +8,8 @@ namespace SollaRix.Services.Enums
         Gold = 1,
         Mana,
         Gems,
-        Unknown
+        Unknown,
+        GoldCapacity,
+        ManaCapacity
     }
 }

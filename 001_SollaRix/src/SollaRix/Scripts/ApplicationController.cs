@@ -1,4 +1,3 @@
-using SollaRix.Client.BuildingSystem.Towers;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.Network;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.UIScreens.Extended.Game;
 using UnityEngine;
 
 namespace SollaRix.UIScreens

@@ -15,6 +15,7 @@ namespace SollaRix.Services.Enums.Credentials
         PlayerUnderAttack,
         AttackEnded,
         IncorrectClientVersion,
-        IncorrectClientPlatform
+        IncorrectClientPlatform,
+        NeedToSetName
     }
 }

@@ -17,6 +17,10 @@ namespace SollaRix.Services.Enums.Network
         /// <summary>
         /// Операция успешна, но есть нюансы
         /// </summary>
-        Warning
+        Warning,
+        Stop,
+        Restart,
+        ShouldSignIn,
+        NoOpponent
     }
 }

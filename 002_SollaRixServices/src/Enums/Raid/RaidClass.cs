@@ -9,6 +9,7 @@ namespace SollaRix.Services.Enums.Raid
         Pvp,
         Pve,
         Own,
-        Replay
+        Replay,
+        EditorMap
     }
 }

@@ -8,5 +8,6 @@ namespace SollaRix.Services.Enums.TowerBuildings
     Construction = 1,
     Upgrade,
     Nop,
+    Undefined,
   }
 }

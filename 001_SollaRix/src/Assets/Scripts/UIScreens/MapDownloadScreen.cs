@@ -1,7 +1,7 @@
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network;
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Containers.Events.Raid;
 using SollaRix.Services.Containers.Raid.Maps;
 using SollaRix.Services.Enums.Network;

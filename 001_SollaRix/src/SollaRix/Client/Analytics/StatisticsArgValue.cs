@@ -26,7 +26,7 @@ namespace SollaRix.Client.Analytics
 			{
 				case ResourceTypes.Gold:
 					return string.Format("Fill_{0}", "Gold");
-				case ResourceTypes.Elixir:
+				case ResourceTypes.Mana:
 					return string.Format("Fill_{0}", "Elixir");
 				default:
 					return string.Format("Fill_{0}", resourceType);

@@ -3,7 +3,7 @@ namespace SollaRix.Client.Analytics
     public enum StatisticsEvents
     {
         /// <summary>
-        /// Later members count up from 0 in order, ending at Crystals_purchase_failed = 15.
+        /// Later members count up from 0 in order, ending at Resource_Sink = 18.
         /// Inserting or reordering shifts every later number.
         /// </summary>
         Start_Raid_PvE = 0,
@@ -21,6 +21,9 @@ namespace SollaRix.Client.Analytics
         MainHall_Level,
         Crystals_spend,
         Crystals_purchased,
-        Crystals_purchase_failed
+        Crystals_purchase_failed,
+        Cancel_Building,
+        Raid_Results,
+        Resource_Sink
     }
 }

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
-using SollaRix.Client.Constants;
 using SollaRix.Client.Extensions;
-using SollaRix.Client.Services;
 using SollaRix.Services;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SollaRix.IO;
-using SollaRix.GameServices;
 using SollaRix.Client.CityBuilder.Controllers;
 
 namespace SollaRix.Client.CityBuilder

@@ -3,6 +3,7 @@ namespace SollaRix.Client.CityBuilder
 	using System;
 	using System.Collections.Generic;
 	using Extensions;
+	using EqualityComparers = SollaRix.Client.Extensions.EqualityComparers;
 	using GameMap;
 	using Mechanics.Bins;
 	using Mechanics.Bins.Quantity;
@@ -103,7 +104,7 @@ namespace SollaRix.Client.CityBuilder
 		{
 			// Returns are ignored outside the city building screen, so the bins stay unchanged
 			// there.
-			if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.CityBuilding) return;
+			if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.PlayerCastle) return;
 			var objectType = tileComponent.Type;
 			switch (tileComponent.TileType)
 			{

@@ -148,11 +148,11 @@ namespace SollaRix.Client.CityBuilder
 
                     switch (trapType)
                     {
-                        case TrapType.Spears:
-                        case TrapType.RollingBoulder:
-                        case TrapType.Axe:
-                        case TrapType.Magnets:
-                        case TrapType.Vortex:
+                        case TrapType.Ballista:
+                        case TrapType.Discthrower:
+                        case TrapType.Wallmines:
+                        case TrapType.Floormines:
+                        case TrapType.Threadmill:
                             Rotation = GameMath.RotateClockwise(Rotation);
                             break;
                         default:
@@ -343,7 +343,7 @@ namespace SollaRix.Client.CityBuilder
                     TbCatalogItemContainer tileContainer = ReferenceDataScenario.Instance.GetCatalogItem(Type);
                     TbTypes tileType = tileContainer.TowerBuildingType;
 
-                    if (tileType == TbTypes.AlleyB)
+                    if (tileType == TbTypes.StraightTile)
                     {
                         Rotation = (byte) (Rotation % 2);
                     }

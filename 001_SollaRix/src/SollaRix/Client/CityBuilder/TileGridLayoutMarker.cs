@@ -2,7 +2,6 @@ using SollaRix.Services;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SollaRix.UnityExtentions;
 
 namespace SollaRix.Client.CityBuilder
 {

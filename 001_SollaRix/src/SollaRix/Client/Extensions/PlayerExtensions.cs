@@ -25,7 +25,7 @@ namespace SollaRix.Client.Extensions
                     return player.Gold;
                 case ResourceTypes.Mana:
                     return player.Mana;
-                case ResourceTypes.Crystals:
+                case ResourceTypes.Gems:
                     return player.Crystals;
                 default:
                     Debug.LogError("Unhandled resource type: " + resourceTypes);
@@ -49,7 +49,7 @@ namespace SollaRix.Client.Extensions
                 case ResourceTypes.Mana:
                     player.Mana = amount;
                     break;
-                case ResourceTypes.Crystals:
+                case ResourceTypes.Gems:
                     player.Crystals = amount;
                     break;
                 default:

@@ -55,29 +55,29 @@ namespace SollaRix.Client.Extensions
         /// Расширеяющий метод для проверки типа здания.
         /// </summary>
         /// <param name="item">Проверяемое здание.</param>
-        /// <returns>Результат проверки на принадлежность типам <see cref="TbTypes.StorageCrystals"/> и <see cref="TbTypes.StorageGold"/>.</returns>
+        /// <returns>Результат проверки на принадлежность типам <see cref="TbTypes.ManaStorage"/> и <see cref="TbTypes.GoldStorage"/>.</returns>
 		public static bool IsStorage(this TbCatalogItemContainer item)
         {
-            return item.TowerBuildingType == TbTypes.StorageCrystals || item.TowerBuildingType == TbTypes.StorageGold;
+            return item.TowerBuildingType == TbTypes.ManaStorage || item.TowerBuildingType == TbTypes.GoldStorage;
         }
 
 
         /// <summary>
-        /// Counts MiniHouse along with the two storage types.
+        /// Counts TownHall along with the two storage types.
         /// </summary>
         public static bool IsStorageOrMainHall(this TbCatalogItemContainer item)
         {
-            return item.IsStorage() || item.TowerBuildingType == TbTypes.MiniHouse;
+            return item.IsStorage() || item.TowerBuildingType == TbTypes.TownHall;
         }
 
         /// <summary>
         /// Расширеяющий метод для проверки типа здания.
         /// </summary>
         /// <param name="item">Проверяемое здание.</param>
-        /// <returns>Результат проверки на принадлежность типам <see cref="TbTypes.MineMana"/> и <see cref="TbTypes.MineGold"/>.</returns>
+        /// <returns>Результат проверки на принадлежность типам <see cref="TbTypes.ManaMine"/> и <see cref="TbTypes.GoldMine"/>.</returns>
 		public static bool IsMine(this TbCatalogItemContainer item)
         {
-            return item.TowerBuildingType == TbTypes.MineMana || item.TowerBuildingType == TbTypes.MineGold;
+            return item.TowerBuildingType == TbTypes.ManaMine || item.TowerBuildingType == TbTypes.GoldMine;
         }
 
 

@@ -6,7 +6,6 @@ using SollaRix.Client.CityBuilder.TilesRandomizer;
 using SollaRix.Client.Collections.Syncronized;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
-using SollaRix.Client.GameMap.MapLoaders.PlayerCastle.Extensions;
 using SollaRix.Services;
 using UnityEngine;
 

@@ -48,7 +48,7 @@ namespace SollaRix.Client.Network
                 Debug.LogError("container is null");
             else
             {
-                // The prefix defaults to the runtime type name, e.g. "Foo OpResult.Fail: timeout"
+                // The prefix defaults to the runtime type name, e.g. "Foo OpResult.Error: timeout"
                 // for a container of type Foo.
                 if (obj == null) obj = container.GetType().Name;
                 // A result outside these four cases logs nothing.
@@ -56,9 +56,9 @@ namespace SollaRix.Client.Network
                 {
                     case OperationResult.Warning:
                         Debug.LogWarning(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
-                    case OperationResult.Fail:
+                    case OperationResult.Error:
                         Debug.LogError(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
-                    case OperationResult.Success:
+                    case OperationResult.Ok:
                         Debug.Log(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
                     case OperationResult.Stop:
                         Debug.LogWarning(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
@@ -72,15 +72,15 @@ namespace SollaRix.Client.Network
                 Debug.LogError("container is null");
             else
             {
-                // Success is silent here, so only non-success results reach the log.
-                if (container.OpResult != OperationResult.Success)
+                // Ok is silent here, so only non-success results reach the log.
+                if (container.OpResult != OperationResult.Ok)
                 {
                     if (obj == null) obj = container.GetType().Name;
                     switch (container.OpResult)
                     {
                         case OperationResult.Warning:
                             Debug.LogWarning(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
-                        case OperationResult.Fail:
+                        case OperationResult.Error:
                             Debug.LogError(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;
                         case OperationResult.Stop:
                             Debug.Log(string.Format("{0} OpResult.{1}: {2}", obj, container.OpResult, container.DebugMessage)); break;

@@ -12,7 +12,6 @@ using SollaRix.Client.Network.Handlers;
 using SollaRix.Client.Network.Proxy;
 using SollaRix.Client.Network.Scenarios;
 
-using SollaRix.Services.Containers.Common;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Interfaces;
 
@@ -408,7 +407,7 @@ namespace SollaRix.Client.Network
                 case NetIncomingMessageType.Data:
                     // Messages on the encryption channel arrive in plain form, which is how the
                     // token can be delivered before both sides share it.
-                    if (inc.SequenceChannel != (int)Channels.Encryption)
+                    if (inc.SequenceChannel != (int)Channels.NoEncrypt)
                     {
                         Decrypt(inc);
                     }

@@ -1,5 +1,4 @@
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.Data;
 using SollaRix.Services.Enums;
 
 namespace SollaRix.Client.Tutorial
@@ -23,7 +22,7 @@ namespace SollaRix.Client.Tutorial
         {
             _buildingProcessScenario.DiscardResources(ResourceTypes.Gold,-_args.IntArg1);
             // IntArg2 is the elixir amount and is negated the same way.
-            _buildingProcessScenario.DiscardResources(ResourceTypes.Elixir,-_args.IntArg2);
+            _buildingProcessScenario.DiscardResources(ResourceTypes.Mana,-_args.IntArg2);
 
             _isDone = true;
         }

@@ -1,7 +1,7 @@
 using SollaRix.Client.Camera;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.GameMap;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using UnityEngine;
 
 namespace SollaRix.Client.Tutorial

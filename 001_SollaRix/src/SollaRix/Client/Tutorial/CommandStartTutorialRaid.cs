@@ -52,7 +52,7 @@ namespace SollaRix.Client.Tutorial
             _raidController.EnergyHandler = new Tutorial.Game.TutorialRaidEnergyHandler();
             // BoolArg1 selects a PvP raid; an IntArg2 of 0 is passed on as -1.
             _raidController.StartRaidTutorial(collection,
-                _args.BoolArg1 ? RaidClass.Pvp : RaidClass.None, _args.IntArg2 == 0 ? -1 : _args.IntArg2);
+                _args.BoolArg1 ? RaidClass.Pvp : RaidClass.Tutorial, _args.IntArg2 == 0 ? -1 : _args.IntArg2);
             _raidScreen.PrepareScreen();
             _gameLogic.StartCoroutine(WaitForChampionsLoad(_args.IntArg1));
         }

@@ -2,7 +2,6 @@ using SollaRix.Client.Analytics;
 using SollaRix.Client.Camera;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
-using SollaRix.Client.Controllers.BattleMap;
 using SollaRix.Client.Character;
 using SollaRix.Client.Character.InputHandling;
 using SollaRix.Client.GameMap;

@@ -1,6 +1,5 @@
 using System.Collections;
 using SollaRix.Client.Camera;
-using SollaRix.Client.Camera.Data;
 using UnityEngine;
 
 namespace SollaRix.Client.UI

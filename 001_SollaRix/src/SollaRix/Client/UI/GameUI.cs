@@ -10,7 +10,6 @@ namespace SollaRix.Client.UI {
     using Mechanics.Buildings.Taverns;
     using Network.Scenarios;
     using Runner;
-    using Screens;
     using Services.Containers.Raid;
     using SollaRix.Client.Camera;
     using SollaRix.Extensions;
@@ -429,7 +428,7 @@ namespace SollaRix.Client.UI {
         private void PlaySelectedMap() {
             // On the map screen a raid needs at least one prepared character; on other screens
             // there is no such check.
-            if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.Map) {
+            if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.LevelsSelect) {
                 int preparedChars = TavernsManager.Instance.GetPreparedCharactersCount();
                 if (preparedChars <= 0) {
                     return;

@@ -1,5 +1,4 @@
 using SollaRix.Client.CityBuilder;
-using SollaRix.Services.Containers.Currencies;
 using SollaRix.Services.Enums.Network;
 
 namespace SollaRix.Client.UI

@@ -17,7 +17,6 @@ using SollaRix.Client.Extensions;
 using SollaRix.Client.Mechanics.Buildings.Builders;
 using SollaRix.Client.GameMap;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
-using SollaRix.Client.LocalData;
 using SollaRix.Client.Network;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UIScreens.Builder;

@@ -9,7 +9,6 @@ using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.Mechanics.Raid.Champions;
 using SollaRix.Client.UI.Runner;
 using SollaRix.Client.UIScreens.Raid;
-using SollaRix.Client.Utils;
 using SollaRix.Services.Containers.Raid;
 using SollaRix.Services.Containers.Raid.Maps;
 using SollaRix.Services.Enums.Raid;

@@ -6,7 +6,7 @@ using SollaRix.Client.CityBuilder;
 using SollaRix.Client.UI;
 
 using UnityEngine;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 
 // ReSharper disable once CheckNamespace
 namespace SollaRix.Client.UIInput

@@ -146,7 +146,7 @@ namespace Assets.Scripts.UIScreens.Info
                 case ResourceTypes.Gold:
                     _controls.UpgradeControls.ResourceIcon.ShowIcon(_resourceIcons.GoldPath, false);
                     break;
-                case ResourceTypes.Elixir:
+                case ResourceTypes.Mana:
                     _controls.UpgradeControls.ResourceIcon.ShowIcon(_resourceIcons.ElixirPath, false);
                     break;
             }
@@ -225,19 +225,19 @@ namespace Assets.Scripts.UIScreens.Info
                 case TbTypes.Tavern:
                     _infoWindow = _tavernInfoWindow;
                     break;
-                case TbTypes.EStorage:
+                case TbTypes.ManaStorage:
                     _infoWindow = _elixirStorageInfoWindow;
                     break;
-                case TbTypes.GStorage:
+                case TbTypes.GoldStorage:
                     _infoWindow = _goldStorageInfoWindow;
                     break;
-                case TbTypes.EMine:
+                case TbTypes.ManaMine:
                     _infoWindow = _elixirMineInfoWindow;
                     break;
-                case TbTypes.GMine:
+                case TbTypes.GoldMine:
                     _infoWindow = _goldMineInfoWindow;
                     break;
-                case TbTypes.MainHall:
+                case TbTypes.TownHall:
                     _infoWindow = _mainHallInfoWindow;
                     break;
                 case TbTypes.Deco1:

@@ -28,7 +28,7 @@ namespace Assets.Scripts.UIScreens.Info
                 case ResourceTypes.Gold:
                     icon = ResourceIcons.ElixirPath;
                     break;
-                case ResourceTypes.Elixir:
+                case ResourceTypes.Mana:
                     icon = ResourceIcons.GoldPath;
                     break;
             }

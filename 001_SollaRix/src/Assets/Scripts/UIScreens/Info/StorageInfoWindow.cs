@@ -26,7 +26,7 @@ namespace Assets.Scripts.UIScreens.Info
                 case ResourceTypes.Gold:
                     Controls.ResourceIcon.ShowIcon(ResourceIcons.ElixirPath, false);
                     break;
-                case ResourceTypes.Elixir:
+                case ResourceTypes.Mana:
                     Controls.ResourceIcon.ShowIcon(ResourceIcons.GoldPath, false);
                     break;
             }

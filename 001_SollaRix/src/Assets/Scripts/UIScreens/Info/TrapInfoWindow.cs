@@ -3,7 +3,6 @@ using Assets.Scripts.Client.Mechanics.DefenceRating;
 using SollaRix.Client;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Extensions;
-using SollaRix.Client.Mechanics.Traps;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Services.Containers.Traps;
 
@@ -44,39 +43,39 @@ namespace Assets.Scripts.UIScreens.Info
                 case TrapType.Ballista:
                     Show(trap as BallistaTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.BallistaMissile:
+                case TrapType.BallistaMissle:
                     Show(trap as BallistaMissileContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
                 case TrapType.Coals:
                     Show(trap as CoalsTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.DiscThrower:
+                case TrapType.Discthrower:
                     Show(trap as DiscthrowerTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.DiscthrowerMissile:
+                case TrapType.DiscthrowerMissle:
                     Show(trap as DiscthrowerMissileContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.ElectroShockers:
+                case TrapType.Electroshockers:
                     Show(trap as ElectroshockersTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.FlameTower:
+                case TrapType.Flametower:
                     Show(trap as FlametowerTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.FloorMines:
+                case TrapType.Floormines:
                     // Only the two mine types are rechargeable, so only they receive the current
                     // recharge price for the shared recharge panel.
                     Show(trap as FloorminesTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId, towerCatalogItem.RechargePrice);
                     break;
-                case TrapType.HiddenArrows:
+                case TrapType.Hiddenarrows:
                     Show(trap as HiddenarrowsTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.HiddenSpikes:
+                case TrapType.Hiddenspikes:
                     Show(trap as HiddenspikesTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
                 case TrapType.Threadmill:
                     Show(trap as ThreadmillTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId);
                     break;
-                case TrapType.WallMines:
+                case TrapType.Wallmines:
                     Show(trap as WallminesTrapContainer, showUpgradeInfo, towerCatalogItem.NextLevelId, towerCatalogItem.RechargePrice);
                     break;
             }

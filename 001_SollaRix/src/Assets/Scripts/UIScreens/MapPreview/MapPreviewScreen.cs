@@ -423,7 +423,7 @@ namespace Assets.Scripts.UIScreens.MapPreview
 		/// </summary>
 		public static bool CanStartRaid()
 		{
-            if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.Castle)
+            if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.PlayerCastle)
             {
                 string[] championTypes = TavernsManager.Instance.GetPreparedChampionTypes();
                 return championTypes != null && championTypes.Length > 0;

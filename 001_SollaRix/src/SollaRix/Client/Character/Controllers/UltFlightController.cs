@@ -65,7 +65,7 @@ namespace SollaRix.Client.Character.Controllers {
 			// when no track lies ahead.
 			NextExecutingController = Controller.Straight;
 			_isInterrupt = false;
-			Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.TumbleOn );
+			Controller.AnimatorController.SetState ( AnimatorController.States.TumbleOn );
 		}
 
 		private void StraightStart ( ITrajectory previous ) {

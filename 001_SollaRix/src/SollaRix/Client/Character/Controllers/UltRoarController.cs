@@ -21,7 +21,7 @@ namespace SollaRix.Client.Character.Controllers {
 			// setup controller parameters
 			TranslationMask = Vector3.one;
 			RotationDirectionMask = Vector3.one;
-			Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.Idle );
+			Controller.AnimatorController.SetState ( AnimatorController.States.Idle );
 			// Straight takes over once the roar is dismissed.
 			NextExecutingController = Controller.Straight;
 		}
@@ -32,7 +32,7 @@ namespace SollaRix.Client.Character.Controllers {
 			// set idle scaling to zero - remove champion control
 			if ( Command.IsDeactivate ( command ) ) {
 				FinalizationPending = true;
-				Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.Run );
+				Controller.AnimatorController.SetState ( AnimatorController.States.Run );
 				Controller.ChampionUltimate.OnControllerDone ();
 			}
 		}

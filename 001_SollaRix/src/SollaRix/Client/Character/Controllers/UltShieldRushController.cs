@@ -48,7 +48,7 @@ namespace SollaRix.Client.Character.Controllers {
 			}
 			_currentSpeed = StartSpeed;
 			Controller.SelectPointerWithPosition ( GameMath.GridPosition ( _trajectory.TargetPosition ) );
-			Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.Run );
+			Controller.AnimatorController.SetState ( AnimatorController.States.Run );
 		}
 		internal override void Update(float speed)
 		{

@@ -26,7 +26,7 @@ namespace SollaRix.Client.Character.Controllers {
 			// setup controller parameters
 			TranslationMask = Vector3.one;
 			RotationDirectionMask = Vector3.one;
-			Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.Idle );
+			Controller.AnimatorController.SetState ( AnimatorController.States.Idle );
 			NextExecutingController = Controller.Straight;
 			_temporalTimeMeasusre = 0;
 		}

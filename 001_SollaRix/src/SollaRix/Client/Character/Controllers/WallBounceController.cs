@@ -31,7 +31,7 @@ namespace SollaRix.Client.Character.Controllers {
 		/// Completes when the animation finishes, or early once the dizzy variant reports the
 		/// character is dizzy.
 		/// </summary>
-		protected override bool IsControlerComplete { get { return Controller.AnimatorController.IsComplete || Controller.AnimatorController.State == AnimatorController.AnimatorController.States.WallBounceAndDizzy && Controller.AnimatorController.IsDizzy; } }
+		protected override bool IsControlerComplete { get { return Controller.AnimatorController.IsComplete || Controller.AnimatorController.State == AnimatorController.States.WallBounceAndDizzy && Controller.AnimatorController.IsDizzy; } }
 
 		internal override void Start ( ITrajectory previous ) {
 			MusicManager.PlayCharacterWallHitSound();
@@ -74,7 +74,7 @@ namespace SollaRix.Client.Character.Controllers {
 					Controller.SpeedRegulator.UpdateHealth ( -Controller.Settings.WallDamage );
 					StartBouncing.SafeInvoke();
 					NextExecutingController = Controller.BounceAndRun;
-					Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.WallBounceAndRun );
+					Controller.AnimatorController.SetState ( AnimatorController.States.WallBounceAndRun );
 					Controller.MovementDirection = Vector3.back;
 					Controller.SelectPointerClosestToDirection ( Controller.transform.rotation * Vector3.back, 10 );
 				}
@@ -82,18 +82,18 @@ namespace SollaRix.Client.Character.Controllers {
 				// hit in both lines, dizzy
 				NextExecutingController = Controller.Stand;
 				// set animation that defines this controller's complete flag
-				Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.WallBounceAndDizzy );
+				Controller.AnimatorController.SetState ( AnimatorController.States.WallBounceAndDizzy );
 			} else {
 				// Only one of the two flags is set here, so at most one of these blocks runs.
 				if ( flag0 ) {
 					NextExecutingController = Controller.BounceAndRun;
-					Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.WallBounceAndRun );
+					Controller.AnimatorController.SetState ( AnimatorController.States.WallBounceAndRun );
 					Controller.MovementDirection = Vector3.right;
 					Controller.SelectPointerClosestToDirection ( Controller.transform.rotation * Vector3.right, 10 );
 				}
 				if ( flag1 ) {
 					NextExecutingController = Controller.BounceAndRun;
-					Controller.AnimatorController.SetState ( AnimatorController.AnimatorController.States.WallBounceAndRun );
+					Controller.AnimatorController.SetState ( AnimatorController.States.WallBounceAndRun );
 					Controller.MovementDirection = Vector3.left;
 					Controller.SelectPointerClosestToDirection ( Controller.transform.rotation * Vector3.left, 10 );
 				}

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SollaRix.Client.Maps;
 using SollaRix.Client.GameMap;
-using SollaRix.Client.Traps;
 using SollaRix.Client.UI;
 
 namespace SollaRix.Client.Character.Effects

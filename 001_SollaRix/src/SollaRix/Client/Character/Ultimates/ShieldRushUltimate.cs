@@ -22,7 +22,7 @@ namespace SollaRix.Client.Character.Ultimates
         /// <summary>
         /// An incident whose trap type is not in this list does full damage during the rush.
         /// </summary>
-        public List<TrapType> IgnoredTraps = new List<TrapType> { TrapType.Bow, TrapType.Boulders, TrapType.Lightning, TrapType.Cannon, TrapType.Blade, TrapType.Freezer, TrapType.Barrage, TrapType.Bomb, TrapType.Rage, TrapType.FireTrail, TrapType.Spikes, TrapType.Electroshocker };
+        public List<TrapType> IgnoredTraps = new List<TrapType> { TrapType.Ballista, TrapType.BallistaMissle, TrapType.Coals, TrapType.DiscthrowerMissle, TrapType.Discthrower, TrapType.Electroshockers, TrapType.Flametower, TrapType.Floormines, TrapType.Hiddenarrows, TrapType.Hiddenspikes, TrapType.Threadmill, TrapType.Wallmines };
 
         private UltimateInfluenceActorBox _actor;
         private UnitController _controller;

@@ -8,7 +8,8 @@ namespace SollaRix.Client.Character.Ultimates
     /// Trigger relay for an ability: the owner supplies the per-frame and on-hit behaviour through
     /// the two delegates below.
     /// </summary>
-    [RequireComponent(typeof(BoxCollider), typeof(Rigidbody), typeof(MeshRenderer), typeof(MeshFilter))]
+    [RequireComponent(typeof(BoxCollider), typeof(Rigidbody))]
+    [RequireComponent(typeof(MeshRenderer), typeof(MeshFilter))]
 	public class UltimateInfluenceActorBox : TrapMissleObstacle, ITrapDestructor
 	{
         /// <summary>

@@ -8,7 +8,8 @@ namespace SollaRix.Client.Character.Ultimates
     /// Trigger relay for an ability: the owner supplies the per-frame and on-hit behaviour through
     /// the two delegates below.
     /// </summary>
-    [RequireComponent(typeof(MeshRenderer), typeof(MeshFilter), typeof(Rigidbody), typeof(SphereCollider))]
+    [RequireComponent(typeof(MeshRenderer), typeof(MeshFilter))]
+    [RequireComponent(typeof(Rigidbody), typeof(SphereCollider))]
 	public class UltimateInfluenceActorSphere : TrapMissleObstacle, ITrapDestructor
 	{
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
-using SollaRix.Client.CityBuilder.Tiles.Components;
 using SollaRix.Client.Extensions;
 using SollaRix.Services;
-using SollaRix.Services.Extensions;
 using UnityEngine;
 
 namespace SollaRix.Client.CityBuilder.Controllers

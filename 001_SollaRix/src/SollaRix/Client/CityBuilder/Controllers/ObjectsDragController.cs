@@ -1,8 +1,6 @@
 using System;
 using SollaRix.Client.Camera;
-using SollaRix.Client.CityBuilder.Tiles.Components;
 using SollaRix.Client.Extensions;
-using SollaRix.Client.Extensions.Collections;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
 using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Mechanics.ChampionGraves;

@@ -214,7 +214,7 @@ namespace SollaRix.Client.Mechanics.Buildings
 		{
 			TbCatalogItemContainer catalogItem = ReferenceDataScenario.Instance.GetCatalogItem(catalogId);
 
-			return catalogItem != null && catalogItem.TowerBuildingType == TbTypes.MagicForge;
+			return catalogItem != null && catalogItem.TowerBuildingType == TbTypes.Forge;
 		}
 
 		private static bool IsTavern(int catalogId)
@@ -282,45 +282,45 @@ namespace SollaRix.Client.Mechanics.Buildings
 
 		private void OnStartChampionUpgradeResponse(PlayerChampionContainer container)
 		{
-			// On a database failure the local player state may no longer match the server, so it
+			// On an error the local player state may no longer match the server, so it
 			// is reloaded in full through Restart; any other result is ignored here.
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnStartChampionPreparationResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnReleaseChampionResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnFinishChampionUpgradeResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnFinishChampionPreparationResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnCancelChampionUpgradeResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private void OnCancelChampionPreparationResponse(PlayerChampionContainer container)
 		{
-			if (container.OpResult == Services.Enums.Network.OperationResult.DatabaseFailure)
+			if (container.OpResult == Services.Enums.Network.OperationResult.Error)
 				PlayerIdentityScenario.Instance.Restart();
 		}
 

@@ -3,7 +3,6 @@ using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.CityBuilder.Controllers.Edit.Tracing;
 using SollaRix.Client.GameMap;
 using SollaRix.Client.Network;
-using SollaRix.Services.Containers.Currency;
 
 namespace SollaRix.Client.Mechanics.Buildings
 {
@@ -73,7 +72,7 @@ namespace SollaRix.Client.Mechanics.Buildings
                 var p = pb[i];
                 var component = mapContainer.TileComponent(p.ClientId);
                 // New buildings show construction. Any other operation shows as an upgrade.
-                if (p.TbOperation == Services.Enums.TowerBuildings.TbOperations.New)
+                if (p.TbOperation == Services.Enums.TowerBuildings.TbOperations.Construction)
                 {
                     component.View.DisplayConstruction();
                 }

@@ -1,6 +1,5 @@
 using System;
 using SollaRix.Client.CityBuilder;
-using SollaRix.Client.CityBuilder.ConstructionChecker;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.GameMap;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;

@@ -7,11 +7,9 @@ using SollaRix.Client.Mechanics.Buildings.Resources;
 using SollaRix.Client.Mechanics.Buildings.Resources.Storage;
 using SollaRix.Client.Mechanics.Buildings.Taverns;
 using SollaRix.Client.Character;
-using SollaRix.Client.Character.AnimatorController;
+using static SollaRix.Client.Character.AnimatorController;
 using SollaRix.Client.Character.Controllers;
 using SollaRix.Client.Character.InputHandling;
-using SollaRix.Client.Character.TrackingControllers.Fight;
-using SollaRix.Client.Character.TrackingControllers.Movement;
 using SollaRix.Client.Mechanics.Energy;
 using SollaRix.Client.Mechanics.Energy.Raid;
 using SollaRix.Client.Mechanics.Raid.Champions;
@@ -230,7 +228,7 @@ namespace SollaRix.Client.Mechanics.Raid
                 // start path must create the container before it sets StarsAmount.
                 _starsAmount = Mathf.Clamp(value, 0, 3);
 
-                if (RaidClass == RaidClass.PvP)
+                if (RaidClass == RaidClass.Pvp)
                     ObtainedRating = AttackerRating;
 
                 StarsAmountChanged.SafeInvoke(_starsAmount);
@@ -334,7 +332,7 @@ namespace SollaRix.Client.Mechanics.Raid
                     AvailableMana = CalculateAvailableLoot(ResourceTypes.Mana, 1, false)
                 };
 
-            _raidClass = RaidClass.PvE;
+            _raidClass = RaidClass.Pve;
             _lastPvEMapName = mapName;
 
             StartRaid();
@@ -368,7 +366,7 @@ namespace SollaRix.Client.Mechanics.Raid
                     TownHallMana = BuildingsManager.Instance.TownHallMana
                 };
 
-            _raidClass = RaidClass.PvP;
+            _raidClass = RaidClass.Pvp;
 
             StartRaid();
 
@@ -411,7 +409,7 @@ namespace SollaRix.Client.Mechanics.Raid
 
             ResourceStorageRaidControllers.CollectionChanged = OnCollectionChanged;
 
-            if (_raidClass == RaidClass.PvE)
+            if (_raidClass == RaidClass.Pve)
             {
                 int mapId;
                 // An index of -1 means the player's own id is used as the PvE map id.
@@ -484,7 +482,7 @@ namespace SollaRix.Client.Mechanics.Raid
             MapManager.Instance.LoadReplayMap(mapContainer);
             MapManager.Instance.ReplayMapLoadComplete += OnReplayMapLoadComplete;
 
-            TbCatalogItemContainer townHall = ReferenceDataScenario.Instance.GetCatalogItem(TbTypes.TOWN_HALL, raidInfo.AttackerTownHallLevel);
+            TbCatalogItemContainer townHall = ReferenceDataScenario.Instance.GetCatalogItem(TbTypes.TownHall, raidInfo.AttackerTownHallLevel);
             // Energy comes from the recorded attacker values. If no town hall is found for the
             // recorded level, the minimum burn speed is 0.
             _energyBurnActivity = new EnergyBurnActivity(raidInfo.AttackerEnergy, raidInfo.AttackerMaxEnergy, townHall != null ? townHall.EnergyMinBurnSpeed : 0);
@@ -518,7 +516,7 @@ namespace SollaRix.Client.Mechanics.Raid
         public void StartOwnRaid()
         {
             _totalRaidContainer = new TotalRaidContainer();
-            _raidClass = RaidClass.OwnMap;
+            _raidClass = RaidClass.Own;
             StartRaid();
         }
 
@@ -698,7 +696,7 @@ namespace SollaRix.Client.Mechanics.Raid
         {
             RaidStarted = true;
 
-            if (RaidClass == RaidClass.PvP)
+            if (RaidClass == RaidClass.Pvp)
                 ObtainedRating = AttackerRating;
 
             Material material = CharacterManager.Character.Renderer.material;
@@ -738,7 +736,7 @@ namespace SollaRix.Client.Mechanics.Raid
         {
             // Only PvE, PvP and Replay record per-building loot. Other raid classes update only
             // the totals and raise ResourceCollected.
-            if (RaidClass == RaidClass.PvE || RaidClass == RaidClass.PvP || RaidClass == RaidClass.Replay)
+            if (RaidClass == RaidClass.Pve || RaidClass == RaidClass.Pvp || RaidClass == RaidClass.Replay)
             {
                 RobberryContainer robberryContainer = null;
 
@@ -787,9 +785,9 @@ namespace SollaRix.Client.Mechanics.Raid
 
         public void CollectStorageResource(ResourceTypes resourceType, int resourceAmount, int clientId)
         {
-            if (RaidClass == RaidClass.PvE || RaidClass == RaidClass.PvP)
+            if (RaidClass == RaidClass.Pve || RaidClass == RaidClass.Pvp)
             {
-                if (RaidClass == RaidClass.PvP && _storageRobberyLimit != null)
+                if (RaidClass == RaidClass.Pvp && _storageRobberyLimit != null)
                 {
                     // In PvP, storage loot is scaled and then capped per resource against what
                     // storages have already given. For example, with AmountMul 0.5,
@@ -922,7 +920,7 @@ namespace SollaRix.Client.Mechanics.Raid
             ResourceStorageRaidControllers.CollectionChanged = OnCollectionChanged;
 
             var map = MapManager.Instance.Map;
-            MapManager.Instance.LoadRaidMap(map, RaidClass == RaidClass.PvE || RaidClass == RaidClass.PvP);
+            MapManager.Instance.LoadRaidMap(map, RaidClass == RaidClass.Pve || RaidClass == RaidClass.Pvp);
             MapManager.Instance.RaidMapLoadComplete += OnRaidMapLoadComplete;
         }
 
@@ -964,11 +962,11 @@ namespace SollaRix.Client.Mechanics.Raid
 
             TouchController.Instance.enabled = true;
 
-            if (_raidClass == RaidClass.PvE || _raidClass == RaidClass.PvP)
+            if (_raidClass == RaidClass.Pve || _raidClass == RaidClass.Pvp)
             {
                 StatisticsEvents evt;
-                bool pvp = _raidClass == RaidClass.PvP;
-                if (_raidClass == RaidClass.PvP)
+                bool pvp = _raidClass == RaidClass.Pvp;
+                if (_raidClass == RaidClass.Pvp)
                 {
                     evt = StatisticsEvents.End_Raid_PvP;
                 }
@@ -993,12 +991,12 @@ namespace SollaRix.Client.Mechanics.Raid
                 };
                 
                
-                if (_raidClass == RaidClass.PvP)
+                if (_raidClass == RaidClass.Pvp)
                 {
                     properties.Add("Opponent_Id", _totalRaidContainer.PlayerId.ToString());
                 }
 
-                if (_raidClass == RaidClass.PvE)
+                if (_raidClass == RaidClass.Pve)
                 {
                     properties.Add("PvE_Level_Id", _lastPvEMapName);
                 }
@@ -1049,7 +1047,7 @@ namespace SollaRix.Client.Mechanics.Raid
 
             // Replays, tutorials, own-map and editor raids stop here. They never reach the energy
             // handler, resource dispensing, PvE map update, champion release or server report.
-            if (RaidClass != RaidClass.PvP && RaidClass != RaidClass.PvE)
+            if (RaidClass != RaidClass.Pvp && RaidClass != RaidClass.Pve)
             {
                 RaidComplete.SafeInvoke(_totalRaidContainer);
                 return;
@@ -1068,7 +1066,7 @@ namespace SollaRix.Client.Mechanics.Raid
             if (_manaCollectedTotal > 0)
                 BuildingProcessScenario.Instance.DispenceResources(ResourceTypes.Mana, _manaCollectedTotal);
 
-            if (RaidClass == RaidClass.PvE)
+            if (RaidClass == RaidClass.Pve)
             {
                 MapGeneralInfoContainer container = PveMapsScenario.Instance.GetPveMap(_totalRaidContainer.PlayerId);
                 if (container != null)
@@ -1082,7 +1080,7 @@ namespace SollaRix.Client.Mechanics.Raid
                 }
             }
 
-            if (RaidClass == RaidClass.PvP)
+            if (RaidClass == RaidClass.Pvp)
             {
                 // Commands are recorded only when the raid ran under RaidProcessPolicy. A raid
                 // under a replay policy sends none.
@@ -1134,7 +1132,7 @@ namespace SollaRix.Client.Mechanics.Raid
             {
                 NetworkLogic.Instance.Raid.RaidComplete(_totalRaidContainer);
             }
-            else if (RaidClass == RaidClass.PvP)
+            else if (RaidClass == RaidClass.Pvp)
             {
                 NetworkLogic.Instance.OpponentElection.UnlockOpponent();
             }
@@ -1194,7 +1192,7 @@ namespace SollaRix.Client.Mechanics.Raid
             buildingInfo.IsVisited = true;
 
             //PveOrPvP resource collect
-            if (RaidClass == RaidClass.PvE || RaidClass == RaidClass.PvP)
+            if (RaidClass == RaidClass.Pve || RaidClass == RaidClass.Pvp)
             {
                 foreach (ResourceAmount resource in buildingInfo.Resources)
                 {
@@ -1202,7 +1200,7 @@ namespace SollaRix.Client.Mechanics.Raid
 
                     // This applies the same PvP scaling and cap as CollectStorageResource, using
                     // the storage-only counters, not the total loot.
-                    if (RaidClass == RaidClass.PvP && _storageRobberyLimit != null)
+                    if (RaidClass == RaidClass.Pvp && _storageRobberyLimit != null)
                     {
                         resourceAmount = Mathf.RoundToInt(resourceAmount * _storageRobberyLimit.AmountMul);
                         int alreadyCollected = resource.Type == ResourceTypes.Gold ? _goldCollectedStorages : _manaCollectedStorages;
@@ -1232,7 +1230,7 @@ namespace SollaRix.Client.Mechanics.Raid
             //Stars check
             switch (buildingInfo.StorageType)
             {
-                case ResourceStorageRaidController.StorageTypes.MainBuilding:
+                case ResourceStorageRaidController.StorageTypes.Main:
                 {
                     if (_mainBuildingCheckState == CheckStates.Unvisited)
                     {
@@ -1330,12 +1328,12 @@ namespace SollaRix.Client.Mechanics.Raid
                 if (catalogItem == null || catalogItem.ResourceType != resourceTypes)
                     continue;
 
-                if (catalogItem.TowerBuildingType == TbTypes.GOLD_MINE || catalogItem.TowerBuildingType == TbTypes.MANA_MINE)
+                if (catalogItem.TowerBuildingType == TbTypes.GoldMine || catalogItem.TowerBuildingType == TbTypes.ManaMine)
                 {
                     minesResources += item.Amount;
                 }
 
-                if (catalogItem.TowerBuildingType == TbTypes.RESOURCE_STORAGE || catalogItem.TowerBuildingType == TbTypes.RESOURCE_STORAGE_WITH_SHELTER)
+                if (catalogItem.TowerBuildingType == TbTypes.GoldStorage || catalogItem.TowerBuildingType == TbTypes.ManaStorage)
                 {
                     storagesResources += item.Amount;
                 }
@@ -1348,12 +1346,12 @@ namespace SollaRix.Client.Mechanics.Raid
                 if (catalogItem == null || catalogItem.ResourceType != resourceTypes)
                     continue;
 
-                if (catalogItem.TowerBuildingType == TbTypes.GOLD_MINE || catalogItem.TowerBuildingType == TbTypes.MANA_MINE)
+                if (catalogItem.TowerBuildingType == TbTypes.GoldMine || catalogItem.TowerBuildingType == TbTypes.ManaMine)
                 {
                     minesResources += item.Amount;
                 }
 
-                if (catalogItem.TowerBuildingType == TbTypes.RESOURCE_STORAGE || catalogItem.TowerBuildingType == TbTypes.RESOURCE_STORAGE_WITH_SHELTER)
+                if (catalogItem.TowerBuildingType == TbTypes.GoldStorage || catalogItem.TowerBuildingType == TbTypes.ManaStorage)
                 {
                     storagesResources += item.Amount;
                 }

@@ -15,7 +15,7 @@ namespace SollaRix.Client.Network.Handlers
 {
     /// <summary>
     /// Handles replies for every boost sub-operation; all of them travel under
-    /// OperationTypes.StartBoost and are told apart by the leading sub-operation byte.
+    /// OperationTypes.BoostProcess and are told apart by the leading sub-operation byte.
     /// </summary>
     public sealed class BoostProcessHandler : INetworkHandler
     {
@@ -28,7 +28,7 @@ namespace SollaRix.Client.Network.Handlers
 
         OperationTypes INetworkHandler.OperationType
         {
-            get { return OperationTypes.StartBoost; }
+            get { return OperationTypes.BoostProcess; }
         }
 
         void INetworkHandler.OperationResponse(Lidgren.Network.NetIncomingMessage inc)
@@ -41,34 +41,34 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (mineDevelopOperationType)
                 {
-                    case BoostOpTypes.StartBoosr:
+                    case BoostOpTypes.TbBoost:
                         var response = NetworkLogic.GetObject<TbBoostChangeContainer>(inc);
                         NetworkLog.ValidateOpResult(response, mineDevelopOperationType);
                         // Releases the pending StartBoost entry that matches this reply by catalog
                         // and client id, so the same boost can be requested again.
-                        NetworkLogic.Proxy.Pull(OperationTypes.StartBoost, (byte) BoostOpTypes.StartBoosr, response, TbBoostComparison);
+                        NetworkLogic.Proxy.Pull(OperationTypes.BoostProcess, (byte) BoostOpTypes.TbBoost, response, TbBoostComparison);
                         BoostStartResponse.SafeInvoke(response);
                         break;
-                    case BoostOpTypes.BoostFinished:
+                    case BoostOpTypes.TbBoostFinished:
                         var boostFinishedResponse = NetworkLogic.GetObject<TbBoostChangeContainer>(inc);
                         NetworkLog.ValidateOpResult(boostFinishedResponse, mineDevelopOperationType);
                         BoostFinishedResponse.SafeInvoke(boostFinishedResponse);
                         break;
                     
-                    case BoostOpTypes.CheckBoost:
+                    case BoostOpTypes.TbCheckBoost:
                         var checkBoostResponse = NetworkLogic.GetObject<TbBoostChangeContainer>(inc);
                         NetworkLog.ValidateOpResult(checkBoostResponse, mineDevelopOperationType);
                         CheckBoostResponse.SafeInvoke(checkBoostResponse);
                         break;
-                    case BoostOpTypes.BoostGetInfo:
+                    case BoostOpTypes.GetBoostInfo:
                         var getResponse = NetworkLogic.GetObject<TbBoostInfoContainer>(inc);
                         NetworkLog.ValidateOpResult(getResponse, mineDevelopOperationType);
                         // GetBoostInfo was pushed without a payload, so it is released by
                         // sub-operation alone.
-                        NetworkLogic.Proxy.Pull(OperationTypes.StartBoost, (byte) BoostOpTypes.BoostGetInfo);
+                        NetworkLogic.Proxy.Pull(OperationTypes.BoostProcess, (byte) BoostOpTypes.GetBoostInfo);
                         GetBoostInfoResponse.SafeInvoke(getResponse);
                         break;
-                    case BoostOpTypes.BoostCancel:
+                    case BoostOpTypes.BoostHasBeenCanceled:
                         var boostCancelResponse = NetworkLogic.GetObject<TbBoostChangeContainer>(inc);
                         NetworkLog.ValidateOpResult(boostCancelResponse, mineDevelopOperationType);
                         BoostCancelResponse.SafeInvoke(boostCancelResponse);
@@ -96,17 +96,17 @@ namespace SollaRix.Client.Network.Handlers
                 TbCatalogId = catalogId,
                 TbClientId = clientId
             };
-            if (NetworkLogic.Proxy.Push(OperationTypes.StartBoost, (byte) BoostOpTypes.StartBoosr, request, TbBoostComparison))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BoostProcess, (byte) BoostOpTypes.TbBoost, request, TbBoostComparison))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.StartBoost, (byte) BoostOpTypes.StartBoosr, request);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BoostProcess, (byte) BoostOpTypes.TbBoost, request);
             }
         }
 
         public void GetBoostInfo()
         {
-            if (NetworkLogic.Proxy.Push(OperationTypes.StartBoost, (byte) BoostOpTypes.BoostGetInfo))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BoostProcess, (byte) BoostOpTypes.GetBoostInfo))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.StartBoost, (byte)BoostOpTypes.BoostGetInfo);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BoostProcess, (byte)BoostOpTypes.GetBoostInfo);
             }
         }
 
@@ -115,7 +115,7 @@ namespace SollaRix.Client.Network.Handlers
         /// </summary>
         public void CheckBoost(int catalogId, int clientId)
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.StartBoost, (byte)BoostOpTypes.CheckBoost,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BoostProcess, (byte)BoostOpTypes.TbCheckBoost,
                 new TbBoostChangeContainer() { TbCatalogId = catalogId, TbClientId = clientId});
         }
 

@@ -16,7 +16,7 @@ using SollaRix.Services.Enums.TowerBuildings;
 namespace SollaRix.Client.Network.Handlers
 {
     /// <summary>
-    /// Handles every building-development sub-operation under OperationTypes.TbDevelopProccess,
+    /// Handles every building-development sub-operation under OperationTypes.BuildProcess,
     /// keyed by the leading sub-operation byte.
     /// </summary>
     public sealed class BulidingsDevelopProcessHandler : INetworkHandler
@@ -34,7 +34,7 @@ namespace SollaRix.Client.Network.Handlers
 
         OperationTypes INetworkHandler.OperationType
         {
-            get { return OperationTypes.TbDevelopProccess; }
+            get { return OperationTypes.BuildProcess; }
         }
 
         void INetworkHandler.OperationResponse(Lidgren.Network.NetIncomingMessage inc)
@@ -49,44 +49,44 @@ namespace SollaRix.Client.Network.Handlers
                     switch (mineDevelopOperationType)
                     {
                         
-                        case TbDevelopOpTypes.GetProgress:
+                        case TbDevelopOpTypes.GetProcesses:
                             // The list and single-item helpers already log a non-Ok OpResult
                             // before ValidateOpResult runs.
                             var getProgressResponse = GetDevelopListContainer(inc, mineDevelopOperationType);
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.GetProgress);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.GetProcesses);
                             NetworkLog.ValidateOpResult(getProgressResponse, mineDevelopOperationType);
                             GetProgressResponse.SafeInvoke(getProgressResponse);
                             break;
-                        case TbDevelopOpTypes.GetFinished:
+                        case TbDevelopOpTypes.GetListOfBuilt:
                             var getFinishedResponse = GetBuiltListContainer(inc, mineDevelopOperationType);
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.GetFinished);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.GetListOfBuilt);
                             NetworkLog.ValidateOpResult(getFinishedResponse, mineDevelopOperationType);
                             GetFinishedResponse.SafeInvoke(getFinishedResponse);
                             break;
-                        case TbDevelopOpTypes.Finish:
+                        case TbDevelopOpTypes.FinishBuild:
                             var buildFinishResponse = GetDevelopProcessContainer(inc, mineDevelopOperationType);
                             // Matched with InstantComparison, the same rule used when it was
                             // pushed, so Instant must match as well as the ids.
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.Finish, buildFinishResponse, InstantComparison);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.FinishBuild, buildFinishResponse, InstantComparison);
                             NetworkLog.ValidateOpResult(buildFinishResponse, mineDevelopOperationType);
                             BuildFinishResponse.SafeInvoke(buildFinishResponse);
                             break;
                         case TbDevelopOpTypes.Harvest:
                             var harvestResponse = GetDevContainer(inc, mineDevelopOperationType);
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.Harvest, harvestResponse, HarvestComparison);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.Harvest, harvestResponse, HarvestComparison);
                             NetworkLog.ValidateOpResult(harvestResponse, mineDevelopOperationType);
                             HarvestResponse.SafeInvoke(harvestResponse);
                             break;
-                        case TbDevelopOpTypes.UpgradeBuilding:
+                        case TbDevelopOpTypes.Upgrade:
                             var response = GetDevelopProcessContainer(inc, mineDevelopOperationType);
                             NetworkLog.ValidateOpResult(response, mineDevelopOperationType);
                             // Here the entry is released after validation, unlike the other cases;
                             // if validation throws, the pending upgrade stays in the proxy and
                             // AwaitingResponseForUpgrade keeps reporting true.
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.UpgradeBuilding, response, UpgradeComparison);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.Upgrade, response, UpgradeComparison);
                             BuildStartResponse.SafeInvoke(response);
                             break;
-                        case TbDevelopOpTypes.MultiUpgradeBuilding:
+                        case TbDevelopOpTypes.StartMultiBuild:
                             // Multi-upgrade sends are not pushed to the proxy, so nothing is
                             // released here.
                             var multiResponse = NetworkLogic.GetObject<TbMultiDevProcessContainer>(inc);
@@ -94,12 +94,12 @@ namespace SollaRix.Client.Network.Handlers
                             MultiBuildStartResponse.SafeInvoke(multiResponse);
                             break;
 
-                        case TbDevelopOpTypes.CancelUpgrade:
+                        case TbDevelopOpTypes.Cancel:
                             var cancelUpgradeResponse = NetworkLogic.GetObject<TBDevProccesContainer>(inc);
                             NetworkLog.ValidateOpResult(cancelUpgradeResponse, mineDevelopOperationType);
                             // Uses UpgradeComparison, which matches on ClientId only, so it
                             // releases the cancel entry for that client whatever the catalog id.
-                            NetworkLogic.Proxy.Pull(OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.CancelUpgrade, cancelUpgradeResponse, UpgradeComparison);
+                            NetworkLogic.Proxy.Pull(OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.Cancel, cancelUpgradeResponse, UpgradeComparison);
                             CancelUpgradeResponse.SafeInvoke(cancelUpgradeResponse);
                             break;
 
@@ -109,7 +109,7 @@ namespace SollaRix.Client.Network.Handlers
                             GetDamagedBuildingsComplete.SafeInvoke(getDamageBuildingsComplete);
                             break;
 
-                        case TbDevelopOpTypes.NotifyDamagedBuildingsReceived:
+                        case TbDevelopOpTypes.RepairAllBuildings:
                             var notifyDamagedBuildingsReceivedComplete = NetworkLogic.GetObject<EmptyContainer>(inc);
                             NetworkLog.ValidateOpResult(notifyDamagedBuildingsReceivedComplete, mineDevelopOperationType);
                             NotifyDamagedBuildingsReceivedComplete.SafeInvoke(notifyDamagedBuildingsReceivedComplete);
@@ -136,28 +136,28 @@ namespace SollaRix.Client.Network.Handlers
         /// </summary>
         public void Build (TbMultiDevProcessContainer container)
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.MultiUpgradeBuilding, container);
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.StartMultiBuild, container);
         }
 
         public void GetBuildProcess()
         {
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.GetProgress))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.GetProcesses))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.GetProgress);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.GetProcesses);
             }
         }
 
         public void GetBuildFinished()
         {
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.GetFinished))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.GetListOfBuilt))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.GetFinished);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.GetListOfBuilt);
             }
         }
 
         /// <summary>
-        /// Pending entries are recorded under UpgradeBuilding, but the request goes out as
-        /// StartUpgrade; the reply is handled in the UpgradeBuilding case.
+        /// The pending entry, the request and the reply all use Upgrade, so the reply handled in
+        /// the Upgrade case releases the entry.
         /// </summary>
         public void Upgrade(int catalogId, int clientId, bool replenish=false)
         {
@@ -170,10 +170,10 @@ namespace SollaRix.Client.Network.Handlers
 
             // Deduplication is by ClientId alone, so a second upgrade for the same client is
             // dropped even with a different catalog id or replenish flag.
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.UpgradeBuilding, request, UpgradeComparison))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.Upgrade, request, UpgradeComparison))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess,
-                    (byte)TbDevelopOpTypes.StartUpgrade, request);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess,
+                    (byte)TbDevelopOpTypes.Upgrade, request);
             }
         }
 
@@ -189,9 +189,9 @@ namespace SollaRix.Client.Network.Handlers
                 ClientId = clientId
             };
 
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.Harvest, request, HarvestComparison))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.Harvest, request, HarvestComparison))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.Harvest,
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.Harvest,
                     new TBDevProccesContainer()
                     {
                         TowerBuildingCatalogId = catalogId,
@@ -201,7 +201,7 @@ namespace SollaRix.Client.Network.Handlers
         }
 
         /// <summary>
-        /// Instant is set to true so that InstantComparison matches this request against the Finish
+        /// Instant is set to true so that InstantComparison matches this request against the FinishBuild
         /// reply.
         /// </summary>
         public void InstantFinishBuilding(int catalogId, int clientId)
@@ -213,9 +213,9 @@ namespace SollaRix.Client.Network.Handlers
                 Instant = true
             };
 
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.Finish, request, InstantComparison))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.FinishBuild, request, InstantComparison))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess, (byte)TbDevelopOpTypes.Finish, request);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess, (byte)TbDevelopOpTypes.FinishBuild, request);
             }
         }
 
@@ -229,10 +229,10 @@ namespace SollaRix.Client.Network.Handlers
                 ClientId = clientId
             };
 
-            if (NetworkLogic.Proxy.Push(OperationTypes.TbDevelopProccess, (byte) TbDevelopOpTypes.CancelUpgrade, request, UpgradeComparison))
+            if (NetworkLogic.Proxy.Push(OperationTypes.BuildProcess, (byte) TbDevelopOpTypes.Cancel, request, UpgradeComparison))
             {
-                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess,
-                    (byte)TbDevelopOpTypes.CancelUpgrade, request);
+                NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess,
+                    (byte)TbDevelopOpTypes.Cancel, request);
             }
         }
 
@@ -241,14 +241,14 @@ namespace SollaRix.Client.Network.Handlers
         /// </summary>
         public void GetDamagedBuildings()
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess,
                 (byte) TbDevelopOpTypes.GetDamagedBuildings);
         }
 
         public void NotifyDamagedBuildingsReceived()
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.TbDevelopProccess,
-                (byte)TbDevelopOpTypes.NotifyDamagedBuildingsReceived);
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, OperationTypes.BuildProcess,
+                (byte)TbDevelopOpTypes.RepairAllBuildings);
         }
 
         /// <summary>
@@ -258,8 +258,8 @@ namespace SollaRix.Client.Network.Handlers
         public bool AwaitingResponseForUpgrade(int clientId)
         {
             return NetworkLogic.Proxy.Contains(
-                OperationTypes.TbDevelopProccess,
-                (byte) TbDevelopOpTypes.UpgradeBuilding,
+                OperationTypes.BuildProcess,
+                (byte) TbDevelopOpTypes.Upgrade,
                 new TBDevProccesContainer() { ClientId = clientId },
                 UpgradeComparison);
         }

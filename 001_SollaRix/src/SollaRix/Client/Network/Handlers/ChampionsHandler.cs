@@ -42,7 +42,7 @@ namespace SollaRix.Client.Network.Handlers
 			{
 				switch (op)
 				{
-					case CharOpTypes.GetPlayerChampions:
+					case CharOpTypes.GetChampions:
 						{
 							var container = NetworkLogic.GetObject<PlayerChampionsContainer>(inc);
 							NetworkLog.ValidateOpResult(container, op);
@@ -50,7 +50,7 @@ namespace SollaRix.Client.Network.Handlers
 							// Pull clears the pending entry set by GetPlayerChampions, letting the
 							// next request through; without it every later call would be
 							// suppressed.
-							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.GetPlayerChampions);
+							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.GetChampions);
 
 							GetPlayerChampionsResponse.SafeInvoke(container);
 						} break;
@@ -61,7 +61,7 @@ namespace SollaRix.Client.Network.Handlers
 
 							GetChampionsCatalogResponse.SafeInvoke(container);
 						} break;
-					case CharOpTypes.CancelChampionPreparation:
+					case CharOpTypes.PreparationCancel:
 						{
 							var container = NetworkLogic.GetObject<PlayerChampionContainer>(inc);
 							NetworkLog.ValidateOpResult(container, op);
@@ -69,11 +69,11 @@ namespace SollaRix.Client.Network.Handlers
 							// Pull must use the same comparison as the Push in
 							// CancelChampionPreparation, or the pending entry would not be matched
 							// and the cancel would stay blocked.
-							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.CancelChampionPreparation, container, CancelPreparationComparison);
+							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.PreparationCancel, container, CancelPreparationComparison);
 
 							CancelChampionPreparationResponse.SafeInvoke(container);
 						} break;
-					case CharOpTypes.InstantlyFinishChampionPreparation:
+					case CharOpTypes.PreparationFinish:
 						{
 							var container = NetworkLogic.GetObject<PlayerChampionContainer>(inc);
 							NetworkLog.ValidateOpResult(container, op);
@@ -81,16 +81,16 @@ namespace SollaRix.Client.Network.Handlers
 							// Replies from both InstantFinishChampionPreparation and
 							// InstantFinishChampionUpgrade arrive here, since both send this op,
 							// and both raise FinishChampionPreparationResponse.
-							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.InstantlyFinishChampionPreparation, container, InstantFinishComparison);
+							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.PreparationFinish, container, InstantFinishComparison);
 
 							FinishChampionPreparationResponse.SafeInvoke(container);
 						} break;
-					case CharOpTypes.StartChampionPreparation:
+					case CharOpTypes.PreparationStart:
 						{
 							var container = NetworkLogic.GetObject<PlayerChampionContainer>(inc);
 							NetworkLog.ValidateOpResult(container, op);
 							
-							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.StartChampionPreparation, container, PreparationStartComparison);
+							NetworkLogic.Proxy.Pull(OperationTypes.Champions, (byte)CharOpTypes.PreparationStart, container, PreparationStartComparison);
 
 							StartChampionPreparationResponse.SafeInvoke(container);
 						} break;
@@ -121,21 +121,21 @@ namespace SollaRix.Client.Network.Handlers
 						
 						ReleaseChampionResponse.SafeInvoke(container);
 					} break;
-					case CharOpTypes.GetGravesLocations:
+					case CharOpTypes.GetChampionGravesLocations:
 					{
 						var container = NetworkLogic.GetObject<ChampionGraveLocationsListContainer>(inc); 
 						NetworkLog.ValidateOpResult(container, op);
 
 						GetChampionGraveLocationsResponse.SafeInvoke(container);
 					} break;
-					case CharOpTypes.HarvestGraves:
+					case CharOpTypes.HarvestChampionGraves:
 					{
 						var container = NetworkLogic.GetObject<ChampionGravesHarvestContainer>(inc);
 						NetworkLog.ValidateOpResult(container, op);
 
 						HarvestChampionGravesResponse.SafeInvoke(container);
 					} break;
-					// Ops with no case here, such as UpgradeChampion, are only logged; no event is
+					// Ops with no case here, such as UpgradeStart, are only logged; no event is
 					// raised for them.
 					default:
 						Debug.LogError("Unhandled CharOpTypes." + op);
@@ -167,9 +167,9 @@ namespace SollaRix.Client.Network.Handlers
 		{
 			// Push returns false while an earlier GetPlayerChampions is still pending; the call is
 			// then skipped, not queued.
-			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.GetPlayerChampions))
+			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.GetChampions))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.GetPlayerChampions);		
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.GetChampions);		
 			}
 		}
 		public void GetChampionsForBuildings()
@@ -182,9 +182,9 @@ namespace SollaRix.Client.Network.Handlers
 
 		public void StartChampionPreparation(PlayerChampionContainer container)
 		{
-			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.StartChampionPreparation, container, PreparationStartComparison))
+			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.PreparationStart, container, PreparationStartComparison))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.StartChampionPreparation, container);
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.PreparationStart, container);
 			}
 		}
 
@@ -194,17 +194,17 @@ namespace SollaRix.Client.Network.Handlers
 			// CancelPreparationComparison checks.
 			var c = new PlayerChampionContainer {TransactionId = transactionId};
 
-			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.CancelChampionPreparation, c, CancelPreparationComparison))
+			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.PreparationCancel, c, CancelPreparationComparison))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.CancelChampionPreparation, c);
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.PreparationCancel, c);
 			}
 		}
 
 		public void InstantFinishChampionPreparation(PlayerChampionContainer container)
 		{
-			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.InstantlyFinishChampionPreparation, container, InstantFinishComparison))
+			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.PreparationFinish, container, InstantFinishComparison))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.InstantlyFinishChampionPreparation, container);
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.PreparationFinish, container);
 			}
 		}
 
@@ -212,9 +212,9 @@ namespace SollaRix.Client.Network.Handlers
 		{
 			// Uses the preparation op and comparison, so an upgrade finish and a preparation
 			// finish for equal containers count as duplicates of each other.
-			if (NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.InstantlyFinishChampionPreparation, container, InstantFinishComparison))
+			if (NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.PreparationFinish, container, InstantFinishComparison))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.InstantlyFinishChampionPreparation, container);
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.PreparationFinish, container);
 			}
 		}
 
@@ -248,7 +248,7 @@ namespace SollaRix.Client.Network.Handlers
 		/// </summary>
 		public void StartChampionUpgrade(PlayerChampionContainer container)
 		{
-			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.UpgradeChampion, container);
+			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.UpgradeStart, container);
 		}
 
 		public void CancelChampionUpgrade(Guid transactionId)
@@ -257,9 +257,9 @@ namespace SollaRix.Client.Network.Handlers
 
 			// Sends the preparation cancel op; a pending preparation cancel with the same
 			// TransactionId blocks this call, and the reverse.
-			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.CancelChampionPreparation, c, CancelPreparationComparison))
+			if(NetworkLogic.Proxy.Push(OperationTypes.Champions, (byte)CharOpTypes.PreparationCancel, c, CancelPreparationComparison))
 			{
-				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.CancelChampionPreparation, c);
+				NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.PreparationCancel, c);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace SollaRix.Client.Network.Handlers
 		public void HarvestChampionGraves(int[] graveIds)
 		{
 			var container = new ChampionGravesHarvestContainer {CollectGravesIds = graveIds};
-			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.HarvestGraves, container);
+			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.HarvestChampionGraves, container);
 		}
 
 		public void HarvestChampionGrave(int graveId)
@@ -279,7 +279,7 @@ namespace SollaRix.Client.Network.Handlers
 
 		public void GetChampionGraveLocations()
 		{
-			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.GetGravesLocations);	
+			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Champions, (byte)CharOpTypes.GetChampionGravesLocations);	
 		}
 
 		/// <summary>

@@ -31,13 +31,13 @@ namespace SollaRix.Client.Network.Handlers
 
 						MessageReceived.SafeInvoke(container);	
 					} break;
-					case ChatOpTypes.ReceiveHistory:
+					case ChatOpTypes.GetAllChat:
 					{
 						var container = NetworkLogic.GetObject<ChatMessagesListContainer>(inc);
 
 						// A failed history read triggers a new request right away; this repeats as
 						// long as the server keeps failing.
-						if (container.OpResult != OperationResult.ReadSuccess)
+						if (container.OpResult != OperationResult.Ok)
 						{
 							GetChatHistory();
 							return;
@@ -79,7 +79,7 @@ namespace SollaRix.Client.Network.Handlers
 			// The history request sends an empty container; no field is needed.
 			var c = new ChatMessageContainer {};
 
-			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Chat, (byte)ChatOpTypes.ReceiveHistory, c, Channels.Chat);
+			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Chat, (byte)ChatOpTypes.GetAllChat, c, Channels.Chat);
 		}
 	}
 }

@@ -8,16 +8,16 @@ using UnityEngine;
 namespace SollaRix.Client.Network.Handlers
 {
 	/// <summary>
-	/// Handles messages with the OperationTypes.Encryption type.
+	/// Handles messages with the OperationTypes.GetEncryptionConfig type.
 	/// </summary>
 	public sealed class EncryptionHandler : INetworkHandler
 	{
-		OperationTypes INetworkHandler.OperationType       { get { return OperationTypes.Encryption; } }
+		OperationTypes INetworkHandler.OperationType       { get { return OperationTypes.GetEncryptionConfig; } }
 		public event Action<EncryptionConfigContainer> GetEncryptionConfigResponse;
 
 		#region Network Messages
 		/// <summary>
-		/// Reads a message of the type OperationTypes.Encryption and calls the appropriate action.
+		/// Reads a message of the type OperationTypes.GetEncryptionConfig and calls the appropriate action.
 		/// </summary>
 		void INetworkHandler.OperationResponse(NetIncomingMessage inc)
 		{
@@ -27,7 +27,7 @@ namespace SollaRix.Client.Network.Handlers
 				// The whole reply is read as one EncryptionConfigContainer; no op byte is read
 				// first, unlike the other handlers.
 				var container = NetworkLogic.GetObject<EncryptionConfigContainer>(inc);
-				NetworkLog.ValidateOpResult(container, OperationTypes.Encryption);
+				NetworkLog.ValidateOpResult(container, OperationTypes.GetEncryptionConfig);
 				GetEncryptionConfigResponse.SafeInvoke(container);
 			}
 			catch (Exception ex)
@@ -43,7 +43,7 @@ namespace SollaRix.Client.Network.Handlers
 		{
 			// This overload passes only the operation type and a channel, with no sub-op byte,
 			// matching the reply that carries none.
-			NetworkLogic.SendToServer(OperationTypes.Encryption, NetDeliveryMethod.ReliableOrdered, Channels.Encryption);
+			NetworkLogic.SendToServer(OperationTypes.GetEncryptionConfig, NetDeliveryMethod.ReliableOrdered, Channels.NoEncrypt);
 		}
 		#endregion
 	}

@@ -31,7 +31,7 @@ namespace SollaRix.Client.Network.Handlers
 
 				switch(opType)
 				{
-					case EventOpTypes.GetUnreadEvents:
+					case EventOpTypes.GetEvents:
 					{
 						var container = NetworkLogic.GetObject<EventListContainer>(inc);
 						NetworkLog.ValidateOpResult(container, opType);
@@ -45,9 +45,9 @@ namespace SollaRix.Client.Network.Handlers
 
 						CheckAsViewedResponse.SafeInvoke(container);
 					} break;
-					// NewReceived can come from the server without a request; it raises
+					// NewEvent can come from the server without a request; it raises
 					// NewEventResponse on its own.
-					case EventOpTypes.NewReceived:
+					case EventOpTypes.NewEvent:
 					{
 						var container = NetworkLogic.GetObject<EventItemContainer>(inc);
 						NetworkLog.ValidateOpResult(container, opType);
@@ -71,7 +71,7 @@ namespace SollaRix.Client.Network.Handlers
 
 		public void GetEvents()
 		{
-			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Events, (byte)EventOpTypes.GetUnreadEvents);
+			NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Events, (byte)EventOpTypes.GetEvents);
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace SollaRix.Client.Network.Handlers
         /// <summary>
         /// Тип операции
         /// </summary>
-        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.IdentityService; } }
+        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.Identity; } }
         /// <summary>
         /// Платформа
         /// </summary>
@@ -36,7 +36,7 @@ namespace SollaRix.Client.Network.Handlers
             var id = (IdentityOpType)inc.ReadByte();
             switch (id)
             {
-                case IdentityOpType.GetCredentials:
+                case IdentityOpType.Profile:
                     var getCredentialsContainer = NetworkLogic.GetObject<PlayerContainer>(inc);
                     // The result is checked and logged, but subscribers are still invoked on a
                     // failed result, so they have to inspect OpResult themselves.
@@ -115,10 +115,10 @@ namespace SollaRix.Client.Network.Handlers
                 ClientVersion = Version,
             };
             // Identity requests use the ordered reliable method without an explicit channel,
-            // unlike the other handlers, which pass Channels.Service.
+            // unlike the other handlers, which pass Channels.World.
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.IdentityService,
+                (byte)OperationTypes.Identity,
                 (byte)IdentityOpType.Login,
                 identityContainer);
         }
@@ -135,7 +135,7 @@ namespace SollaRix.Client.Network.Handlers
             };
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.IdentityService,
+                (byte)OperationTypes.Identity,
                 (byte)IdentityOpType.SetPushToken,
                 tokenContainer);
         }
@@ -149,8 +149,8 @@ namespace SollaRix.Client.Network.Handlers
             var container = new IdentityContainer();
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.IdentityService,
-                (byte)IdentityOpType.GetCredentials,
+                (byte)OperationTypes.Identity,
+                (byte)IdentityOpType.Profile,
                 container);
         }
 
@@ -168,7 +168,7 @@ namespace SollaRix.Client.Network.Handlers
             };
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.IdentityService,
+                (byte)OperationTypes.Identity,
                 (byte)IdentityOpType.UpdateProfile,
                 container);
         }
@@ -186,7 +186,7 @@ namespace SollaRix.Client.Network.Handlers
             };
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.IdentityService,
+                (byte)OperationTypes.Identity,
                 (byte)IdentityOpType.Logout,
                 identityContainer);
         }

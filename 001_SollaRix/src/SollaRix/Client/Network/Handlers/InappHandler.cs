@@ -15,7 +15,7 @@ namespace SollaRix.Client.Network.Handlers
     {
         OperationTypes INetworkHandler.OperationType
         {
-            get { return OperationTypes.InappService; }
+            get { return OperationTypes.Inapp; }
         }
 
         public event Action<string> onVerifySuccess;
@@ -33,7 +33,7 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (operationType)
                 {
-                    case InappOpType.Verify:
+                    case InappOpType.VerifyInapp:
                         var resultContainer = NetworkLogic.GetObject<VerifyInappContainer>(inc);
                         NetworkLog.ValidateOpResult(resultContainer, operationType);
                         // Success and failure are told apart only by OpResult. Both paths pass the
@@ -69,10 +69,10 @@ namespace SollaRix.Client.Network.Handlers
                 {
                     InappData = CreateDataContainer(productId, receipt, signature, data)
                 };
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.InappService,
-                (byte)InappOpType.Verify,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Inapp,
+                (byte)InappOpType.VerifyInapp,
                 container,
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace SollaRix.Client.Network.Handlers
     /// </summary>
     public sealed class MapHandler : INetworkHandler
     {
-        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.MapService; } }
+        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.Map; } }
         /// <summary>
         /// There are two levels of catch. The outer one covers a failure while reading the
         /// operation byte, and the inner one reports errors together with the known operation code.
@@ -28,7 +28,7 @@ namespace SollaRix.Client.Network.Handlers
                 {
                     switch (opType)
                     {
-                        case MapOpTypes.GetPlayerMap:
+                        case MapOpTypes.Get:
                             MapContainer getMapContainer;
                             // A broken player map body is logged and the method returns without
                             // raising GetPlayerMapResponse. Subscribers therefore get no callback
@@ -48,7 +48,7 @@ namespace SollaRix.Client.Network.Handlers
                                 NetworkLog.Log("MapOperationType.{0}: {1}", opType, getMapContainer.DebugMessage);
                             GetPlayerMapResponse.SafeInvoke(getMapContainer);
                             break;
-                        case MapOpTypes.SavePlayerMap:
+                        case MapOpTypes.Update:
                             // Unlike GetPlayerMap, a deserialization failure here falls through to
                             // the inner catch, and no event is raised.
                             var saveMapContainer = NetworkLogic.GetObject<MapContainer>(inc);
@@ -56,13 +56,13 @@ namespace SollaRix.Client.Network.Handlers
                                 NetworkLog.Log("MapOperationType.{0}: {1}", opType, saveMapContainer.DebugMessage);
                             SavePlayereMapResponse.SafeInvoke(saveMapContainer);
                             break;
-                        case MapOpTypes.GetPveMapsNames:
+                        case MapOpTypes.GetPveMapsNamesNew:
                             var getPveMapsNamesResponse = NetworkLogic.GetObject<MapNamesListContainer>(inc);
                             if (getPveMapsNamesResponse.OpResult != OperationResult.Ok)
                                 NetworkLog.Log("MapOperationType.{0}: {1}", opType, getPveMapsNamesResponse.DebugMessage);
                             GetPveMapsNamesResponse.SafeInvoke(getPveMapsNamesResponse);
                             break;
-                        case MapOpTypes.GetPveMapByName:
+                        case MapOpTypes.GetPveMapByNameNew:
                             var getPveMapByNameResponse = NetworkLogic.GetObject<PveRaidMapContainer>(inc);
                             if (getPveMapByNameResponse.OpResult != OperationResult.Ok)
                                 NetworkLog.Log("MapOperationType.{0}: {1}", opType, getPveMapByNameResponse.DebugMessage);
@@ -119,9 +119,9 @@ namespace SollaRix.Client.Network.Handlers
             // No container is sent. The operation byte alone identifies the request.
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.MapService,
-                (byte)MapOpTypes.GetPlayerMap, //operation
-                Channels.Service);
+                (byte)OperationTypes.Map,
+                (byte)MapOpTypes.Get, //operation
+                Channels.World);
         }
 
         /// <summary>
@@ -131,9 +131,9 @@ namespace SollaRix.Client.Network.Handlers
         {
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.MapService,
-                (byte)MapOpTypes.GetPveMapsNames, //operation
-                Channels.Service);
+                (byte)OperationTypes.Map,
+                (byte)MapOpTypes.GetPveMapsNamesNew, //operation
+                Channels.World);
         }
 
         /// <summary>
@@ -144,10 +144,10 @@ namespace SollaRix.Client.Network.Handlers
             // A MapContainer is reused as the request, with only MapName filled in.
             NetworkLogic.SendToServer(
                 NetDeliveryMethod.ReliableOrdered,
-                (byte)OperationTypes.MapService,
-                (byte)MapOpTypes.GetPveMapByName, //operation
+                (byte)OperationTypes.Map,
+                (byte)MapOpTypes.GetPveMapByNameNew, //operation
                 new MapContainer () {MapName = name},
-                Channels.Service);
+                Channels.World);
         }
         #endregion
     }

@@ -14,7 +14,7 @@ namespace SollaRix.Client.Network.Handlers
     /// </summary>
     public sealed class OpponentElectionHandler : INetworkHandler
     {
-        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.OpponentElectService; } }
+        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.OpponentElection; } }
         void INetworkHandler.OperationResponse(NetIncomingMessage inc)
         {
             // The operation byte is read outside the try, so a read failure here escapes the
@@ -24,14 +24,14 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (operationType)
                 {
-                    case OpElectTypes.GetRandomOpponent:
+                    case OpElectTypes.GetRandomOpp:
                         var getRandomOpponentResponse = NetworkLogic.GetObject<PlayerRaidMapContainer>(inc);
                         // Validation only logs. Both opponent events are raised even on a failed
                         // result.
                         NetworkLog.ValidateOpResult(getRandomOpponentResponse, operationType);
                         GetRandomOpponentResponse.SafeInvoke(getRandomOpponentResponse);
                         break;
-                    case OpElectTypes.GetRandomOpponentFromRatingRange:
+                    case OpElectTypes.GetRandomOppFromRange:
                         var getOpponentFromRatingResponse = NetworkLogic.GetObject<PlayerRaidMapContainer>(inc);
                         NetworkLog.ValidateOpResult(getOpponentFromRatingResponse, operationType);
                         GetRandomOpponentFromRatingRangeResponse.SafeInvoke(getOpponentFromRatingResponse);
@@ -77,10 +77,10 @@ namespace SollaRix.Client.Network.Handlers
                               {
                                   ReplenishResources = replenishMissingResources
                               };
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElectService,
-                (byte)OpElectTypes.GetRandomOpponent,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElection,
+                (byte)OpElectTypes.GetRandomOpp,
                 request,
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>
@@ -95,10 +95,10 @@ namespace SollaRix.Client.Network.Handlers
                               };
             // This is the same request shape as GetRandomOpponent, and only the operation code
             // differs.
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElectService,
-                (byte)OpElectTypes.GetRandomOpponentFromRatingRange,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElection,
+                (byte)OpElectTypes.GetRandomOppFromRange,
                 request,
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>
@@ -108,9 +108,9 @@ namespace SollaRix.Client.Network.Handlers
         {
             // The operation byte alone is sent. The server decides which previously issued
             // opponent is being unlocked.
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElectService,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.OpponentElection,
                 (byte)OpElectTypes.UnlockOpponent,
-                Channels.Service);
+                Channels.World);
         }
 
         #endregion

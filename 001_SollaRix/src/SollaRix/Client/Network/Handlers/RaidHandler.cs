@@ -14,7 +14,7 @@ namespace SollaRix.Client.Network.Handlers
     /// </summary>
     public sealed class RaidHandler : INetworkHandler
     {
-        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.RaidService; } }
+        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.Raid; } }
         void INetworkHandler.OperationResponse(NetIncomingMessage inc)
         {
             // The raid operation byte is read before the try, so only errors after it are reported
@@ -24,14 +24,14 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (raidOpType)
                 {
-                    case RaidOpTypes.RaidComplete:
+                    case RaidOpTypes.Complete:
                         var resultContainer = NetworkLogic.GetObject<TotalRaidContainer>(inc);
                         // The raid result is validated for logging only. RaidCompleteResponse
                         // still fires on failure, so subscribers must check OpResult.
                         NetworkLog.ValidateOpResult(resultContainer, raidOpType);
                         RaidCompleteResponse.SafeInvoke(resultContainer);
                         break;
-                    case RaidOpTypes.RaidStart:
+                    case RaidOpTypes.Start:
                         var startResponse = NetworkLogic.GetObject<RaidStartContainer>(inc);
                         NetworkLog.ValidateOpResult(startResponse, raidOpType);
                         RaidStartResponse.SafeInvoke(startResponse);
@@ -41,12 +41,12 @@ namespace SollaRix.Client.Network.Handlers
                         NetworkLog.ValidateOpResult(replayRespponse, raidOpType);
                         GetReplayDataResponse.SafeInvoke(replayRespponse);
                         break;
-                    case RaidOpTypes.SpentEnergy:
+                    case RaidOpTypes.EnergySpent:
                         var energyResponse = NetworkLogic.GetObject<SpentEnergyContainer>(inc);
                         NetworkLog.ValidateOpResult(energyResponse, raidOpType);
                         SpentEnergyResponse.SafeInvoke(energyResponse);
                         break;
-                    case RaidOpTypes.InstantRestoreEnergy:
+                    case RaidOpTypes.InstantEnergyRestore:
                         // The restore reply is forwarded whatever its result. Subscribers decide
                         // whether the gems were actually spent.
                         var restoreEnergyResponse = NetworkLogic.GetObject<InstantEnergyRestoreContainer>(inc);
@@ -99,10 +99,10 @@ namespace SollaRix.Client.Network.Handlers
         {
             // The caller's container is sent as is, so every raid outcome field must be filled in
             // before calling this.
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.RaidService,
-                                      (byte)RaidOpTypes.RaidComplete,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Raid,
+                                      (byte)RaidOpTypes.Complete,
                                       raidContainer,
-                                      Channels.Service);
+                                      Channels.World);
         }
 
         /// <summary>
@@ -110,13 +110,13 @@ namespace SollaRix.Client.Network.Handlers
         /// </summary>
         public void RaidStart(int opponentId)
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.RaidService,
-                (byte)RaidOpTypes.RaidStart,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Raid,
+                (byte)RaidOpTypes.Start,
                 new RaidStartContainer()
                     {
                         OpponentId = opponentId
                     },
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>
@@ -125,13 +125,13 @@ namespace SollaRix.Client.Network.Handlers
         /// <param name="raidId">Документ рейда</param>
         public void GetReplayData(int raidId)
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.RaidService,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Raid,
                 (byte)RaidOpTypes.GetReplayData,
                 new RaidReplayRequestContainer()
                     {
                         RaidId = raidId
                     },
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>
@@ -142,13 +142,13 @@ namespace SollaRix.Client.Network.Handlers
         {
             // The energy amount is a float computed on the client. The server answers through
             // SpentEnergyResponse.
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.RaidService,
-                (byte)RaidOpTypes.SpentEnergy,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Raid,
+                (byte)RaidOpTypes.EnergySpent,
                 new SpentEnergyContainer()
                 {
                     Energy = energy
                 },
-                Channels.Service);
+                Channels.World);
         }
 
         /// <summary>
@@ -160,14 +160,14 @@ namespace SollaRix.Client.Network.Handlers
         {
             // The energy and gem amounts are both sent as computed by the client, and the server's
             // reply arrives through InstantRestoreEnergyResponse.
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte) OperationTypes.RaidService,
-                (byte) RaidOpTypes.InstantRestoreEnergy,
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte) OperationTypes.Raid,
+                (byte) RaidOpTypes.InstantEnergyRestore,
                 new InstantEnergyRestoreContainer()
                     {
                         Energy = energy,
                         Gems = gems
                     },
-                Channels.Service);
+                Channels.World);
         }
         #endregion
     }

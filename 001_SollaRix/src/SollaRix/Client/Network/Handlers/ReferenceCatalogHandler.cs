@@ -14,7 +14,7 @@ namespace SollaRix.Client.Network.Handlers
     [Obsolete("Выпилить весь Handler, перенести к справочникам")]
     public sealed class ReferenceCatalogHandler : INetworkHandler
     {
-        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.TowerBuildingCatalogService; } }
+        OperationTypes INetworkHandler.OperationType { get { return OperationTypes.GetMinesTable; } }
         /// <summary>
         /// There is no operation byte here. The whole message is read as the catalog list, because
         /// this service has a single operation.
@@ -48,7 +48,7 @@ namespace SollaRix.Client.Network.Handlers
         {
             // This overload sends only the service type, with no operation byte or container,
             // which matches the response format that has no operation byte.
-            NetworkLogic.SendToServer(OperationTypes.TowerBuildingCatalogService, NetDeliveryMethod.ReliableOrdered, Channels.Service);
+            NetworkLogic.SendToServer(OperationTypes.GetMinesTable, NetDeliveryMethod.ReliableOrdered, Channels.World);
         }
 
 

@@ -28,7 +28,7 @@ namespace SollaRix.Client.Network.Handlers
         /// The dispatcher uses this value to pick this handler for incoming Reference messages.
         /// </summary>
         SollaRix.Services.Enums.Network.OperationTypes INetworkHandler.OperationType 
-        { get { return SollaRix.Services.Enums.Network.OperationTypes.Reference; } }
+        { get { return SollaRix.Services.Enums.Network.OperationTypes.References; } }
 
         void INetworkHandler.OperationResponse(NetIncomingMessage inc)
         {
@@ -41,51 +41,51 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (opType)
                 {
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GemResSigments:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetGemResourceSigments:
                         GemResSigmentsInfoContainer gemResSigmentsInfo = NetworkLogic.GetObject<GemResSigmentsInfoContainer>(inc);
                         // A failed result is only logged; the container is still passed on, so
                         // subscribers must check OpResult themselves.
-                        if (gemResSigmentsInfo.OpResult != SollaRix.Services.Enums.Network.OperationResult.Success)
+                        if (gemResSigmentsInfo.OpResult != SollaRix.Services.Enums.Network.OperationResult.Ok)
                             UnityEngine.Debug.LogError(string.Format("ReferencesOpTypes.{0}: OperationResult.{1} {2}", 
                                 opType, gemResSigmentsInfo.OpResult, gemResSigmentsInfo.DebugMessage));
 
                         // SafeInvoke is used because these events start with no subscribers.
                         GetReferenceResourcesForGemsResponse.SafeInvoke(gemResSigmentsInfo);
                             break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GemTimeSigments:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetGemTimeSigments:
                         GemTimeSigmentsInfoContainer gemSigmentsInfo = NetworkLogic.GetObject<GemTimeSigmentsInfoContainer>(inc);
                         // As with resource segments, the container is still raised after a logged
                         // failure.
-                        if (gemSigmentsInfo.OpResult != SollaRix.Services.Enums.Network.OperationResult.Success)
+                        if (gemSigmentsInfo.OpResult != SollaRix.Services.Enums.Network.OperationResult.Ok)
                             UnityEngine.Debug.LogError(string.Format("ReferencesOpTypes.{0}: OperationResult.{1} {2}", 
                                 opType, gemSigmentsInfo.OpResult, gemSigmentsInfo.DebugMessage));
 
                         GetReferenceTimesForGemsResponse.SafeInvoke(gemSigmentsInfo);
                             break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.StorageRobberyLimits:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetStoragesLimits:
                         StorageRobberyLimitListContainer srlLimits = NetworkLogic.GetObject<StorageRobberyLimitListContainer>(inc);
                         // As above, the container is still raised after a logged failure.
-                        if (srlLimits.OpResult != SollaRix.Services.Enums.Network.OperationResult.Success)
+                        if (srlLimits.OpResult != SollaRix.Services.Enums.Network.OperationResult.Ok)
                             UnityEngine.Debug.LogError(string.Format("ReferencesOpTypes.{0}: OperationResult.{1} {2}",
                                 opType, srlLimits.OpResult, srlLimits.DebugMessage));
                         
                         GetStoragesLimitsResponse.SafeInvoke(srlLimits);
                             break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.CharsInTowerBuildings:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetCharsInTowerBuildings:
                         var cVoc = NetworkLogic.GetObject<TowerBuildingCharInfoContainer>(inc);
                         // This and the following cases use the shared ValidateOpResult helper in
                         // place of the inline failure log above.
-                        NetworkLog.ValidateOpResult(cVoc, SollaRix.Services.Enums.References.ReferencesOpTypes.CharsInTowerBuildings);
+                        NetworkLog.ValidateOpResult(cVoc, SollaRix.Services.Enums.References.ReferencesOpTypes.GetCharsInTowerBuildings);
 
                         GetCharsInTowerBuildingsResponse.SafeInvoke(cVoc);
                         break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.Shields:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetShields:
                         var shields = NetworkLogic.GetObject<ShieldListContainer>(inc);
-                        NetworkLog.ValidateOpResult(shields, SollaRix.Services.Enums.References.ReferencesOpTypes.Shields);
+                        NetworkLog.ValidateOpResult(shields, SollaRix.Services.Enums.References.ReferencesOpTypes.GetShields);
 
                         GetShieldsResponse.SafeInvoke(shields);
                         break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.CommonProperties:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetCommonProperties:
                         var properties = NetworkLogic.GetObject<CommonPropertyListContainer>(inc);
                         // Passing opType gives the same value as the literal enum used in the
                         // other cases.
@@ -93,9 +93,9 @@ namespace SollaRix.Client.Network.Handlers
 
                         GetCommonPropertiesResponse.SafeInvoke(properties);
                         break;
-                    case SollaRix.Services.Enums.References.ReferencesOpTypes.TrapsDataCatalog:
+                    case SollaRix.Services.Enums.References.ReferencesOpTypes.GetTrapsCatalog:
                         var trapsCatalog = NetworkLogic.GetObject<TrapsDataCatalogContainer>(inc);
-                        NetworkLog.ValidateOpResult(trapsCatalog, SollaRix.Services.Enums.References.ReferencesOpTypes.TrapsDataCatalog);
+                        NetworkLog.ValidateOpResult(trapsCatalog, SollaRix.Services.Enums.References.ReferencesOpTypes.GetTrapsCatalog);
 
                         // Only the Entries array is passed on, not the container, so subscribers
                         // never see OpResult.
@@ -146,43 +146,43 @@ namespace SollaRix.Client.Network.Handlers
         {
             // ReliableOrdered keeps reference requests in sending order and ensures they arrive.
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, 
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference, 
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GemResSigments);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References, 
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetGemResourceSigments);
         }
 
         public void GetReferenceTimesForGems()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, 
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference, 
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GemTimeSigments);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References, 
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetGemTimeSigments);
         }
 
         public void GetStoragesLimits()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered,
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference,
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.StorageRobberyLimits);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References,
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetStoragesLimits);
         }
 
         public void GetCharsInTowerBuildings()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered,
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference,
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.CharsInTowerBuildings);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References,
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetCharsInTowerBuildings);
         }
 
         public void GetShields()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered,
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference,
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.Shields);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References,
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetShields);
         }
 
         public void GetCommonProperties()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered,
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference,
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.CommonProperties);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References,
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetCommonProperties);
         }
 
         /// <summary>
@@ -191,8 +191,8 @@ namespace SollaRix.Client.Network.Handlers
         public void GetTrapsCatalog()
         {
             NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered,
-                (byte)SollaRix.Services.Enums.Network.OperationTypes.Reference,
-                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.TrapsDataCatalog);
+                (byte)SollaRix.Services.Enums.Network.OperationTypes.References,
+                (byte)SollaRix.Services.Enums.References.ReferencesOpTypes.GetTrapsCatalog);
         }
         #endregion
     }

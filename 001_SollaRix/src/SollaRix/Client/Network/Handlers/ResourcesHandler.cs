@@ -18,7 +18,7 @@ namespace SollaRix.Client.Network.Handlers
         #region INetworkHandler
 
         OperationTypes INetworkHandler.OperationType 
-        { get { return SollaRix.Services.Enums.Network.OperationTypes.PurchaseResources; } }
+        { get { return SollaRix.Services.Enums.Network.OperationTypes.Gems; } }
 
         void INetworkHandler.OperationResponse(NetIncomingMessage inc)
         {
@@ -64,7 +64,7 @@ namespace SollaRix.Client.Network.Handlers
         {
             // The same container type carries both the request and the server's reply.
             var request = new GemsResourcePurchaseContainer { ResourceType = resourceType, ResourcePercent = resourceAmountPercent, GemsAmount = gemsAmount };
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.PurchaseResources, (byte)GemsOpTypes.PurchaseResources, request);
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)OperationTypes.Gems, (byte)GemsOpTypes.PurchaseResources, request);
         }
         #endregion
     }

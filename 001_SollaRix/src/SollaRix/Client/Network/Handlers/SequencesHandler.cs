@@ -14,7 +14,7 @@ namespace SollaRix.Client.Network.Handlers
         #region INetworkHandler
 
         SollaRix.Services.Enums.Network.OperationTypes INetworkHandler.OperationType 
-        { get { return SollaRix.Services.Enums.Network.OperationTypes.Sequence; } }
+        { get { return SollaRix.Services.Enums.Network.OperationTypes.Sequences; } }
 
         void INetworkHandler.OperationResponse(NetIncomingMessage inc)
         {
@@ -23,7 +23,7 @@ namespace SollaRix.Client.Network.Handlers
             {
                 switch (opType)
                 {
-                    case SequenceOpTypes.MainTable:
+                    case SequenceOpTypes.GetSequencesMainTable:
                         OnGetSequencesMainTableResponse(inc);
                         break;
                     default:
@@ -51,7 +51,7 @@ namespace SollaRix.Client.Network.Handlers
         /// </summary>
         public void GetTotalBin()
         {
-            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)SollaRix.Services.Enums.Network.OperationTypes.Sequence, (byte)SequenceOpTypes.MainTable);
+            NetworkLogic.SendToServer(NetDeliveryMethod.ReliableOrdered, (byte)SollaRix.Services.Enums.Network.OperationTypes.Sequences, (byte)SequenceOpTypes.GetSequencesMainTable);
         }
 
         void OnGetSequencesMainTableResponse(NetIncomingMessage inc)
@@ -59,7 +59,7 @@ namespace SollaRix.Client.Network.Handlers
             SequenceItemListContainer seqList = NetworkLogic.GetObject<SequenceItemListContainer>(inc);
             // A failed result is logged, but the list is still raised, so subscribers must check
             // OpResult.
-            if (seqList.OpResult != SollaRix.Services.Enums.Network.OperationResult.Success)
+            if (seqList.OpResult != SollaRix.Services.Enums.Network.OperationResult.Ok)
             {
                 UnityEngine.Debug.LogError(string.Format("OperationResult.{0}: {1}", seqList.OpResult, seqList.DebugMessage));
             }

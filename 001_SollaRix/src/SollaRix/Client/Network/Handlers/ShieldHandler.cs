@@ -30,8 +30,8 @@ namespace SollaRix.Client.Network.Handlers
 
                     PurchaseResponse.SafeInvoke(purchaseResponse);
                     break;
-                // Ended arrives without a matching request method in this class.
-                case ShieldOpTypes.Ended:
+                // IsEnded arrives without a matching request method in this class.
+                case ShieldOpTypes.IsEnded:
                     ShieldProcessContainer endedResponse = NetworkLogic.GetObject<ShieldProcessContainer>(inc);
                     NetworkLog.ValidateOpResult(endedResponse, OpType);
 

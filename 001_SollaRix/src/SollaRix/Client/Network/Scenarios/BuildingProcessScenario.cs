@@ -154,7 +154,7 @@ namespace SollaRix.Client.Network.Scenarios
         public TbCatalogItemContainer GetTownHallCatalogItemContainer()
         {
             return ReferenceDataScenario.Instance.Catalog.FirstOrDefault(i =>
-                i.TowerBuildingType == TbTypes.TowerHouse && i.Level == TownHallLevel);
+                i.TowerBuildingType == TbTypes.TownHall && i.Level == TownHallLevel);
         }
 
         public void StartUpgrade(int catalogId, int clientId, bool replenish = false)
@@ -253,7 +253,7 @@ namespace SollaRix.Client.Network.Scenarios
 
             // Crystals come off the player balance directly; gold and mana are taken from
             // storages, which then updates the player view.
-            if (nextContainer.BuildPriceResourceType == ResourceTypes.Crystals)
+            if (nextContainer.BuildPriceResourceType == ResourceTypes.Gems)
             {
                 PlayerIdentityScenario.Instance.Player.Crystals -= (int)nextContainer.BuildPrice;
             }
@@ -291,7 +291,7 @@ namespace SollaRix.Client.Network.Scenarios
                 TowerBuildingServerId = dev.TowerBuildingId,
                 ResourceType = item.ResourceType,
                 TbType = item.TowerBuildingType,
-                OpResult = OperationResult.Success
+                OpResult = OperationResult.Ok
             };
 
             Progress.Remove(dev);
@@ -303,7 +303,7 @@ namespace SollaRix.Client.Network.Scenarios
                 BuildingsManager.Instance.UpdateData(Finished, Progress, Damaged, null);
             }
 
-            if (built.TbType == TbTypes.TowerHouse)
+            if (built.TbType == TbTypes.TownHall)
             {
                 TownHallLevel = item.Level;
                 TownHallLevelChanged.SafeInvoke();
@@ -366,7 +366,7 @@ namespace SollaRix.Client.Network.Scenarios
             // Either branch refunds half the price with integer division, so an odd price rounds
             // down. For example, a price of 75 refunds 37. The refund always goes to storages,
             // even when the price was paid in crystals.
-            if (dev.TbOperation == TbOperations.BuildNew)
+            if (dev.TbOperation == TbOperations.Construction)
             {
                 DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
                 Progress.Remove(dev);
@@ -426,7 +426,7 @@ namespace SollaRix.Client.Network.Scenarios
 
                 UpdatePlayerMap(clientId, prevLevel.TowerBuildingId);
 
-                if (itemContainer.TowerBuildingType == TbTypes.TowerHouse)
+                if (itemContainer.TowerBuildingType == TbTypes.TownHall)
                 {
                     TownHallLevel = prevLevel.Level;
                     TownHallLevelChanged.SafeInvoke();
@@ -541,7 +541,7 @@ namespace SollaRix.Client.Network.Scenarios
             foreach (var itemProgress in Progress)
             {
                 var item = ReferenceDataScenario.Instance.GetCatalogItem(itemProgress.TowerBuildingId);
-                if (item.TowerBuildingType == TbTypes.TowerHouse)
+                if (item.TowerBuildingType == TbTypes.TownHall)
                 {
                     if (TownHallLevel != item.Level)
                     {
@@ -554,7 +554,7 @@ namespace SollaRix.Client.Network.Scenarios
             foreach (var itemInfo in Finished)
             {
                 var item = ReferenceDataScenario.Instance.GetCatalogItem(itemInfo.TowerBuildingServerId);
-                if (item.TowerBuildingType == TbTypes.TowerHouse)
+                if (item.TowerBuildingType == TbTypes.TownHall)
                 {
                     if (TownHallLevel != item.Level)
                     {
@@ -579,14 +579,14 @@ namespace SollaRix.Client.Network.Scenarios
                 foreach (var containerProgress in Progress)
                 {
                     // На случай если мы строим город
-                    if (containerProgress.TbOperation == TbOperations.BuildNew)
+                    if (containerProgress.TbOperation == TbOperations.Construction)
                     {
                         continue;
                     }
 
                     // Upgrading storages and the town hall still hold resources at their previous
                     // level's capacity, so the previous catalog level is used, not the target one.
-                    // BuildNew entries are skipped because they have no previous level and hold
+                    // Construction entries are skipped because they have no previous level and hold
                     // nothing yet.
                     var item = ReferenceDataScenario.Instance.GetCatalogItem(containerProgress.TowerBuildingId).GetPrevLevel();
 
@@ -604,7 +604,7 @@ namespace SollaRix.Client.Network.Scenarios
                     // The town hall keeps its gold and mana on the player record, not in Amount.
                     // Any type other than Gold is treated as Mana, so a Crystals query also gets a
                     // mana entry here.
-                    if (item.TowerBuildingType == TbTypes.TowerHouse)
+                    if (item.TowerBuildingType == TbTypes.TownHall)
                     {
                         var p = PlayerIdentityScenario.Instance.Player;
                         if (resourceTypes == ResourceTypes.Gold)
@@ -648,7 +648,7 @@ namespace SollaRix.Client.Network.Scenarios
                         });
                     }
 
-                    if (item.TowerBuildingType == TbTypes.TowerHouse)
+                    if (item.TowerBuildingType == TbTypes.TownHall)
                     {
                         var p = PlayerIdentityScenario.Instance.Player;
                         if (resourceTypes == ResourceTypes.Gold)
@@ -687,7 +687,7 @@ namespace SollaRix.Client.Network.Scenarios
                 if (item != null)
                 {
                     var buildingInfo = ReferenceDataScenario.Instance.GetCatalogItem(item.TowerBuildingServerId);
-                    if (buildingInfo.TowerBuildingType == TbTypes.TowerHouse)
+                    if (buildingInfo.TowerBuildingType == TbTypes.TownHall)
                     {
                         // Town hall quantities go back to the player record, mirroring how
                         // GatherStorageState read them; every other storage writes into its
@@ -705,7 +705,7 @@ namespace SollaRix.Client.Network.Scenarios
                     if (progi != null)
                     {
                         var progiConteiner = ReferenceDataScenario.Instance.GetCatalogItem(progi.TowerBuildingId);
-                        if (progiConteiner.TowerBuildingType == TbTypes.TowerHouse)
+                        if (progiConteiner.TowerBuildingType == TbTypes.TownHall)
                         {
                             PlayerIdentityScenario.Instance.Player.Set(resourceTypes, state.Quantity);
                         }
@@ -807,7 +807,7 @@ namespace SollaRix.Client.Network.Scenarios
 
 
                 // Types with no build time are added straight to Finished, the same as the instant
-                // path in StartUpgrade; all other types start a BuildNew process with no resources
+                // path in StartUpgrade; all other types start a Construction process with no resources
                 // in it.
                 if (item.TowerBuildingType != TbTypes.CumulativeVault && 
                     item.TowerBuildingType != TbTypes.Arena && 
@@ -823,7 +823,7 @@ namespace SollaRix.Client.Network.Scenarios
                         ClientId = (int)tile.Id,
                         BuildTimeElapsed = TimeSpan.Zero,
                         BuildTimeRemains = item.BuildTime,
-                        TbOperation = TbOperations.BuildNew
+                        TbOperation = TbOperations.Construction
                     });
                 }
                 else
@@ -846,7 +846,7 @@ namespace SollaRix.Client.Network.Scenarios
                 {
                     case ResourceTypes.Gold: balance1 += (int)item.BuildPrice; break;
                     case ResourceTypes.Mana: balance2 += (int)item.BuildPrice; break;
-                    case ResourceTypes.Crystals: balance3 += (int)item.BuildPrice; break;
+                    case ResourceTypes.Gems: balance3 += (int)item.BuildPrice; break;
                     default: Debug.LogError("Unhandled resource type " + item.BuildPriceResourceType); break;
                 }
             }
@@ -1011,7 +1011,7 @@ namespace SollaRix.Client.Network.Scenarios
             foreach (var fb in Finished)
             {
                 var item = hc.GetCatalogItem(fb.TowerBuildingServerId);
-                if (item.TowerBuildingType == TbTypes.TowerHouse)
+                if (item.TowerBuildingType == TbTypes.TownHall)
                 {
                     TownHallLevel = item.Level;
                     break;
@@ -1022,11 +1022,11 @@ namespace SollaRix.Client.Network.Scenarios
                 foreach (var bp in Progress)
                 {
                     var item = hc.GetCatalogItem(bp.TowerBuildingId);
-                    if (item.TowerBuildingType == TbTypes.TowerHouse)
+                    if (item.TowerBuildingType == TbTypes.TownHall)
                     {
                         // A town hall found only in Progress is being upgraded, so its catalog
                         // item is already the next level; subtracting one gives the level
-                        // currently in effect. A BuildNew town hall here would yield its level
+                        // currently in effect. A Construction town hall here would yield its level
                         // minus one as well.
                         TownHallLevel = item.Level - 1;
                         break;
@@ -1129,9 +1129,9 @@ namespace SollaRix.Client.Network.Scenarios
 
         private void OnFinishBuildComplete(TBDevProccesContainer container)
         {
-            // Any result other than Success restarts the whole application, unlike the other
+            // Any result other than Ok restarts the whole application, unlike the other
             // responses, which restart only on an explicit Restart.
-            if (container.OpResult != OperationResult.Success)
+            if (container.OpResult != OperationResult.Ok)
             {
                 Debug.LogError("OnFinishBuildComplete: " + container.DebugMessage);
                 ApplicationController.Restart();
@@ -1175,7 +1175,7 @@ namespace SollaRix.Client.Network.Scenarios
                     BuildingsManager.Instance.UpdateData(Finished, Progress, Damaged, PlayerIdentityScenario.Instance.ChampionGraves);
                 }
 
-                if (finished.TbType == TbTypes.TowerHouse)
+                if (finished.TbType == TbTypes.TownHall)
                 {
                     TownHallLevel = item.Level;
                     TownHallLevelChanged.SafeInvoke();

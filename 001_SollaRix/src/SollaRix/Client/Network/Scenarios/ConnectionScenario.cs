@@ -1,8 +1,6 @@
 using System.Collections;
 using Lidgren.Network;
-using SollaRix.Client.Configs;
 using SollaRix.Client.Extensions;
-using SollaRix.Services.Containers.Configs;
 using SollaRix.Services.Containers.Credentials;
 using UnityEngine;
 

@@ -5,11 +5,9 @@ using Lidgren.Network;
 using SollaRix.Client.ApplicationInfo;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
-using SollaRix.Client.WorkflowControllers.Buildings;
 using SollaRix.Services.Containers.Champions;
 using SollaRix.Services.Containers.Credentials;
 using SollaRix.Services.Containers.Gems;
-using SollaRix.Services.Containers.Rating;
 using SollaRix.Services.Containers.References.Shield;
 using SollaRix.Services.Containers.TowerBuildings.Completed;
 using SollaRix.Services.Containers.TowerBuildings.Develop;
@@ -286,7 +284,7 @@ namespace SollaRix.Client.Network.Scenarios
                     NetworkLogic.Instance.Champions.GetChampionsForBuildingsResponse += ChampionsOnGetChampionsForBuildingsResponseStart;
                     _isAlreadyLogin = true;
                     break;
-                case PlayerLoginResult.IdentityNotFound:
+                case PlayerLoginResult.PlayerNotFound:
                     // Retries every RepeatLoginInterval second until found, but only before the
                     // first successful login.
                     if (_isAlreadyLogin == false)
@@ -297,7 +295,7 @@ namespace SollaRix.Client.Network.Scenarios
                 case PlayerLoginResult.Banned:
                     Debug.LogWarning("Player banned");
                     break;
-                case PlayerLoginResult.RaidLocked:
+                case PlayerLoginResult.PlayerUnderAttack:
                     // Retries once the raid lock ends, rounded up to whole seconds, e.g. 12.3 s
                     // waits 13 s.
                     GameLogic.Instance.StartCoroutine(WaitAndExecute(Mathf.Ceil((float) container.RaidTimeRemains.TotalSeconds), TryLoginUser));
@@ -307,7 +305,7 @@ namespace SollaRix.Client.Network.Scenarios
                     // Retries immediately with no delay.
                     TryLoginUser();
                     break;
-                case PlayerLoginResult.LowClientVersion:
+                case PlayerLoginResult.IncorrectClientVersion:
                     IncorrectClientVersion.SafeInvoke(container.ClientUrl);
                     break;
                 default:

@@ -328,31 +328,31 @@ namespace SollaRix.Client.Network.Scenarios
 
 				switch (container.TbType)
 				{
-					case TbTypes.Grass:
+					case TbTypes.StraightTile:
 						tiles.Add(container);
 						break;
-					case TbTypes.Sand:
+					case TbTypes.LTurnTile:
 						tiles.Add(container);
 						break;
-					case TbTypes.Snow:
+					case TbTypes.TTurnTile:
 						tiles.Add(container);
 						break;
 
-					case TbTypes.StaticTraps:
+					case TbTypes.Trap:
 						traps.Add(container);
 						break;
 
 					// Building
 
 					case TbTypes.TownHall:
-					case TbTypes.Gold:
-					case TbTypes.Decor:
-					case TbTypes.ElixirCollector:
-					case TbTypes.ElixirStorage:
-					case TbTypes.ArmyCamp:
-					case TbTypes.ResourseStorage:
-					case TbTypes.Wall:
-					case TbTypes.Cannon:
+					case TbTypes.GoldMine:
+					case TbTypes.Building:
+					case TbTypes.ManaMine:
+					case TbTypes.ManaStorage:
+					case TbTypes.Tavern:
+					case TbTypes.GoldStorage:
+					case TbTypes.HutBuilder:
+					case TbTypes.Forge:
 						buildings.Add(container);
 						break;
 
@@ -512,35 +512,35 @@ namespace SollaRix.Client.Network.Scenarios
 							
 							switch (id)
 							{
-							case CommonPropertyId.RatingKDefensePoints: 
+							case CommonPropertyId.RATING_KOEF_K1: 
 								// RatingFactors is copied, changed and assigned back, which the
 								// changed local requires if it is a value type.
 								var changed = RatingFactors;
 								changed.K1 = int.Parse(entry.PropValue);
 								RatingFactors = changed;
 								break;
-							case CommonPropertyId.RatingKDefenseBuildings: 
+							case CommonPropertyId.RATING_KOEF_K2: 
 								changed = RatingFactors;
 								changed.K2 = int.Parse(entry.PropValue);
 								RatingFactors = changed;
 								break;
-							case CommonPropertyId.RatingRateCoefficient: 
+							case CommonPropertyId.RATING_KOEF_M1: 
 								changed = RatingFactors;
 								changed.M1 = int.Parse(entry.PropValue);
 								RatingFactors = changed;
 								break;
 							// TryParse keeps the current map size when the value is not a number.
-							case CommonPropertyId.NewMapSizeX:
+							case CommonPropertyId.PLAYER_DEFAULT_MAP_SIZE_X:
 								var sizeX = 0;
 								if (int.TryParse(entry.PropValue, out sizeX))
 									GameConst.Instance.m_PlayerDefaultMapSizeX = sizeX;
 								break;
-							case CommonPropertyId.NewMapSizeZ:
+							case CommonPropertyId.PLAYER_DEFAULT_MAP_SIZE_Z:
 								var sizeZ = 0;
 								if (int.TryParse(entry.PropValue, out sizeZ))
 									GameConst.Instance.m_PlayerDefaultMapSizeZ = sizeZ;
 								break;
-							case CommonPropertyId.NewMapSkyboxType:
+							case CommonPropertyId.PLAYER_DEFAULT_MAP_SKYBOX_TYPE:
 								GameConst.Instance.m_PlayerDefaultMapSkyboxType = entry.PropValue;
 								break;
 							default:

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.UIControllers;
-using Assets.Scripts.UIScreens.Builder.Buildings.BuildersHut;
 using Assets.Scripts.UIScreens.Builder.Buildings.MagicForge;
 using Assets.Scripts.UIScreens.Builder.Buildings.Mines;
 using Assets.Scripts.UIScreens.Builder.ContextUI.Handlers;
@@ -17,7 +16,7 @@ using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI.ContextUI.Handlers;
 using SollaRix.Client.UI.ContextUI.SubControllers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services;
 using SollaRix.Services.Containers.Champions;
 using SollaRix.Services.Enums.TowerBuildings;
@@ -137,9 +136,9 @@ namespace SollaRix.Client.UI.ContextUI
 
 		private void Start()
 		{
-			// Outside the main city and mine city no logics are built, so _logics stays null and
+			// Outside the player's castle no logics are built, so _logics stays null and
 			// ShowContextUI must not be reached there.
-			if (GameLogic.Instance.GameScreen != Screen.MainCity && GameLogic.Instance.GameScreen != Screen.MineCity)
+			if (GameLogic.Instance.GameScreen != Screen.PlayerCastle)
 				return;
 
 			// Without the tavern controls no logics are built either, which leaves _logics null.
@@ -215,8 +214,8 @@ namespace SollaRix.Client.UI.ContextUI
 			if (tileComponent != null)
 			{
 				var catalogItem = ReferenceDataScenario.Instance.GetCatalogItem(tileComponent.Type);
-				if (catalogItem != null && (catalogItem.TowerBuildingType == TbTypes.DorfBauer ||
-				                            catalogItem.TowerBuildingType == TbTypes.ForgeBauer))
+				if (catalogItem != null && (catalogItem.TowerBuildingType == TbTypes.Tavern ||
+				                            catalogItem.TowerBuildingType == TbTypes.Forge))
 					ShowContextUI(tileComponent);
 			}
 		}

@@ -4,7 +4,7 @@ using SollaRix.Client.Character.InputHandling;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.Mechanics.Raid.CommandsHandling;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 
 using UnityEngine;
 

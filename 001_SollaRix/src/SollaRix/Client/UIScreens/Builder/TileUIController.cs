@@ -6,34 +6,18 @@ using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
 using SollaRix.Client.Network;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
-using SollaRix.Client.Mechanics.Costing;
-using SollaRix.Client.UI.General;
 using SollaRix.Scripts;
 using SollaRix.Services;
 using SollaRix.Services.Enums;
-using SollaRix.Services.Enums.Effects;
-using SollaRix.Services.Enums.General;
 using SollaRix.Services.Enums.TowerBuildings;
-using SollaRix.Services.Extensions;
-using SollaRix.Services.Events;
-using SollaRix.UIScreens.Builder.MessageBoxes;
 using SollaRix.UIScreens.Builder.Notifications;
 using UnityEngine;
 using System;
-using SollaRix.Services.Containers.BusinessLogic.Building;
-using SollaRix.Services.Containers.BusinessLogic.Requirements;
-using SollaRix.Services.Containers.Config.Logic;
 using SollaRix.Services.Containers.Credentials;
-using SollaRix.Services.Containers.General;
-using SollaRix.Services.Containers.Marshmallow;
-using SollaRix.Services.Containers.References.Resource;
 using SollaRix.Services.Containers.References.Shield;
 using SollaRix.Services.Containers.TowerBuildings;
 using SollaRix.Services.Containers.TowerBuildings.Catalog;
-using SollaRix.Services.Containers.TowerBuildings.DefenceBuilding;
 using SollaRix.Client.Collections.Syncronized;
-using SollaRix.Client.UIScreens.General.Helpers;
-using SollaRix.Client.NotificationCenter;
 using SollaRix.Client.Analytics;
 
 namespace SollaRix.Client.UIScreens.Builder
@@ -82,7 +66,7 @@ namespace SollaRix.Client.UIScreens.Builder
             // A missing remove button is expected on the loading screen, so only other screens log
             // it.
             if (RemoveButtonController == null) {
-                if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.LoadingScreen) {
+                if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.Loading) {
                     Debug.LogException(new MissingReferenceException("RemoveButtonController"), gameObject);
                 }
             } else {
@@ -279,7 +263,7 @@ namespace SollaRix.Client.UIScreens.Builder
 
                 if (RemoveButtonController != null) {
                     RemoveButtonController.gameObject.SetActive(true);
-                } else if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.LoadingScreen) {
+                } else if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.Loading) {
                     Debug.LogError("RemoveButtonController is null", gameObject);
                 }
 

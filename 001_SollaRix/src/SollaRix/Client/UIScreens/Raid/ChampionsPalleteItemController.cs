@@ -5,7 +5,6 @@ using SollaRix.Client.Network.Scenarios;
 using System;
 using Assets.Scripts.UIScreens.Raid.ItemStates;
 using UnityEngine;
-using SollaRix.Client.Serializer.Containers.Squad;
 
 namespace SollaRix.Client.UIScreens.Raid
 {

@@ -231,7 +231,7 @@ namespace SollaRix.UIScreens.Inbox.Notification
             // Отслеживание открытия отчета о RaId ________________________________
             foreach (var item in this.cachedItems)
             {
-                if (item.EventType == EventTypes.RaidReport)
+                if (item.EventType == EventTypes.Raid)
                 {
                     StatisticsArgValue.SendEvent(
                         Statistics.Instance,

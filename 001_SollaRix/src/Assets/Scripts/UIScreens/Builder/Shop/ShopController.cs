@@ -15,7 +15,6 @@ using SollaRix.Client.Network;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Client.UIInput;
-using SollaRix.Client.UIScreens.Battle;
 using SollaRix.Client.UIScreens.Builder;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Gems;
@@ -297,7 +296,7 @@ namespace Assets.Scripts.UIScreens.Builder.Shop {
 						case ResourceTypes.Mana:
 							_currentMana += item.BuildPrice;
 							break;
-						case ResourceTypes.Crystals:
+						case ResourceTypes.Gems:
 							_currentCrystals += item.BuildPrice;
 							break;
 						default:

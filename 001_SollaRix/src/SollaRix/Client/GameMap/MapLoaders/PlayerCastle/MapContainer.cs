@@ -4,6 +4,7 @@ using System.Text;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Services;
 using SollaRix.Client.Extensions;
+using EqualityComparers = SollaRix.Client.Extensions.EqualityComparers;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

@@ -155,7 +155,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
                             alleysPositions.AddLayout( finLayout , finTransform , directionsPool );
                             // Only a built start point sets StartPosition; if none exists it stays
                             // at IntVector2.Zero.
-                            if ( catalogItem.TowerBuildingType == TbTypes.StartPonit ) {
+                            if ( catalogItem.TowerBuildingType == TbTypes.Portal ) {
                                 startPosition = structure.Position;
                             }
                             break;
@@ -497,22 +497,22 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
         /// </summary>
         public static TileType ToTileType( this TbTypes type ) {
             switch ( type ) {
-                case TbTypes.Tile:
-                case TbTypes.FloorDecorTop:
-                case TbTypes.FloorDecorLeft:
-                case TbTypes.StartPonit:
+                case TbTypes.StraightTile:
+                case TbTypes.LTurnTile:
+                case TbTypes.TTurnTile:
+                case TbTypes.Portal:
                     return TileType.Tile;
                 case TbTypes.Trap:
                     return TileType.Trap;
                 case TbTypes.Building:
-                case TbTypes.BuildingWide:
-                case TbTypes.BuildingLong:
-                case TbTypes.Side:
-                case TbTypes.WallLev1:
-                case TbTypes.WallLev2:
-                case TbTypes.WallLev3:
-                case TbTypes.WallLev4:
-                case TbTypes.GateLev1:
+                case TbTypes.GoldMine:
+                case TbTypes.ManaMine:
+                case TbTypes.GoldStorage:
+                case TbTypes.ManaStorage:
+                case TbTypes.TownHall:
+                case TbTypes.Forge:
+                case TbTypes.Tavern:
+                case TbTypes.HutBuilder:
                     return TileType.Building;
                 default:
                     return TileType.NotDetected;

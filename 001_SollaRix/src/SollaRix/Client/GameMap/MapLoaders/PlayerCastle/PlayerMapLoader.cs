@@ -72,8 +72,8 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
             MapContainer.BuildAlleyGraph();
             MapContainer.BuildAlleyEdges();
 
-            // The defence rating is computed only outside the Building screen.
-            if (GameLogic.Instance.GameScreen != Screen.Building)
+            // The defence rating is computed only outside the PlayerCastle screen.
+            if (GameLogic.Instance.GameScreen != Screen.PlayerCastle)
             {
                 DefenceRatingManager.CalculateDefenceRating(map);
             }

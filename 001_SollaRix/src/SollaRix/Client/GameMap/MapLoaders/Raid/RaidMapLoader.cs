@@ -14,12 +14,10 @@ using SollaRix.Client.Network.Scenarios;
 using SollaRix.Services;
 using SollaRix.Services.Enums.TowerBuildings;
 using SollaRix.Services.MapFormats.v4;
-using SollaRix.Services.Utils;
 using UnityEngine;
 using SollaRix.Client.Mechanics.Buildings.Resources.Storage;
 using SollaRix.Client.Mechanics.TrapControllers;
 using Object = UnityEngine.Object;
-using SollaRix.Client.CityBuilder.TilesRandomizer.Prefabs;
 
 namespace SollaRix.Client.GameMap.MapLoaders.Raid
 {
@@ -307,7 +305,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
 	                                bonusAmountGold = BuildingsManager.Instance.TownHallGold;
 	                                bonusAmountMana = BuildingsManager.Instance.TownHallMana;
 	                                break;
-	                            case TbTypes.Elexir:
+	                            case TbTypes.ManaStorage:
 	                                var ethylene = obj.AddComponent<ResourceStorageRaidController>();
 	                                ethylene.ClientId = building.Id;
 	                                ethylene.CatalogId = catalogContainer.TowerBuildingId;
@@ -317,7 +315,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
 	                                // building state; a zero amount creates no bonus object.
 	                                bonusAmountMana = BuildingsManager.Instance.GetState(building.Id).Amount;
 	                                break;
-	                            case TbTypes.Gold:
+	                            case TbTypes.GoldStorage:
 	                                var gold = obj.AddComponent<ResourceStorageRaidController>();
 	                                gold.ClientId = building.Id;
 	                                gold.CatalogId = catalogContainer.TowerBuildingId;
@@ -376,7 +374,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
 				z = size.Z * sizeVector.z / 2
 			};
 			transf.rotation = Quaternion.LookRotation(Vector3.down);
-			var cam = skybox.AddComponent<Camera>();
+			var cam = skybox.AddComponent<UnityEngine.Camera>();
 			cam.depth = int.MinValue;
 			cam.fieldOfView = 179;
 			GameLogic.Instance.DestroyAfter(1, skybox);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using SollaRix.Services;
 using SollaRix.Services.Containers.Sequences;
 using SollaRix.Client.Extensions;
+using EqualityComparers = SollaRix.Client.Extensions.EqualityComparers;
 
 namespace SollaRix.Client.Mechanics.Bins.Quantity
 {

@@ -26,9 +26,9 @@ namespace SollaRix.Client.Mechanics.Buildings.Boost
             get
             {
                 var container = ReferenceDataScenario.Instance.GetCatalogItem(this.CatalogId);
-                // Attack boosts use the tavern time limit; every other type uses the mine time
+                // Taverns use the tavern time limit; every other type uses the mine time
                 // limit.
-                var boostTime = container.TowerBuildingType == TbTypes.AttackBoost ? GameConst.TavernBoostTime : GameConst.MineBoostTime;
+                var boostTime = container.TowerBuildingType == TbTypes.Tavern ? GameConst.TavernBoostTime : GameConst.MineBoostTime;
                 // Exactly at the limit the boost still counts as running.
                 return TimeElapsed > boostTime;
             }

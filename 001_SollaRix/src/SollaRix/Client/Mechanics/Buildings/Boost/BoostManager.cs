@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.Core.Chains;
 
 namespace SollaRix.Client.Mechanics.Buildings.Boost
 {

@@ -74,7 +74,7 @@ namespace SollaRix.Client.Mechanics.Buildings.Builders
             var completedTbs = BuildingsManager.Instance.Finished;
             foreach (var tb in completedTbs) {
                 var type = ReferenceDataScenario.Instance.GetBuildingType(tb.TowerBuildingServerId);
-                if (type == TbTypes.Builder) {
+                if (type == TbTypes.HutBuilder) {
                     _buildersCountTotal++;
                 }
             }

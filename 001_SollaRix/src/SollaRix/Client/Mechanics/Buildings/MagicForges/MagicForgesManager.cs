@@ -297,9 +297,9 @@ namespace SollaRix.Client.Mechanics.Buildings.MagicForges
 
         private void OnCancelChampionUpgrade(PlayerChampionContainer playerChampionContainer)
         {
-            // Only an HTTP failure is handled. Restarting player identity resyncs with the server
+            // Only an error is handled. Restarting player identity resyncs with the server
             // after the local cancel already removed the champion.
-            if (playerChampionContainer.OpResult == Services.Enums.Network.OperationResult.HttpStatusFail)
+            if (playerChampionContainer.OpResult == Services.Enums.Network.OperationResult.Error)
             {
                 Debug.LogError("Cancell champion preparation response error");
                 PlayerIdentityScenario.Instance.Restart();

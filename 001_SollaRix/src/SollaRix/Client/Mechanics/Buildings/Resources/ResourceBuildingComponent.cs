@@ -2,7 +2,6 @@ using System;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Mechanics.Buildings.Resources.Storage;
-using SollaRix.Client.Mechanics.Buildings.Resources.Tiles;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Services;
 using UnityEngine;
@@ -68,7 +67,7 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources {
 		private static void Manage(ResourceBuildingComponent building) {
 			// Catalog capacity and type are loaded only in the editor screen. On other screens,
 			// the serialized field values stay as they are.
-			if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.Editor) {
+			if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.CityEditor) {
 				building.LoadReferenceData();
 			}
 			// Sacks get reference data but never join a manager.

@@ -122,35 +122,35 @@ namespace SollaRix.Client.Mechanics.Buildings.Taverns
 		/// </summary>
 		private static void OnCancelChampionPreparationResponse(PlayerChampionContainer playerChampionContainer)
 		{
-			if (playerChampionContainer.OpResult != OperationResult.Failed) return;
+			if (playerChampionContainer.OpResult != OperationResult.Error) return;
 
 			PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private static void OnFinishChampionPreparationResponse(PlayerChampionContainer playerChampionContainer)
 		{
-			if (playerChampionContainer.OpResult != OperationResult.Failed) return;
+			if (playerChampionContainer.OpResult != OperationResult.Error) return;
 
 			PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private static void OnStartChampionPreparationResponse(PlayerChampionContainer playerChampionContainer)
 		{
-			if (playerChampionContainer.OpResult != OperationResult.Failed) return;
+			if (playerChampionContainer.OpResult != OperationResult.Error) return;
 
 			PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private static void ChampionsOnReleaseChampionResponse(PlayerChampionContainer playerChampionContainer)
 		{
-			if (playerChampionContainer.OpResult != OperationResult.Failed) return;
+			if (playerChampionContainer.OpResult != OperationResult.Error) return;
 
 			PlayerIdentityScenario.Instance.Restart();
 		}
 
 		private static void ChampionsOnCancelChampionPreparationResponse(PlayerChampionContainer playerChampionContainer)
 		{
-			if (playerChampionContainer.OpResult != OperationResult.Failed) return;
+			if (playerChampionContainer.OpResult != OperationResult.Error) return;
 
 			PlayerIdentityScenario.Instance.Restart();
 		}

@@ -1,5 +1,4 @@
 using Assets.Scripts.Client.Mechanics.DefenceRating;
-using Assets.Scripts.Client.UI.ActionGraphs;
 using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.UI;
 using SollaRix.Services.Containers.Traps;

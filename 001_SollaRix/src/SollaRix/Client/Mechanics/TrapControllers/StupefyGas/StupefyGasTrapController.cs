@@ -1,5 +1,4 @@
 using SollaRix.Client.Character;
-using SollaRix.Client.Mechanics.TrapEffects.Balancing;
 using SollaRix.Client.Mechanics.TrapEffects.Specific;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Turbine
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using SollaRix.DataTable;
 
 #region UnityEngine
 

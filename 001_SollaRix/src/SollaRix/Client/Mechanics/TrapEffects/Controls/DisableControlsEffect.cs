@@ -2,7 +2,6 @@ namespace SollaRix.Client.Mechanics.TrapEffects.Controls
 {
     using SollaRix.Client.Character.Tasking;
     using SollaRix.Client;
-    using SollaRix.DataTable;
     using UnityEngine;
     using Input = UnityEngine.Input;
 

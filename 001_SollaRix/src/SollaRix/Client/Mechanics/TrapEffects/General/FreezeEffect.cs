@@ -4,7 +4,6 @@ namespace SollaRix.Client.Mechanics.TrapEffects.General
     using SollaRix.Client.Character.Effects;
     using SollaRix.Client.Character.Tasking;
     using SollaRix.Client.Mechanics.TrapEffects.Specific;
-    using SollaRix.DataTable;
     using UnityEngine;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace SollaRix.Client.Mechanics.TrapEffects.General
 {
     using SollaRix.Client.Character;
     using SollaRix.Client.Character.Tasking;
-    using SollaRix.DataTable;
     using UnityEngine;
 
     /// <summary>

@@ -6,7 +6,6 @@ using SollaRix.Client.Character.Tasking.Effects;
 using SollaRix.Services;
 using UnityEngine;
 using SollaRix.Client.Mechanics.TrapEffects.General;
-using UnitController = SollaRix.Client.Character.Tasking.UnitController;
 
 namespace SollaRix.Client.Mechanics.TrapEffects.Specific
 {

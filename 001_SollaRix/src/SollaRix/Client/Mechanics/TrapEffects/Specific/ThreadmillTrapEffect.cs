@@ -1,8 +1,6 @@
 using SollaRix.Client.Character.Tasking;
 using SollaRix.Client.Character.Tasking.Effects;
-using SollaRix.Client.Mechanics.Raid.Characters;
 using SollaRix.Client.Mechanics.TrapControllers;
-using UnitController = SollaRix.Client.Character.Tasking.UnitController;
 
 namespace SollaRix.Client.Mechanics.TrapEffects.Specific
 {

@@ -101,9 +101,9 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
                 // gold with 1200 owned gives 300 missing. Other price types stay at 0 and upgrade
                 // directly.
                 long everythingMissing = 0;
-                // Crystal is only the starting value; for any type other than gold the message
+                // Gems is only the starting value; for any type other than gold the message
                 // reads "mana".
-                ResourceTypes resourceType = ResourceTypes.Crystal;
+                ResourceTypes resourceType = ResourceTypes.Gems;
                 switch (catalogPriceResourceType)
                 {
                     case ResourceTypes.Gold:

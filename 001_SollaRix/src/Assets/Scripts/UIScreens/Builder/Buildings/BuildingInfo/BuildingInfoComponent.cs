@@ -1,12 +1,8 @@
 using System;
-using Assets.TouchController.Scripts;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
-using SollaRix.Client.Mechanics.Avatars;
 using SollaRix.Services;
 using SollaRix.Services.Enums.TowerBuildings;
-using SollaRix.Targets;
-using SollaRix.Utils;
 using UnityEngine;
 
 namespace Assets.Scripts.UIScreens.Builder.Buildings.BuildingInfo

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.Mechanics.Buildings.MagicForges;
-using SollaRix.Client.Repositories;
 using SollaRix.Services.Containers.Champions;
 using UnityEngine;
 

@@ -10,7 +10,6 @@ using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Mechanics.Buildings.Resources.Storage;
-using SollaRix.Client.Mechanics.Resources;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Services.Enums;
@@ -291,7 +290,7 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Mines
             ManaItemTemplate.gameObject.SetActive(true);
 
             // Free capacity is read once for both types, not once per producer.
-            var manaFreeCapacity = BuildingProcessScenario.Instance.GetFreeCapacity(ResourceTypes.Elixir);
+            var manaFreeCapacity = BuildingProcessScenario.Instance.GetFreeCapacity(ResourceTypes.Mana);
             var goldFreeCapacity = BuildingProcessScenario.Instance.GetFreeCapacity(ResourceTypes.Gold);
 
             for (int i = 0; i < producers.Count; i++)
@@ -310,7 +309,7 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Mines
                         origin = GoldItemTemplate;
                         freeCapacity = goldFreeCapacity;
                         break;
-                    case ResourceTypes.Elixir:
+                    case ResourceTypes.Mana:
                         origin = ManaItemTemplate;
                         freeCapacity = manaFreeCapacity;
                         break;
@@ -376,7 +375,7 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Mines
                         _resourcePopups.Add(popup.gameObject);
                     }
                 }
-                else if (resourceType == (int)ResourceTypes.Elixir)
+                else if (resourceType == (int)ResourceTypes.Mana)
                 {
                     if (ManaPopupTemplate != null)
                     {
@@ -476,12 +475,12 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Mines
                 case ResourceTypes.Gold:
                     MusicManager.PlayGoldCollectingSound();
                     break;
-                case ResourceTypes.Elixir:
+                case ResourceTypes.Mana:
                     MusicManager.PlayElexirCollectingSound();
                     break;
                 case ResourceTypes.GoldCapacity:
                     break;
-                case ResourceTypes.ElixirCapacity:
+                case ResourceTypes.ManaCapacity:
                     break;
             }
         }

@@ -62,7 +62,7 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers
                     TrapType trapTpe = ReferenceDataScenario.Instance.GetTrapsCatalogItem(tileComponent.CatalogId).TrapContainer.TrapType;
                     ShowRotationForTrap(trapTpe);
                     break;
-                case TbTypes.MainBuilding:
+                case TbTypes.TownHall:
                 case TbTypes.Defensive:
                 case TbTypes.Aoe:
                 case TbTypes.Resource:
@@ -84,11 +84,11 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers
         {
             switch (trapType)
             {
-                case TrapType.Linetrap:
-                case TrapType.Invert:
-                case TrapType.Aoedivider:
-                case TrapType.Boomerang:
-                case TrapType.Oppose:
+                case TrapType.Ballista:
+                case TrapType.Discthrower:
+                case TrapType.Wallmines:
+                case TrapType.Floormines:
+                case TrapType.Threadmill:
                     ShowSwapButton();
                     break;
                 default:

@@ -89,7 +89,7 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.SubControllers
 
             switch (selectedTileType)
             {
-                case TbTypes.TrapHouse:
+                case TbTypes.Trap:
                     // Looked up by CatalogId, while the building itself is looked up by Type.
                     TrapType trapType = ReferenceDataScenario.Instance.GetTrapsCatalogItem(tileComponent.CatalogId).TrapContainer.TrapType;
                     ShowRotationForTrap(trapType);
@@ -126,11 +126,11 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.SubControllers
         {
             switch (trapType)
             {
-                case TrapType.PressurePlate:
-                case TrapType.Spinner:
-                case TrapType.Launcher:
-                case TrapType.Bumper:
-                case TrapType.BoostPad:
+                case TrapType.Ballista:
+                case TrapType.Discthrower:
+                case TrapType.Wallmines:
+                case TrapType.Floormines:
+                case TrapType.Threadmill:
                     ShowSwapButton();
                     break;
 

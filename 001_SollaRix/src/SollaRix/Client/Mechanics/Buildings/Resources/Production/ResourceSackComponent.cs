@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Extensions;
-using SollaRix.Client.Interfaces;
-using SollaRix.Client.Mechanics.Buildings.RangeAreas;
 using SollaRix.Services;
 using UnityEngine;
 

@@ -138,7 +138,7 @@ namespace SollaRix.UIScreens.Builder.Buildings.StatusIcons.StatusControllers
             // against 5000 capacity is full. A capacity of 0 makes the resource full even when the
             // amount is 0.
             bool goldIsFull = process.GetTotalCapacity(ResourceTypes.Gold) <= process.GetResourceAmount(ResourceTypes.Gold);
-            bool elixirIsFull = process.GetTotalCapacity(ResourceTypes.Elixir) <= process.GetResourceAmount(ResourceTypes.Elixir);
+            bool elixirIsFull = process.GetTotalCapacity(ResourceTypes.Mana) <= process.GetResourceAmount(ResourceTypes.Mana);
 
             // When neither resource is full, only the badges of the listed storages are removed.
             // Badges of tiles not in the list stay up.
@@ -182,7 +182,7 @@ namespace SollaRix.UIScreens.Builder.Buildings.StatusIcons.StatusControllers
                     else
                     {
                         icon.Text = FullText;
-                        icon.ShowResourceIcon(ResourceTypes.Elixir);
+                        icon.ShowResourceIcon(ResourceTypes.Mana);
                     }
                 }
                 else//We know that the building in not selected and not in process In this case we want to
@@ -192,7 +192,7 @@ namespace SollaRix.UIScreens.Builder.Buildings.StatusIcons.StatusControllers
 
                     // Storage.ResourceType is cast to ResourceTypes, so it has to use the same
                     // numbering as that enum.
-                    if ((goldIsFull && resType == ResourceTypes.Gold) || (elixirIsFull && resType == ResourceTypes.Elixir))
+                    if ((goldIsFull && resType == ResourceTypes.Gold) || (elixirIsFull && resType == ResourceTypes.Mana))
                     {
                         var icon = GetIconForTile(storage);
                         icon.Text = FullText;

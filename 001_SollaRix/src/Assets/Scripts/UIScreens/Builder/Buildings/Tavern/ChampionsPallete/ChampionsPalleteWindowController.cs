@@ -191,8 +191,8 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Tavern.ChampionsPallete
 
 
 
-                var elixir = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Elixir);
-                var capacity = BuildingProcessScenario.Instance.GetTotalCapacity(ResourceTypes.Elixir);
+                var elixir = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Mana);
+                var capacity = BuildingProcessScenario.Instance.GetTotalCapacity(ResourceTypes.Mana);
 
                 // Negative means a shortfall. For example, 300 elixir against a price of 500 gives
                 // -200, so 200 elixir must be covered.
@@ -216,8 +216,8 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Tavern.ChampionsPallete
 
                         string message = _upgradeStoragesMessageBox.Message;
 
-                        // Replaces "%" with the lowercased enum name of Elixir.
-                        message = message.Replace("%", Enum.GetName(typeof(ResourceTypes), ResourceTypes.Elixir).ToLowerInvariant());
+                        // Replaces "%" with the lowercased enum name of Mana.
+                        message = message.Replace("%", Enum.GetName(typeof(ResourceTypes), ResourceTypes.Mana).ToLowerInvariant());
                         _upgradeStoragesMessageBox.Show();
                         _upgradeStoragesMessageBox.Message = message;
                     }
@@ -237,7 +237,7 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Tavern.ChampionsPallete
                 {
                     _tavern.StartChampionPreparation(chm.CharId, false);
 
-                    BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Elixir, Mathf.RoundToInt(cc.PreparationPrice));
+                    BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Mana, Mathf.RoundToInt(cc.PreparationPrice));
 
                     gameObject.SetActive(false);
                 }
@@ -305,8 +305,8 @@ namespace Assets.Scripts.UIScreens.Builder.Buildings.Tavern.ChampionsPallete
         /// </summary>
         private void ResourcesMessageBoxOnAcceptedCrystalsOk(UIMessageBoxController uiMessageBoxController)
         {
-            var temp = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Elixir);
-            BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Elixir, temp);
+            var temp = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Mana);
+            BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Mana, temp);
 
             _tavern.StartChampionPreparation(_lastCharId, true);
 

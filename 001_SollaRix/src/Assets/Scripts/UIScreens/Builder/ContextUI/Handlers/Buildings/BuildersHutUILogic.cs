@@ -1,7 +1,7 @@
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Enums.TowerBuildings;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -23,7 +23,7 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
 				return false;
 			}
 
-			return catalogItemContainer.TowerBuildingType == TbTypes.DorfPlatz;
+			return catalogItemContainer.TowerBuildingType == TbTypes.HutBuilder;
 		}
 
 		public override void Handle()

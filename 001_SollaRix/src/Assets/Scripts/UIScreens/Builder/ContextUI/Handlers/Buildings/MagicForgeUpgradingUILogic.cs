@@ -10,7 +10,7 @@ using SollaRix.Client.Mechanics.Buildings.MagicForges;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Gems;
 using UnityEngine;
 

@@ -15,7 +15,7 @@ using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Client.UI.ContextUI;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Containers.TowerBuildings.Catalog;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
@@ -49,10 +49,10 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
             {
                 return false;
             }
-            // Only gold and elixir storage types are handled; every other building type returns
+            // Only gold and mana mines are handled; every other building type returns
             // false.
-            return catalogItem.TowerBuildingType == TbTypes.ResourceGoldStorage ||
-                catalogItem.TowerBuildingType == TbTypes.ResourceElixirStorage;
+            return catalogItem.TowerBuildingType == TbTypes.GoldMine ||
+                catalogItem.TowerBuildingType == TbTypes.ManaMine;
         }
 
         public override void Handle()

@@ -2,7 +2,7 @@ using Assets.Scripts.UIScreens.Builder.ContextUI.SubControllers;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Containers.TowerBuildings.Catalog;
 using SollaRix.Services.Enums.TowerBuildings;
 using UnityEngine;

@@ -10,7 +10,7 @@ using SollaRix.Client.Mechanics.Buildings.Boost;
 using SollaRix.Client.Mechanics.Buildings.Taverns;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Containers.Boost;
 using SollaRix.Services.Containers.Champions;
 using SollaRix.Services.Containers.Credentials;

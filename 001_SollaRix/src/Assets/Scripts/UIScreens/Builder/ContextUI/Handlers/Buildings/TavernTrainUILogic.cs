@@ -9,7 +9,7 @@ using SollaRix.Client.Mechanics.Buildings.Boost;
 using SollaRix.Client.Mechanics.Buildings.Taverns;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI.ContextUI.Handlers;
-using SollaRix.Client.UI.GameUI;
+using static SollaRix.Client.UI.GameUI;
 using SollaRix.Services.Gems;
 using UnityEngine;
 
@@ -217,10 +217,10 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
                 SollaRix.Services.Containers.Champions.ChampionsCatalogEntryContainer entry = tavern.GetChampionsCatalogEntryContainer();
                 if (entry != null)
                 {
-                    // Refunds half the champion's preparation price in coins, rounded to the
-                    // nearest whole coin. For example, a price of 75 gives 37.5, which rounds to
+                    // Refunds half the champion's preparation price in mana, rounded to the
+                    // nearest whole unit. For example, a price of 75 gives 37.5, which rounds to
                     // 38.
-                    BuildingProcessScenario.Instance.DispenceResources(SollaRix.Services.Enums.ResourceTypes.Coins, Mathf.RoundToInt(entry.PreparationPrice / 2f));
+                    BuildingProcessScenario.Instance.DispenceResources(SollaRix.Services.Enums.ResourceTypes.Mana, Mathf.RoundToInt(entry.PreparationPrice / 2f));
                 }
 
                 // Preparation that has already finished releases the champion. Otherwise

@@ -75,7 +75,7 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.SubControllers.Mines
                     selectedCollectAllButtonController = CollectAllButtonControllerGold;
                     break;
 
-                case ResourceTypes.Elixir:
+                case ResourceTypes.Mana:
                     selectedCollectAllButtonController = CollectAllButtonControllerElixir;
                     break;
             }

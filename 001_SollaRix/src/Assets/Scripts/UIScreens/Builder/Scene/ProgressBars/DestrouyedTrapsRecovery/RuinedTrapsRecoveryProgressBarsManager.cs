@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Extensions;
+using EqualityComparers = SollaRix.Client.Extensions.EqualityComparers;
 using SollaRix.Client.GameMap;
 using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
 using SollaRix.Client.Mechanics.Buildings.Riggers;
