@@ -143,7 +143,7 @@ namespace SollaRix.Client.CityBuilder
                 // developer mode the type name does.
                 if (!CityBuilderController.Instance.DeveloperModeEnabled)
                 {
-                    TrapContainer trapContainer = ReferenceDataScenario.Instance.GetTrapsCatalogItem(CatalogId).TrapContainer;
+                    ITrapDataContainer trapContainer = ReferenceDataScenario.Instance.GetTrapsCatalogItem(CatalogId).TrapContainer;
                     TrapType trapType = trapContainer.TrapType;
 
                     switch (trapType)

@@ -185,6 +185,46 @@ namespace SollaRix.Client.CityBuilder.Controllers
         }
 
         /// <summary>
+        /// Ends editing. With revert every tracked action is undone; without it each action is
+        /// handed to ProcessEditAction before Deactivated is raised, so listeners can apply them.
+        /// Does nothing while not active.
+        /// </summary>
+        public void Deactivate(Boolean revert)
+        {
+            if (!Active)
+            {
+                return;
+            }
+
+            // A copy is walked, since reverting changes the tracked actions.
+            foreach (EditActionBase action in _revertActions.Values.ToArray())
+            {
+                if (revert)
+                {
+                    RevertAction(action);
+                }
+                else
+                {
+                    ProcessEditAction.SafeInvoke(action);
+                }
+            }
+
+            // Reverting a move records the move back, so the actions are dropped only now.
+            _revertActions.Clear();
+            _issues.Clear();
+            _conflicts.Clear();
+            ConflictedComponent = null;
+            _revertConflictAction = null;
+
+            Active = false;
+
+            GridLinesMeshGenerator.Instance.renderer.enabled = false;
+
+            EndEditing();
+            Deactivated.SafeInvoke(this, revert);
+        }
+
+        /// <summary>
         /// Создание.
         /// </summary>
         public void New(TileComponent component)

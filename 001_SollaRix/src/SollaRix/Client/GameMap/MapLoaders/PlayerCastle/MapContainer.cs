@@ -588,7 +588,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
             _alleys.Remove(tileComponent);
         }
 
-        private static bool RequieresAlleyUpdate(TileComponent tileComponent)
+        internal static bool RequieresAlleyUpdate(TileComponent tileComponent)
         {
             switch (tileComponent.TileType)
             {

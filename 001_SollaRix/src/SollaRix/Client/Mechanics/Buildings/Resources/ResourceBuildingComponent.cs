@@ -65,9 +65,9 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources {
 		}
 
 		private static void Manage(ResourceBuildingComponent building) {
-			// Catalog capacity and type are loaded only in the editor screen. On other screens,
-			// the serialized field values stay as they are.
-			if (GameLogic.Instance.GameScreen == SollaRix.Services.Screen.CityEditor) {
+			// Catalog capacity and type are loaded on every screen but the city editor, which has
+			// no reference data; there the serialized field values stay as they are.
+			if (GameLogic.Instance.GameScreen != SollaRix.Services.Screen.CityEditor) {
 				building.LoadReferenceData();
 			}
 			// Sacks get reference data but never join a manager.

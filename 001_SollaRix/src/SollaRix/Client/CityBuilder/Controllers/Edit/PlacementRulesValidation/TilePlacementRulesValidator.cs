@@ -56,8 +56,8 @@ namespace SollaRix.Client.CityBuilder.Controllers.Edit.PlacementRulesValidation
                     if (MapContainer.ContainsCell(directedPosition))
                     {
                         MapCell farSideCell = MapContainer.Cell(directedPosition);
-                        // Only alleys on the far side count, so touching a building or trap alone
-                        // never passes this check.
+                        // Only alleys on the far side count, so touching a trap or an attached
+                        // building alone never passes this check.
                         foreach (TileComponent tile in farSideCell.EnumerateAlleys())
                         {
                             if (tile == null || tile == component)

@@ -202,7 +202,8 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Production
 				return;
 			}
 
-			ResourceProductionManager.Instance.EngageCells( PlayerMapLoader.Instance.MapContainer, engageStorage: false, engageMine: true );
+			// The sacks already out stay; the new ones only top them up.
+			ResourceProductionManager.Instance.EngageCells( PlayerMapLoader.Instance.MapContainer, saveCurrentState: true );
 			if (ResourceSacks.Count <= 0)
 			{
 				return;

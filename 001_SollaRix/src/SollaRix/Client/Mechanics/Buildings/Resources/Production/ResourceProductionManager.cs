@@ -522,7 +522,7 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Production
 
                 ResourceSacks.Remove(ress);
                 ress.gameObject.SetActive(false);
-                ress.gameObject.Free();
+                ress.gameObject.Destroy();
             }
             // Clearing after the loop keeps the foreach valid, because only the static list
             // changes inside it.

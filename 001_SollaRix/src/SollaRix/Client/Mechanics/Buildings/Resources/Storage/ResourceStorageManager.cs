@@ -120,7 +120,7 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Storage
         {
             // Example: 300 free and 500 in the mine gives cap 300, leaving 200 in the mine. With 0
             // or less free space, nothing changes and 0 is returned.
-            var freeCapacity = BuildingProcessScenario.Instance.GetFreeCapacity(producer.ResourceType);
+            var freeCapacity = BuildingProcessScenario.Instance.GetFreeCapacity((ResourceTypes)producer.ResourceType);
             var cap = freeCapacity >= producer.ResourceAmount ? producer.ResourceAmount : freeCapacity;
 
             if (cap <= 0) return 0;
@@ -128,7 +128,7 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Storage
             // Local state changes first: the mine, the storages and the player's bill. Then cells
             // are re-engaged and the server is told of the harvest.
             producer.Harvest(cap);
-            BuildingProcessScenario.Instance.DispenceResources(producer.ResourceType, cap);
+            BuildingProcessScenario.Instance.DispenceResources((ResourceTypes)producer.ResourceType, cap);
             PlayerIdentityScenario.Instance.UpdatePlayerBill();
             ResourceProductionManager.Instance.EngageCells(PlayerMapLoader.Instance.MapContainer,false,false);
             NetworkLogic.Instance.Buildings.HarvestMine(producer.ServerId, producer.ClientId);
