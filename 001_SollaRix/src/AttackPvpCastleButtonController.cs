@@ -152,7 +152,7 @@ public class AttackPvpCastleButtonController : MonoBehaviour
     private void BuyMissingResourcesMessageBoxOnAccepted(UIMessageBoxController messageBox)
     {
         // The battle map is closed before the shop opens at its treasure section.
-        MapController.SetBattleMapActive(false);
+        SollaRix.Client.UI.GameUI.MapController.SetBattleMapActive(false);
         ShopController.OpenTreasureSection(false);
         BuyMissingResourcesMessageBoxOnClosed(messageBox);
     }

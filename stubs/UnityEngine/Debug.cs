@@ -45,6 +45,7 @@ namespace UnityEngine
             lock (entries) entries.Add(e);
             if (WriteToConsole) (type == LogType.Log ? Console.Out : Console.Error).WriteLine(e.ToString());
             Logged?.Invoke(e);
+            Application.CallLogCallback(e.message, type);
         }
     }
 }

@@ -141,6 +141,7 @@ namespace UnityEngine
     {
         public static string TextField(Rect position, string text) => text;
         public static bool Button(Rect position, string text) => false;
+        public static void Label(Rect position, string text) { }
     }
 
     public sealed class AudioClip : Object { }

@@ -142,6 +142,15 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { }
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        static LogCallback logCallback;
+
+        // One handler at a time, as in Unity; null removes it. Every Debug log call reaches it.
+        public static void RegisterLogCallback(LogCallback handler) => logCallback = handler;
+
+        internal static void CallLogCallback(string condition, LogType type) => logCallback?.Invoke(condition, "", type);
+
         internal static void ResetLevel() { loadedLevelName = ""; targetFrameRate = -1; }
     }
 

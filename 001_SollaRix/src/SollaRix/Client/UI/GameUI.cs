@@ -299,8 +299,8 @@ namespace SollaRix.Client.UI {
 
             _backgroundClickAction = backgroundClickAction;
             windowBackgroundController.Show();
-            // The handler is added on every call, so two enables without a disable make a single
-            // click run the action twice.
+            // Removed first so that two enables without a disable still leave one handler.
+            windowBackgroundController.Click -= OnWindowBackgroundClick;
             windowBackgroundController.Click += OnWindowBackgroundClick;
         }
 

@@ -191,6 +191,7 @@ namespace SollaRix.Client.UI
         
         public void OpenScreen()
         {
+            GameLogic.Instance.GameScreen = SollaRix.Services.Screen.PlayerCastle;
             MusicManager.PlayCityBuilderMusic();
             MusicManager.PlayAmbientSound();
 
@@ -511,7 +512,7 @@ namespace SollaRix.Client.UI
             EditController.Instance.ValidateChanges -= ApplyChangesButtonOnValidate;
         }
 
-        private void EditControllerOnActivated(EditController editController, MapContainer mapContainer)
+        private void EditControllerOnActivated(EditController editController, GameMap.MapLoaders.PlayerCastle.MapContainer mapContainer)
         {
             ShowRevertChangesButton();
             ShowApplyChangesButton();

@@ -41,6 +41,7 @@ namespace SollaRix.UIScreens.Replay
         /// </summary>
         public void ShowScreen(ReplayRaidMapContainer mapContainer, Services.Containers.Events.Raid.EventRaidInfoContainer raidInfo)
         {
+            GameLogic.Instance.GameScreen = Services.Screen.Replay;
             _mapContainer = mapContainer;
             _raidInfo = raidInfo;
             _timeScaleIndex = 0;

@@ -63,7 +63,7 @@ namespace Assets.Scripts.UIScreens.BattleMap
     public sealed class BattleMapControls
     {
         public UIPanel BattleMapScreen;
-        public PVE.MapController PvEMapController;
+        public UIControllers.MapController PvEMapController;
         public UIButtonController CloseButton;
     }
 }

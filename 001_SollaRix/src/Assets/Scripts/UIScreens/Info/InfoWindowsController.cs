@@ -144,10 +144,10 @@ namespace Assets.Scripts.UIScreens.Info
             switch (item.BuildPriceResourceType)
             {
                 case ResourceTypes.Gold:
-                    _controls.UpgradeControls.ResourceIcon.ShowIcon(_resourceIcons.GoldPath, false);
+                    AtlasHolder.ShowIcon(_controls.UpgradeControls.ResourceIcon, _resourceIcons.GoldPath, false);
                     break;
                 case ResourceTypes.Mana:
-                    _controls.UpgradeControls.ResourceIcon.ShowIcon(_resourceIcons.ElixirPath, false);
+                    AtlasHolder.ShowIcon(_controls.UpgradeControls.ResourceIcon, _resourceIcons.ElixirPath, false);
                     break;
             }
 
@@ -288,7 +288,7 @@ namespace Assets.Scripts.UIScreens.Info
 
         private void ShowIcon(string iconInfo)
         {
-            _controls.Icon.ShowIcon(iconInfo, true);
+            AtlasHolder.ShowIcon(_controls.Icon, iconInfo, true);
         }
 
         /// <summary>

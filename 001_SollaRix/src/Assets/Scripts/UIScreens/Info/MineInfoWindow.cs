@@ -32,8 +32,8 @@ namespace Assets.Scripts.UIScreens.Info
                     icon = ResourceIcons.GoldPath;
                     break;
             }
-            Controls.StorageCapacityIcon.ShowIcon(icon, false);
-            Controls.ProductionRateIcon.ShowIcon(icon, false);
+            AtlasHolder.ShowIcon(Controls.StorageCapacityIcon, icon, false);
+            AtlasHolder.ShowIcon(Controls.ProductionRateIcon, icon, false);
 
             Controls.Window.gameObject.SetActive(true);
             Controls.StorageCapacity.text = catalogItem.ResourceCapacity.ToUIString();

@@ -24,10 +24,10 @@ namespace Assets.Scripts.UIScreens.Info
             switch (resourceType)
             {
                 case ResourceTypes.Gold:
-                    Controls.ResourceIcon.ShowIcon(ResourceIcons.ElixirPath, false);
+                    AtlasHolder.ShowIcon(Controls.ResourceIcon, ResourceIcons.ElixirPath, false);
                     break;
                 case ResourceTypes.Mana:
-                    Controls.ResourceIcon.ShowIcon(ResourceIcons.GoldPath, false);
+                    AtlasHolder.ShowIcon(Controls.ResourceIcon, ResourceIcons.GoldPath, false);
                     break;
             }
 

@@ -1,4 +1,5 @@
 using System;
+using Assets.Scripts.UIControllers;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.UI;
 using SollaRix.Services.Containers.Maps;
@@ -102,6 +103,18 @@ namespace Assets.Scripts.UIScreens.BattleMap.PVE
         public void OnClick()
         {
             Select();
+        }
+
+        /// <summary>
+        /// Opens the download screen for this level's map, as the attack button of the current
+        /// and visited levels does; a locked level is not attacked.
+        /// </summary>
+        public void Attack()
+        {
+            if (_state != _unvisited)
+            {
+                GameUI.MapDownloadScreen.ShowScreenPve(_mapInfo.MapName);
+            }
         }
 
         /// <summary>

@@ -1,14 +1,16 @@
 using System;
 using System.Collections;
 using System.Linq;
+using Assets.Scripts.UIScreens.BattleMap.PVE;
 using SollaRix;
 using SollaRix.Client;
 using SollaRix.Client.Extensions;
 using SollaRix.Client.Network.Scenarios;
+using SollaRix.Client.UI;
 using SollaRix.Services.Containers.Maps;
 using UnityEngine;
 
-namespace Assets.Scripts.UIScreens.BattleMap.PVE
+namespace Assets.Scripts.UIControllers
 {
     /// <summary>
     /// Builds the PvE level map. It places one castle per level at fixed positions, tracks the
@@ -23,6 +25,12 @@ namespace Assets.Scripts.UIScreens.BattleMap.PVE
 
         [NonSerialized]
         public bool CurrentLevelFound;
+
+        /// <summary>
+        /// The enemy castle card last tapped.
+        /// </summary>
+        [NonSerialized]
+        public EnemyCastleController CurrentSelected;
 
         private CastleController[] _castleControllers;
         private int _levelsNumber;
@@ -114,6 +122,33 @@ namespace Assets.Scripts.UIScreens.BattleMap.PVE
         public void Initialize()
         {
             OnPveMapNamesAvailable(PveMapsScenario.Instance.PveMapsInfo);
+        }
+
+        /// <summary>
+        /// Opens or closes the battle map screen this map is on.
+        /// </summary>
+        public void SetBattleMapActive(bool active)
+        {
+            if (active)
+            {
+                GameUI.BattleMapScreen.OpenScreeen();
+            }
+            else
+            {
+                GameUI.BattleMapScreen.CloseScreen();
+            }
+        }
+
+        /// <summary>
+        /// Attacks the selected level as its attack button does; with none selected nothing
+        /// happens.
+        /// </summary>
+        public void AttackSelectedCastle()
+        {
+            if (Selected != null)
+            {
+                Selected.Attack();
+            }
         }
 
         public GameObject GetCastleObjectByIndex(int index)

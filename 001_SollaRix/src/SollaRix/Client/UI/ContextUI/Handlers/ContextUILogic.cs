@@ -65,7 +65,7 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
                         TilesBin tilesBin = ObjectsSequenceManager.Instance.TilesBin;
                         // Tiles are capped by the suffix of their title, not the full title as
                         // buildings and traps are.
-                        string title = TilesRandomizer.TileNameParser.GetObjectNameSuffix(tileComponent.Title);
+                        string title = CityBuilder.TilesRandomizer.TileNameParser.GetObjectNameSuffix(tileComponent.Title);
                         upgradable = tilesBin.MaxUpgradeLevel(title) > tileComponent.Level;
                         break;
                     default:
@@ -75,8 +75,6 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
 
                 if (upgradable)
                 {
-                    // The click handler is subscribed here only when the upgrade is allowed.
-                    GameUI.InfoWindow.UpgradeButtonClick += InfoWindowUpgradeButtonClick;
                     GameUI.InfoWindow.ShowUpgrade(TileComponent, true);
                 }
                 else
@@ -84,109 +82,6 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
                     GameUI.InfoWindow.ShowUpgrade(TileComponent, false);
                 }
             }
-        }
-
-        /// <summary>
-        /// Upgrade request. Needs a free builder; otherwise offers to finish the build nearest to
-        /// completion for crystals so a builder is released.
-        /// </summary>
-        private void InfoWindowUpgradeButtonClick(UIButtonController obj)
-        {
-            if (BuildersManager.Instance.AnyBuilderFree)
-            {
-                TbCatalogItemContainer currentCatalogItem = ReferenceDataScenario.Instance.GetCatalogItem(TileComponent.CatalogId);
-                TbCatalogItemContainer nextCatalogItem = currentCatalogItem.GetNextLevel();
-                ResourceTypes catalogPriceResourceType = nextCatalogItem.BuildPriceResourceType;
-                // Missing amount is the price minus what is owned, clamped at zero: price 1500
-                // gold with 1200 owned gives 300 missing. Other price types stay at 0 and upgrade
-                // directly.
-                long everythingMissing = 0;
-                // Gems is only the starting value; for any type other than gold the message
-                // reads "mana".
-                ResourceTypes resourceType = ResourceTypes.Gems;
-                switch (catalogPriceResourceType)
-                {
-                    case ResourceTypes.Gold:
-                        int gold = Network.Scenarios.BuildingProcessScenario.Instance.GetResourceAmount(catalogPriceResourceType);
-                        everythingMissing = nextCatalogItem.BuildPrice > gold ? nextCatalogItem.BuildPrice - gold : 0;
-                        resourceType = ResourceTypes.Gold;
-                        break;
-                    case ResourceTypes.Mana:
-                        int mana = Network.Scenarios.BuildingProcessScenario.Instance.GetResourceAmount(catalogPriceResourceType);
-                        everythingMissing = nextCatalogItem.BuildPrice > mana ? nextCatalogItem.BuildPrice - mana : 0;
-                        resourceType = ResourceTypes.Mana;
-                        break;
-                }
-
-                if (everythingMissing <= 0)
-                {
-                    // All resources on hand: the upgrade starts without spending crystals.
-                    Upgrade(TileComponent);
-                }
-                else
-                {
-                    // The shortfall is converted to crystals and offered, and the accept button
-                    // shows that crystal price.
-                    long price = GemsResourcesMath.ConvertResourcesToGems(everythingMissing, ReferenceDataScenario.Instance.GemsResourcesPriceLevels);
-                      UIMaskedMessageBoxController confirmMessageBox = Controller.ConfirmCrystalsMessageBox;
-                    confirmMessageBox.Accepted += ConfirmCrystalsMessageBoxOnAccepted;
-                    confirmMessageBox.Closed += ConfirmCrystalsMessageBoxOnClosed;
-                    confirmMessageBox.SetMessageMaskValue("%RESOURCE", resourceType == ResourceTypes.Gold ? "gold" : "mana");
-                    confirmMessageBox.SetMessageMaskValue("%QUANTITY", everythingMissing);
-                    confirmMessageBox.AcceptButtonController.Text = price.ToString();
-                    confirmMessageBox.Show();
-                }
-
-                GameUI.InfoWindow.Hide();
-            }
-            else
-            {
-                // The build with the least remaining time is chosen because finishing it costs the
-                // fewest crystals.
-                SollaRix.Services.Containers.TowerBuildings.Develop.TBDevContainer process = BuildingsManager.Instance.Progress.FindMinBuildTimeRemainsContainer();
-                UIMessageBoxController controller = Controller.ReleaseBuilderMessageBox;
-
-                controller.AcceptText = GemsMath.ConvertToGems(process.BuildTimeRemains, SollaRix.Client.Network.Scenarios.ReferenceDataScenario.Instance.GemsTimePriceLevels).ToUIString();
-                controller.Accepted += ReleaseBuilderMessageBoxOnAccepted;
-                controller.Closed += ReleaseBuilderMessageBoxOnClosed;
-                controller.Show();
-            }
-        }
-
-        /// <summary>
-        /// Also removed from Discard, so it is detached whichever way the box is dismissed.
-        /// </summary>
-        private void ReleaseBuilderMessageBoxOnClosed(UIMessageBoxController messageBox)
-        {
-            messageBox.Accepted -= ReleaseBuilderMessageBoxOnAccepted;
-            messageBox.Discard -= ReleaseBuilderMessageBoxOnClosed;
-            messageBox.Closed -= ReleaseBuilderMessageBoxOnClosed;
-            messageBox.Hide();
-        }
-
-        private void ReleaseBuilderMessageBoxOnAccepted(UIMessageBoxController uiMessageBoxController)
-        {
-            SollaRix.Services.Containers.TowerBuildings.Develop.TBDevContainer process = BuildingsManager.Instance.Progress.FindMinBuildTimeRemainsContainer();
-
-            var gems = GemsMath.ConvertToGems(process.BuildTimeRemains, SollaRix.Client.Network.Scenarios.ReferenceDataScenario.Instance.GemsTimePriceLevels);
-
-            SollaRix.Services.Containers.Credentials.PlayerContainer player = Network.Scenarios.PlayerIdentityScenario.Instance.Player;
-            System.TimeSpan remains = process.BuildTimeRemains;
-
-            Analytics.StatisticsArgValue.SendEvent(Analytics.Statistics.Instance, Analytics.StatisticsEvents.Crystals_spend,
-                                         new System.Collections.Generic.Dictionary<string, string>
-                                         { { "Item", "Instant_finish_building" }, 
-                                           { "Cost", gems.ToString() },
-                                           { "Amount", remains.TotalSeconds.ToString("f0") },
-                                           { "Player_Level", player.CurrentLevel.ToString() },
-                                           { "TH_Level", SollaRix.Client.Network.Scenarios.BuildingProcessScenario.Instance.TownHallLevel.ToString() }, });
-
-            Network.Scenarios.BuildingProcessScenario.Instance.InstantFinishBuilding(process.TowerBuildingId, process.ClientId);
-
-            // After the builder is released the upgrade request runs again, which now sees a free
-            // builder and goes on to the resource check.
-            InfoWindowUpgradeButtonClick(null);
-            ReleaseBuilderMessageBoxOnClosed(uiMessageBoxController);
         }
 
         protected virtual void Boost()
@@ -197,69 +92,6 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
         protected virtual void CancelUpgrade()
         {
             CancelUpgrade(TileComponent);
-        }
-
-        /// <summary>
-        /// Recomputes the shortfall at accept time, since resources may have changed while the box
-        /// was shown. With enough crystals the upgrade starts with replenish set, so the server
-        /// covers the gap.
-        /// </summary>
-        private void ConfirmCrystalsMessageBoxOnAccepted(UIMessageBoxController confirmMessageBox)
-        {
-            TbCatalogItemContainer nextItem = ReferenceDataScenario.Instance.GetCatalogItem(TileComponent.Type);
-            ResourceTypes catalogPriceResourceType = nextItem.BuildPriceResourceType;
-            long everythingMissing = 0;
-            switch (catalogPriceResourceType)
-            {
-                case ResourceTypes.Gold:
-                    int gold = Network.Scenarios.BuildingProcessScenario.Instance.GetResourceAmount(catalogPriceResourceType);
-                    everythingMissing = nextItem.BuildPrice > gold ? nextItem.BuildPrice - gold : 0;
-                    break;
-                case ResourceTypes.Mana:
-                    int mana = Network.Scenarios.BuildingProcessScenario.Instance.GetResourceAmount(catalogPriceResourceType);
-                    everythingMissing = nextItem.BuildPrice > mana ? nextItem.BuildPrice - mana : 0;
-                    break;
-            }
-
-            long price = GemsResourcesMath.ConvertResourcesToGems(everythingMissing, ReferenceDataScenario.Instance.GemsResourcesPriceLevels);
-
-            PlayerContainer player = Network.Scenarios.PlayerIdentityScenario.Instance.Player;
-
-            if (player.Crystals >= price)
-            {
-                Upgrade(TileComponent, true);
-            }
-            else
-            {
-                // Too few crystals for the shortfall leads to the shop offer instead.
-                UIMaskedMessageBoxController buyMissingCrystalsMessageBox = Controller.BuyMissingCrystalsMessageBox;
-                buyMissingCrystalsMessageBox.Accepted += BuyMissingCrystalsMessageBoxOnAccepted;
-                buyMissingCrystalsMessageBox.Closed += BuyMissingCrystalsMessageBoxOnClosed;
-                buyMissingCrystalsMessageBox.Show();
-            }
-
-            // The confirm box always closes, whichever branch ran.
-            ConfirmCrystalsMessageBoxOnClosed(confirmMessageBox);
-        }
-
-        private void BuyMissingCrystalsMessageBoxOnClosed(UIMessageBoxController messageBox)
-        {
-            messageBox.Accepted -= BuyMissingCrystalsMessageBoxOnAccepted;
-            messageBox.Closed -= BuyMissingCrystalsMessageBoxOnClosed;
-            messageBox.Hide();
-        }
-
-        private void BuyMissingCrystalsMessageBoxOnAccepted(UIMessageBoxController uiMessageBoxController)
-        {
-            Controller.Shop.OpenTreasureSection(false);
-            BuyMissingCrystalsMessageBoxOnClosed(uiMessageBoxController);
-        }
-
-        private void ConfirmCrystalsMessageBoxOnClosed(UIMessageBoxController messageBox)
-        {
-            messageBox.Accepted -= ConfirmCrystalsMessageBoxOnAccepted;
-            messageBox.Closed -= ConfirmCrystalsMessageBoxOnClosed;
-            messageBox.Hide();
         }
 
         /// <summary>
