@@ -18,7 +18,7 @@ namespace SollaRix.Client.Character
         private readonly int _hashLastState;
         private int _currentState;
 
-        internal AnimationLayer(AnimatorController controler, int index, string name, Transition[] containing)
+        internal AnimationLayer(AnimatorController controler, int index, string name, params Transition[] containing)
         {
             Index = index;
             // Only the part before the first space is kept, so a name such as "Arms Layer"

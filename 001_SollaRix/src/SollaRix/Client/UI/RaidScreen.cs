@@ -97,7 +97,7 @@ namespace SollaRix.Client.UI
                                                       Controls.RatingLabel.text = RaidController.Instance.ObtainedRating.ToString();
 
                                                       Debug.LogWarning(string.Format("Start pvp raid: {0} id: {1}", _pvpContainer.PlayerLogin, _pvpContainer.PlayerId));
-                                                      GameUI.CloudsController.HideClouds(3.0f);
+                                                      GameUI.CloudsController.HideClouds(3);
                                                   };
         }
 
@@ -121,7 +121,7 @@ namespace SollaRix.Client.UI
                                                       // hidden.
                                                       Controls.RatingContainer.gameObject.SetActive(false);
 
-                                                      GameUI.CloudsController.HideClouds(3.0f);
+                                                      GameUI.CloudsController.HideClouds(3);
                                                   };
         }
 
@@ -140,7 +140,7 @@ namespace SollaRix.Client.UI
 
                                                       RaidController.Instance.StartOwnRaid();
 
-                                                      GameUI.CloudsController.HideClouds(3.0f);
+                                                      GameUI.CloudsController.HideClouds(3);
                                                   };
         }
 
@@ -375,6 +375,8 @@ namespace SollaRix.Client.UI
         void OnStartRun(CharacterManager characterManager)
         {
             CharacterManager.Instance.ActiveInputHandlingPolicy = InputHandlingPolicy.Default;
+            // The champion's controls fall back to their default when a trap's change of them ends.
+            CharacterManager.Character.ControlsManager.DefaultInputHandlingPolicy = InputHandlingPolicy.Default;
 
             // Paused means a fresh pick, so the selected champion starts new. Otherwise the
             // previous controllers resume.
@@ -459,7 +461,7 @@ namespace SollaRix.Client.UI
                                                       MusicManager.Play();
                                                       GameUI.PlayerCastle.OpenScreen();
                                                       CityBuilderController.Instance.LoadPlayerMap();
-                                                      GameUI.CloudsController.HideClouds(3.0f);
+                                                      GameUI.CloudsController.HideClouds(3);
                                                   };
         }
     }

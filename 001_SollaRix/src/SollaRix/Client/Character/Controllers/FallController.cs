@@ -35,9 +35,9 @@ namespace SollaRix.Client.Character.Controllers
             var p2Step = Vector3.up * controllerDistance * 0.25f;
 
             RotationDirectionMask = Vector3.zero;
-            // Both masks are zero, so the fall takes neither rotation nor translation from the
-            // trajectory through these masks.
-            TranslationMask = Vector3.zero;
+            // Only the height is taken from the trajectory: the fall brings the runner down to the
+            // zero level while the other controllers move it along.
+            TranslationMask = Vector3.up;
             _trajectory.Reset(runnerPosition, p1Step, zeroLevelPosition, p2Step, ZeroLevelPlane, previous);
             NextExecutingController = null;
             Controller.SetColliderSize(false);

@@ -59,9 +59,9 @@ namespace SollaRix.Client.Character.Controllers
 
             _curentStartSpeed = 0;
 
-            // The animation is chosen from the reversed movement direction. Any direction other
-            // than exactly left plays the right-side turn.
-            Controller.AnimatorController.SetState((_startDirection == Vector3.left ? AnimatorController.States.TurnOutLeft : AnimatorController.States.TurnOutRight));
+            // The animation is chosen from the reversed movement direction, as StandController
+            // does: a turn to the right plays the right bounce-out, any other turn the left one.
+            Controller.AnimatorController.SetState((_startDirection == Vector3.left ? AnimatorController.States.WallBounceOutR : AnimatorController.States.WallBounceOutL));
 
             if (DrawGizmos) { }
         }

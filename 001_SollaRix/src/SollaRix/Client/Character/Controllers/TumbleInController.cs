@@ -64,7 +64,7 @@ namespace SollaRix.Client.Character.Controllers
 
             // Tumbling on bad ice adds SlideIceDistanceDelta to the length, and TumbleOut reads it
             // back from AdditionalDistance.
-            int pathIndex = Controller.UnderEffectPaths.FindIndex((path) => path.Effect == PathEffect.IceBad && path.IsInFreezedRange(Controller));
+            int pathIndex = Controller.UnderEffectPaths.FindIndex((path) => path.Effect == PathUnderEffect.EffectType.Freezed && path.IsInFreezedRange(Controller));
             if (pathIndex != -1)
             {
                 AdditionalDistance = SlideIceDistanceDelta;

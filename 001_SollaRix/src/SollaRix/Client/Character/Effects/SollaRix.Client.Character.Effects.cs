@@ -330,17 +330,17 @@ namespace SollaRix.Client.Character.Effects
     [Serializable]
     public sealed class EffectSettings
     {
-        public BurningEffectSettings Burning;
-        public InflationEffectSettings Inflation;
-        public StupefyGasEffectSettings StupefyGas;
-        public FreezeEffectSettings Freeze;
-        public FootprintEffectSettings Footprint;
-        public StunEffectSettings Stun;
-        public StunHitEffectSettings StunHit;
-        public ElectroshockEffectSettings Electroshock;
-        public AccelerationEffectSettings AccelerationEffect;
-        public RoarWaveEffectSettings RoarWave;
-        public FireExtinguishEffectSettings FireExtinguish;
+        public BurningEffectSettings Burning = new BurningEffectSettings();
+        public InflationEffectSettings Inflation = new InflationEffectSettings();
+        public StupefyGasEffectSettings StupefyGas = new StupefyGasEffectSettings();
+        public FreezeEffectSettings Freeze = new FreezeEffectSettings();
+        public FootprintEffectSettings Footprint = new FootprintEffectSettings();
+        public StunEffectSettings Stun = new StunEffectSettings();
+        public StunHitEffectSettings StunHit = new StunHitEffectSettings();
+        public ElectroshockEffectSettings Electroshock = new ElectroshockEffectSettings();
+        public AccelerationEffectSettings AccelerationEffect = new AccelerationEffectSettings();
+        public RoarWaveEffectSettings RoarWave = new RoarWaveEffectSettings();
+        public FireExtinguishEffectSettings FireExtinguish = new FireExtinguishEffectSettings();
 
         public void Initialize(UnitController unitController)
         {

@@ -185,7 +185,7 @@ namespace SollaRix.Client.Character.Tasking
                 _fullChuncksNum = _targetHealth % _healthChunckAmount == 0 ? _fullChuncksNum - 1 : _targetHealth / _healthChunckAmount;
             return health != _currentHealth;
         }
-        public bool UpdateHealth(int healthDelta, IDestructableTrap incident)
+        public bool UpdateHealth(int healthDelta, IDestructableTrap incident = null)
         {
             return UpdateHealth(healthDelta,incident,true);
         }
