@@ -58,6 +58,16 @@ namespace UnityEngine
                         if (c is T t && !c.destroyed) return t;
             return null;
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (var go in EngineLoop.SceneObjects())
+                if (go.activeInHierarchy)
+                    foreach (var c in go.components)
+                        if (c is T t && !c.destroyed) found.Add(t);
+            return found.ToArray();
+        }
     }
 
     public class ScriptableObject : Object

@@ -9,7 +9,7 @@ namespace Assets.Scripts.Client
     /// </summary>
     public static class DebugExtentions
     {
-        public static void LogColored(object debugMessage, Color color, Object context = null)
+        public static void LogColored(this object debugMessage, Color color, Object context = null)
         {
             // Each channel is scaled to 0..255, cut toward zero and written as two lowercase hex
             // digits, in RRGGBBAA order for rich text. For example, 0.5 becomes 127, which is

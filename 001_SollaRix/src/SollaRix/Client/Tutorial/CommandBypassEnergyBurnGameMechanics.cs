@@ -5,17 +5,18 @@ using SollaRix.Client.Tutorial.Game;
 namespace SollaRix.Client.Tutorial
 {
     /// <summary>
-    /// Replaces the raid energy handler with the tutorial one; IsDone is never set here.
+    /// Replaces the raid energy handler with the tutorial one and finishes at once.
     /// </summary>
     public sealed class CommandBypassEnergyBurnGameMechanics : BaseCommand, ITutorialCommand
     {
-        public CommandBypassEnergyBurnGameMechanics(ICommandRecord cmd)
+        public CommandBypassEnergyBurnGameMechanics(ICommandRecord cmd, ITutorialCommandLinks links)
             : base(cmd)
         {}
 
         void ITutorialCommand.Execute()
         {
             RaidController.Instance.EnergyHandler = new TutorialRaidEnergyHandler();
+            _isDone = true;
         }
 
         void ITutorialCommand.Undo()

@@ -5,17 +5,18 @@ using SollaRix.Client.Tutorial.Game;
 namespace SollaRix.Client.Tutorial
 {
     /// <summary>
-    /// Puts back the common raid energy handler; IsDone is never set here.
+    /// Puts back the common raid energy handler and finishes at once.
     /// </summary>
     public sealed class CommandRestoreEnergyBurnGameMechanics : BaseCommand, ITutorialCommand
     {
-        public CommandRestoreEnergyBurnGameMechanics(ICommandRecord cmd)
+        public CommandRestoreEnergyBurnGameMechanics(ICommandRecord cmd, ITutorialCommandLinks links)
             : base(cmd)
         {}
 
         void ITutorialCommand.Execute()
         {
             RaidController.Instance.EnergyHandler = new CommonRaidEnergyHandler();
+            _isDone = true;
         }
 
         void ITutorialCommand.Undo()

@@ -1,9 +1,11 @@
 using System;
-using SollaRix.Client.Tutorial.UI;
 using UnityEngine;
 
 namespace SollaRix.Client.Tutorial
 {
+    // Imported here, not at the top, so that its SwipeType wins over EasyTouch's global one.
+    using UI;
+
     /// <summary>
     /// Shows a swipe hint arrow in the direction named by StringArg1, spaced FloatArg1 from center
     /// each way.

@@ -60,8 +60,8 @@ namespace SollaRix.Client.Network.Handlers
         }
 
         /// <summary>
-        /// productId and receipt are accepted but are not placed in the sent container. Only data
-        /// and signature are sent.
+        /// productId is sent as the container's Item, which the reply carries back, so the answer
+        /// can be matched to its purchase. receipt is not sent: data and signature are.
         /// </summary>
         public void Verify(string productId, string receipt, string signature, string data)
         {
@@ -83,6 +83,7 @@ namespace SollaRix.Client.Network.Handlers
         {
             return new AndroidInappDataContainer()
                 {
+                    Item = item,
                     Receipt = data, 
                     Signature = signature
                 };
