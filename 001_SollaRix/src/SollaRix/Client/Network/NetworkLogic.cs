@@ -325,6 +325,24 @@ namespace SollaRix.Client.Network
             _client.SendMessage(outgoing, method, (int)channel);
         }
 
+        /// <summary>
+        /// Without a channel the message goes out on the default channel, Main.
+        /// </summary>
+        internal static void SendToServer(NetDeliveryMethod method, byte operation, byte control, IContainer container)
+        {
+            SendToServer(method, operation, control, container, Channels.Main);
+        }
+
+        internal static void SendToServer(NetDeliveryMethod method, OperationTypes operation, byte control)
+        {
+            SendToServer(method, (byte)operation, control);
+        }
+
+        internal static void SendToServer(NetDeliveryMethod method, OperationTypes operation, byte control, IContainer container)
+        {
+            SendToServer(method, (byte)operation, control, container, Channels.Main);
+        }
+
         internal static void SendToServer(NetDeliveryMethod method, byte operation, byte control, Channels channel)
         {
             var outgoing = _client.CreateMessage();
