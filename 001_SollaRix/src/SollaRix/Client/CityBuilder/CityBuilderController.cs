@@ -70,6 +70,10 @@ namespace SollaRix.Client.CityBuilder
             }
             else
             {
+                // The editor's component loads the asset collections in developer mode; the game
+                // loads them here, before the player's map arrives.
+                Collections.Syncronized.SyncAssetCollections.LoadFromAssets();
+
                 MapManager.Instance.PreviewMapLoadStart += OnPreviewMapLoadStart;
                 MapManager.Instance.RaidMapLoadStart += OnRaidMapLoadStart;
                 MapManager.Instance.ReplayMapLoadStart += OnReplayMapLoadStart;
