@@ -14,6 +14,9 @@ using SollaRix.Client.CityBuilder.Projections;
 using SollaRix.Client.CityBuilder.ViewSettings;
 using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Mechanics.Buildings.Resources.Storage;
+using SollaRix.Client.Mechanics.Raid.ResourceGathering;
+using SollaRix.Client.Mechanics.Raid.ResourceGathering.Layouts;
+using SollaRix.Client.Mechanics.Raid.ResourceGathering.Prefabs;
 using SollaRix.Client.UI;
 using SollaRix.Services.Enums;
 using UnityEngine;
@@ -29,9 +32,16 @@ namespace SollaRix.Example
         {
             typeof(SollaRix.Client.Camera.CameraController), typeof(MusicManager), typeof(SollaRix.Client.UIInput.TouchController),
             typeof(SollaRix.Client.CityBuilder.GridLinesMeshGenerator), typeof(SollaRix.Client.UIScreens.Builder.TileUIController), typeof(EasyTouch),
+            typeof(SollaRix.UIScreens.IncorrectClientVersionPanelController),
+            typeof(SollaRix.Client.PushNotifications.PushNotificationsService), typeof(SollaRix.Client.Analytics.StatisticsComponent),
         };
 
         public static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        /// <summary>
+        /// A tile's side in world units, as GameConst has it.
+        /// </summary>
+        public const float TileSize = 2f;
 
         /// <summary>
         /// Loads the first scene, as Unity does on start: the tuning values with the server to
@@ -42,7 +52,13 @@ namespace SollaRix.Example
         {
             Companions();
             RegisterResources();
+            // The game restarts by loading its first scene again.
+            Application.RegisterLevel(0, "Game", () => Build(host, port, tutorial));
+            return Build(host, port, tutorial);
+        }
 
+        static GameLogic Build(string host, int port, bool tutorial)
+        {
             var constObject = Serialized.Build(typeof(GameConst), "GameConst");
             var gameConst = constObject.GetComponent<GameConst>();
             gameConst.m_TutorialEnabled = tutorial;
@@ -55,8 +71,25 @@ namespace SollaRix.Example
 
             foreach (var type in SceneObjects)
                 Serialized.Build(type, type.Name).SetActive(true);
+            RaidLoot();
+            var iap = Serialized.Build(typeof(SollaRix.Purchases.IAPManager), "IAPManager");
+            Serialized.SetField(iap.GetComponent<SollaRix.Purchases.IAPManager>(), "packs", CrystalPacks());
+            iap.SetActive(true);
             var ui = Serialized.Build(typeof(GameUI), "UI Root");
             ShapeChat(ui.GetComponentsInChildren<PlayerCastleScreen>(true)[0].Controls.ChatScroll);
+            ShapeRaidResult(ui.GetComponentsInChildren<VictoryDefeatPanelController>(true)[0]);
+            ShareTileUI(ui);
+            ShapeCrystalPacks(ui.GetComponentsInChildren<Assets.Scripts.UIScreens.Builder.Shop.ShopController>(true)[0]);
+            ShapeShop(ui.GetComponentsInChildren<Assets.Scripts.UIScreens.Builder.Shop.ShopController>(true)[0]);
+            ShapeTutorialScreen(Serialized.Build(typeof(SollaRix.Client.Tutorial.UI.TutorialScreenController), "TutorialScreen", ui.transform));
+            foreach (var map in ui.GetComponentsInChildren<Assets.Scripts.UIControllers.MapController>(true))
+                ShapeCastleStars(map.Controls.CastleTemplate);
+            ShapeBuildingMenus(ui);
+            ShapeJournal(ui);
+            var registration = ui.GetComponentsInChildren<Assets.Scripts.UIScreens.RegistrationScreen>(true)[0].Controls;
+            registration.NicknameInput.label = registration.NicknameLabel;
+            LinkButtons(ui);
+            HideWindows(ui);
             ui.SetActive(true);
 
             var logic = Serialized.Build(typeof(GameLogic), "GameLogic");
@@ -75,12 +108,18 @@ namespace SollaRix.Example
                 foreach (var path in new[] { tile.CityPath, tile.RunPath })
                     View<TileViewSettings>(path, tile.Name, layouts);
             foreach (var trap in catalog.Traps)
-                foreach (var path in new[] { trap.CityPath, trap.RunPath })
-                    View<TrapViewSettings>(path, trap.Name, layouts);
+            {
+                var settings = View<TrapViewSettings>(trap.CityPath, trap.Name, layouts).GetComponent<TrapViewSettings>();
+                Scaffolds(settings);
+                var ruined = catalog.RuinedTraps.FirstOrDefault(r => trap.Name.StartsWith(r.Name.Replace("Ruined", "")));
+                settings.RuinedType = ruined != null ? ruined.Name : null;
+                RunTrap(trap.RunPath, trap.Name, layouts);
+            }
             foreach (var building in catalog.Buildings)
                 foreach (var path in new[] { building.CityPath, building.RunPath })
                 {
                     var prefab = View<BuildingViewSettings>(path, building.Name, layouts);
+                    Scaffolds(prefab.GetComponent<BuildingViewSettings>());
                     if (building.Name.StartsWith("TownHall"))
                     {
                         prefab.AddComponent<TownHallStorageComponent>().ResourceType = (int)ResourceTypes.Gold;
@@ -113,7 +152,157 @@ namespace SollaRix.Example
                 foreach (var path in new[] { entry.CityPath, entry.RunPath })
                     Prefab(path, entry.Name);
             foreach (var entry in catalog.ResourceLayouts)
-                Prefab(entry.Path, entry.Name);
+                Prefab(entry.Path, entry.Name).AddComponent<RaidResourcesLayoutComponent>();
+            foreach (var character in catalog.Characters)
+                Champion(character.Path, character.Name);
+            foreach (var pile in RaidPiles)
+                Pile(pile);
+        }
+
+        /// <summary>
+        /// The controller each kind of trap carries in the raid, by the start of its catalog name.
+        /// </summary>
+        static readonly System.Collections.Generic.Dictionary<string, Type> TrapControllers = new System.Collections.Generic.Dictionary<string, Type>
+        {
+            { "FloorMines", typeof(SollaRix.Client.Mechanics.TrapControllers.FloorMines.FloorminesTrapController) },
+        };
+
+        /// <summary>
+        /// A trap as the raid shows it: its controller, with what the controller's settings link, and
+        /// a trigger the size of a tile that the champion runs into.
+        /// </summary>
+        static void RunTrap(string path, string name, System.Collections.Generic.Dictionary<string, GridLayout> layouts)
+        {
+            var controller = TrapControllers.First(t => name.StartsWith(t.Key)).Value;
+            var prefab = Serialized.Build(controller, name);
+            Resources.Register(path, prefab);
+            prefab.SetActive(true);
+            prefab.AddComponent<TrapViewSettings>();
+            Layout(prefab, name, layouts);
+            Projections(prefab);
+            var trigger = prefab.AddComponent<BoxCollider>();
+            trigger.isTrigger = true;
+            trigger.size = new Vector3(TileSize, 2f, TileSize);
+        }
+
+        /// <summary>
+        /// The ultimate each champion's prefab is set to, by the champion's catalog name.
+        /// </summary>
+        static readonly System.Collections.Generic.Dictionary<string, UnitController.Ultimates> ChampionUltimates = new System.Collections.Generic.Dictionary<string, UnitController.Ultimates>
+        {
+            { "Warrior", UnitController.Ultimates.Rage },
+            { "Archer", UnitController.Ultimates.Dash },
+        };
+
+        /// <summary>
+        /// A champion as its prefab holds it: the unit with the controllers, ultimates and effects
+        /// it links, its animator, the skinned model, and a trigger capsule on a kinematic body
+        /// that meets traps, storages and loot.
+        /// </summary>
+        static void Champion(string path, string name)
+        {
+            var prefab = Serialized.Build(typeof(UnitController), name);
+            var unit = prefab.GetComponent<UnitController>();
+            unit.CurrentUltimate = ChampionUltimates[name];
+            // The prefab's run tuning: the code's defaults suit tiles of 10 units, so each distance
+            // and speed is scaled to the scene's tile.
+            const float run = TileSize / 10f;
+            Scale(run, unit.Settings, "CommonSpeed", "MaxSpeed");
+            Scale(run, unit, "Acceleration");
+            Scale(run, unit.Turn, "TurnEnd", "TurnStart", "TurnSwipeReceiveDist");
+            Scale(run, unit.JumpIn, "JumpHeight", "TotalJumpDistance");
+            Scale(run, unit.JumpOut, "JumpHeight", "TotalJumpDistance");
+            Scale(run, unit.TumbleIn, "TotalTumbleDistance");
+            Scale(run, unit.TumbleOut, "TotalTumbleDistance");
+            Scale(run, unit.TrapBounce, "TrapBounceDistance");
+            Scale(run, unit.UltimateDashTrack, "DashMaxDistance", "StartSpeed", "BrakingAcceleration");
+            Scale(run, unit.UltimateShieldRushTrack, "RushMaxDistance", "StartSpeed", "BrakingAcceleration");
+            Scale(run, unit.UltimateDestructiveLeapTrack, "Distance", "Height");
+            Scale(run, unit.UltimateFlightTrack, "TurnEnd", "TurnStartDistance", "TurnSwipeReceiveDist", "SpeedBonus");
+            // The effects' art: each effect prefab is a particle system, each effect material a blank one.
+            var effects = unit.EffectSettings;
+            foreach (var effect in typeof(SollaRix.Client.Character.Effects.EffectSettings).GetFields().Select(f => f.GetValue(effects)))
+                foreach (var art in effect.GetType().GetFields())
+                {
+                    if (art.FieldType == typeof(Material) && art.GetValue(effect) == null)
+                        art.SetValue(effect, new Material(Shader.Find("Diffuse")));
+                    else if (art.FieldType == typeof(GameObject) && art.GetValue(effect) is GameObject particles && particles.GetComponent<ParticleSystem>() == null)
+                        particles.AddComponent<ParticleSystem>();
+                }
+            // The roar's wave is a field with its core and its rings of particles.
+            var wave = effects.RoarWave.RoarWaveEffectPrefab;
+            Blank<MeshRenderer>(wave);
+            foreach (var part in new[] { "Core", "Rings" })
+            {
+                var piece = new GameObject(part);
+                piece.transform.SetParent(wave.transform, false);
+                Blank<MeshRenderer>(piece);
+            }
+            wave.transform.FindChild("Rings").gameObject.AddComponent<ParticleSystem>();
+            prefab.AddComponent<Animator>();
+            prefab.AddComponent<SollaRix.Client.Character.AnimatorController>();
+            var capsule = prefab.AddComponent<CapsuleCollider>();
+            capsule.isTrigger = true;
+            capsule.center = new Vector3(0f, 1f, 0f);
+            var body = prefab.AddComponent<Rigidbody>();
+            body.isKinematic = true;
+            body.useGravity = false;
+            var model = new GameObject("Model");
+            model.transform.SetParent(prefab.transform, false);
+            Blank<SkinnedMeshRenderer>(model);
+            var bone = new GameObject("Root");
+            bone.transform.SetParent(model.transform, false);
+            model.GetComponent<SkinnedMeshRenderer>().rootBone = bone.transform;
+            Resources.Register(path, prefab);
+            prefab.SetActive(true);
+        }
+
+        /// <summary>
+        /// Multiplies the named float fields of the settings by the factor.
+        /// </summary>
+        static void Scale(float factor, object settings, params string[] fields)
+        {
+            foreach (var field in fields)
+            {
+                var f = settings.GetType().GetField(field);
+                f.SetValue(settings, (float)f.GetValue(settings) * factor);
+            }
+        }
+
+        /// <summary>
+        /// A renderer of blank art: one blank material.
+        /// </summary>
+        static void Blank<TRenderer>(GameObject go) where TRenderer : Renderer
+        {
+            go.AddComponent<TRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+        }
+
+        /// <summary>
+        /// The loot piles the raid lays out, by the field of the raid's loot prefabs list that
+        /// links them, under Run/RaidResources/.
+        /// </summary>
+        static readonly string[] RaidPiles = { "StarStoragePrefab", "GoldStoragePrefab", "ManaStoragePrefab", "GoldPrefab", "ManaPrefab" };
+
+        static void Pile(string name)
+        {
+            var prefab = Prefab("Run/RaidResources/" + name, name);
+            prefab.AddComponent<RaidResourceComponent>();
+            var trigger = prefab.AddComponent<BoxCollider>();
+            trigger.isTrigger = true;
+            trigger.size = new Vector3(TileSize / 2, 2f, TileSize / 2);
+        }
+
+        /// <summary>
+        /// The raid's loot prefabs list, linking the registered piles.
+        /// </summary>
+        static void RaidLoot()
+        {
+            var loot = new GameObject("RaidResourcesPrefabs");
+            loot.SetActive(false);
+            var list = loot.AddComponent<RaidResourcesPrefabsListComponent>();
+            foreach (var pile in RaidPiles)
+                Serialized.SetField(list, pile, Resources.Load("Run/RaidResources/" + pile));
+            loot.SetActive(true);
         }
 
         static ResourceTypes Resource(string name)
@@ -126,6 +315,15 @@ namespace SollaRix.Example
             var prefab = new GameObject(name);
             Resources.Register(path, prefab);
             return prefab;
+        }
+
+        /// <summary>
+        /// The scaffolds a building shows while it is constructed or upgraded.
+        /// </summary>
+        static void Scaffolds(BuildingViewSettings settings)
+        {
+            settings.BuildingRiggerType = "BuildingRigger";
+            settings.UpgradingRiggerType = "UpgradingRigger";
         }
 
         static GameObject View<TSettings>(string path, string name, System.Collections.Generic.Dictionary<string, GridLayout> layouts) where TSettings : Component
@@ -155,6 +353,266 @@ namespace SollaRix.Example
             {
                 projections.Projections[i] = new GameObject("Deg" + 90 * i);
                 projections.Projections[i].transform.SetParent(prefab.transform, false);
+            }
+        }
+
+        /// <summary>
+        /// The tutorial's overlay under the UI root, known to the tutorial by its marker; the input
+        /// blocker, the hero and the arrows wait hidden until a tutorial command shows them.
+        /// </summary>
+        static void ShapeTutorialScreen(GameObject screen)
+        {
+            screen.AddComponent<TutorialMarkerComponent>();
+            foreach (var part in new[] { "_blockPanel", "_hero", "_arrow", "_swipeArrow" })
+                screen.transform.FindChild(part).gameObject.SetActive(false);
+            screen.SetActive(true);
+        }
+
+        /// <summary>
+        /// A campaign castle shows the stars won on it: its visited state's container holds the three
+        /// star sprites.
+        /// </summary>
+        static void ShapeCastleStars(Assets.Scripts.UIScreens.BattleMap.PVE.CastleController castle)
+        {
+            var visited = (Assets.Scripts.UIScreens.BattleMap.PVE.CastleVisitedStateControls)Serialized.Fields(castle.GetType())
+                .First(f => f.Name == "_visitedStateControls").GetValue(castle);
+            for (var i = 0; i < 3; i++)
+            {
+                var star = new GameObject("Star" + i);
+                star.transform.SetParent(visited.StarsContainer.transform, false);
+                star.AddComponent<UISprite>();
+            }
+        }
+
+        /// <summary>
+        /// The crystal packs the in-app purchase manager offers: store product id and crystals.
+        /// </summary>
+        static CrystalPackDescription[] CrystalPacks()
+        {
+            return new[] { CrystalPack("crystals.pack1", 500), CrystalPack("crystals.pack2", 1200) };
+        }
+
+        static CrystalPackDescription CrystalPack(string id, int amount)
+        {
+            var pack = new CrystalPackDescription();
+            Serialized.SetField(pack, "id", id);
+            Serialized.SetField(pack, "title", amount + " Crystals");
+            Serialized.SetField(pack, "amount", amount);
+            return pack;
+        }
+
+        /// <summary>
+        /// The shop's crystal section is the one that offers the crystal packs: one entry per pack,
+        /// cloned from its hidden template into its grid.
+        /// </summary>
+        static void ShapeCrystalPacks(Assets.Scripts.UIScreens.Builder.Shop.ShopController shop)
+        {
+            var old = shop.CrystalSection.gameObject;
+            var section = Serialized.Build(typeof(Assets.Scripts.UIScreens.Builder.Shop.CrystalsShopSection), old.name, old.transform.parent)
+                .GetComponent<Assets.Scripts.UIScreens.Builder.Shop.CrystalsShopSection>();
+            UnityEngine.Object.DestroyImmediate(old);
+            section.gameObject.SetActive(true);
+            section.itemTemplate = Serialized.Build(typeof(GemShopItemController), "GemPack", section.grid.transform);
+            if (section.itemTemplate.GetComponent<UIButton>() == null) section.itemTemplate.AddComponent<UIButton>();
+            shop.CrystalSection = section;
+        }
+
+        /// <summary>
+        /// The shop is its own window object, hidden until a section is opened; each tab's toggle
+        /// shows its section. The entries the sections sell: gold and elixir for crystals (a tenth
+        /// of the capacity, and a fill) with the crystal packs, the builders hut with the economy,
+        /// the shields by their ids.
+        /// </summary>
+        static void ShapeShop(Assets.Scripts.UIScreens.Builder.Shop.ShopController shop)
+        {
+            shop.uiObject = shop.gameObject;
+            shop.gameObject.SetActive(false);
+            var sections = new[] { shop.CrystalSection, shop.EconomySection, shop.DefenceSection, shop.ShieldSection };
+            shop.SectionActivator.TabItems = sections.Select(section =>
+            {
+                var tab = new GameObject(section.name + "Tab");
+                tab.transform.SetParent(shop.SectionActivator.transform, false);
+                var toggle = tab.AddComponent<UIToggle>();
+                toggle.onChange.Add(new EventDelegate(() => section.gameObject.SetActive(toggle.value)));
+                section.gameObject.SetActive(false);
+                return new Assets.Scripts.UIControllers.CustomToggleControllers.TabItem { AssociatedObject = section.gameObject, Toggle = toggle };
+            }).ToArray();
+            ShopItems(shop.CrystalSection, ShopItem<ResourceBundleShopItemController>("Gold", 10), ShopItem<ResourceFillShopItemController>("Gold", 0),
+                ShopItem<ResourceBundleShopItemController>("Mana", 10), ShopItem<ResourceFillShopItemController>("Mana", 0));
+            ShopItems(shop.EconomySection, ShopItem<BuildersRoomShopItemController>("", 0));
+            ShopItems(shop.ShieldSection, ShopItem<CastleShieldShopItemController>("1 day", 1), ShopItem<CastleShieldShopItemController>("2 days", 2));
+        }
+
+        static ShopItemController ShopItem<T>(string item, int amount) where T : ShopItemController
+        {
+            var entry = Serialized.Build(typeof(T), typeof(T).Name.Replace("ShopItemController", "") + item).GetComponent<T>();
+            if (entry.GetComponent<UIButton>() == null) entry.gameObject.AddComponent<UIButton>();
+            entry.Item = item;
+            entry.ItemAmount = amount;
+            return entry;
+        }
+
+        static void ShopItems(Assets.Scripts.UIScreens.Builder.Shop.ShopSection section, params ShopItemController[] entries)
+        {
+            var items = (System.Collections.Generic.List<ShopItemController>)Serialized.Fields(typeof(Assets.Scripts.UIScreens.Builder.Shop.ShopSection)).First(f => f.Name == "_items").GetValue(section);
+            foreach (var entry in entries)
+            {
+                entry.transform.SetParent(section.transform, false);
+                entry.gameObject.SetActive(true);
+                items.Add(entry);
+            }
+        }
+
+        /// <summary>
+        /// The castle screen and the shop link the scene's one tile UI (rotate and remove buttons by
+        /// the selected tile), not tile UIs of their own.
+        /// </summary>
+        static void ShareTileUI(GameObject ui)
+        {
+            var tileUI = SollaRix.Client.UIScreens.Builder.TileUIController.Instance;
+            var castle = ui.GetComponentsInChildren<PlayerCastleScreen>(true)[0];
+            var shop = ui.GetComponentsInChildren<Assets.Scripts.UIScreens.Builder.Shop.ShopController>(true)[0];
+            UnityEngine.Object.DestroyImmediate(castle.Controls.TileUIController.gameObject);
+            UnityEngine.Object.DestroyImmediate(shop.TileUIController.gameObject);
+            castle.Controls.TileUIController = tileUI;
+            shop.TileUIController = tileUI;
+        }
+
+        /// <summary>
+        /// The raid result panel shows three stars, each a lit and an unlit sprite, and its rating
+        /// label sits in a row of its own, which the panel hides when there is no rating.
+        /// </summary>
+        static void ShapeRaidResult(VictoryDefeatPanelController panel)
+        {
+            var rating = new GameObject("Rating");
+            rating.transform.SetParent(panel.transform, false);
+            panel.Controls.RatingLabel.transform.SetParent(rating.transform, false);
+            panel.Controls.Stars = new GameUI.ToggleControl[3];
+            for (var i = 0; i < 3; i++)
+            {
+                var star = new GameObject("Star" + i);
+                star.transform.SetParent(panel.transform, false);
+                panel.Controls.Stars[i] = new GameUI.ToggleControl();
+                foreach (var lit in new[] { true, false })
+                {
+                    var sprite = new GameObject(lit ? "Active" : "Passive");
+                    sprite.transform.SetParent(star.transform, false);
+                    if (lit) panel.Controls.Stars[i].Active = sprite.AddComponent<UISprite>();
+                    else panel.Controls.Stars[i].Passive = sprite.AddComponent<UISprite>();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The menus of the selected building sit on the castle screen's panel, which the screen
+        /// shows once the castle is the game's screen. The tavern and the forge share one champion
+        /// window, which goes back to the palette or the forge; each slot of the palette and of the
+        /// forge is for one champion type of the catalog. The windows wait hidden.
+        /// </summary>
+        static void ShapeBuildingMenus(GameObject ui)
+        {
+            var panel = ui.GetComponentsInChildren<PlayerCastleScreen>(true)[0].Controls.Panel;
+            panel.SetActive(false);
+            var menus = Serialized.Build(typeof(SollaRix.Client.UI.ContextUI.ContextUIController), "ContextUI", panel.transform)
+                .GetComponent<SollaRix.Client.UI.ContextUI.ContextUIController>();
+            var info = menus.Tavern.ChampionInfoWindow;
+            var palette = menus.Tavern.ChampionsPalleteWindow;
+            var forge = menus.MagicForge.MainWindow;
+            foreach (var copy in new MonoBehaviour[] { info.ChampionsPalleteWindow, info.MagicForgeWindow, palette.ChampionInfoWindowController,
+                forge.ChampionInfoWindowController, menus.ChampionTrainingProgressManager, menus.Shop })
+                UnityEngine.Object.DestroyImmediate(copy.gameObject);
+            info.ChampionsPalleteWindow = palette;
+            info.MagicForgeWindow = forge;
+            palette.ChampionInfoWindowController = info;
+            forge.ChampionInfoWindowController = info;
+            menus.ChampionTrainingProgressManager = ui.GetComponentsInChildren<ChampionTrainingProgressManager>(true)[0];
+            var types = new[] { "Knight", "Ranger" };
+            palette.ItemControllers = ChampionSlots(palette.ItemControllers, types, (slot, type) => slot.ChampionType = type);
+            forge.ItemControllers = ChampionSlots(forge.ItemControllers, types, (slot, type) => slot.ChampionType = type);
+            foreach (var window in new MonoBehaviour[] { info, palette, forge })
+                window.gameObject.SetActive(false);
+            menus.gameObject.SetActive(true);
+        }
+
+        static T[] ChampionSlots<T>(T[] slots, string[] types, Action<T, string> setType) where T : Component
+        {
+            for (var i = types.Length; i < slots.Length; i++)
+                UnityEngine.Object.DestroyImmediate(slots[i].gameObject);
+            for (var i = 0; i < types.Length; i++)
+            {
+                setType(slots[i], types[i]);
+                slots[i].name = types[i];
+            }
+            return slots.Take(types.Length).ToArray();
+        }
+
+        /// <summary>
+        /// The inbox journal, a window of the UI root that waits hidden: a defence and an attack tab,
+        /// each a battle log whose grid holds the hidden row template (three stars, an icon per
+        /// champion type, named by the type).
+        /// </summary>
+        static void ShapeJournal(GameObject ui)
+        {
+            var journal = Serialized.Build(typeof(InboxJournalPanelController), "InboxJournal", ui.transform).GetComponent<InboxJournalPanelController>();
+            journal.sections = new[]
+            {
+                JournalSection(journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType.Defence),
+                JournalSection(journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType.Attack)
+            };
+        }
+
+        static InboxJournalPanelController.Section JournalSection(InboxJournalPanelController journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType type)
+        {
+            var tab = Serialized.Build(typeof(UIButtonController), type + "Tab", journal.transform);
+            tab.SetActive(true);
+            var views = new[] { "Active", "Inactive" }.Select(view => new GameObject(view)).ToArray();
+            foreach (var view in views) view.transform.SetParent(tab.transform, false);
+            var log = Serialized.Build(typeof(SollaRix.UIScreens.Inbox.BattleLogSectionController), type + "Log", journal.transform)
+                .GetComponent<SollaRix.UIScreens.Inbox.BattleLogSectionController>();
+            log.raidType = type;
+            UnityEngine.Object.DestroyImmediate(log.ItemTemplate);
+            log.ItemTemplate = Serialized.Build(typeof(BattleLogItemController), "Row", log.Grid.transform);
+            var row = log.ItemTemplate.GetComponent<BattleLogItemController>();
+            row.stars = Enumerable.Range(0, 3).Select(i => new GameUI.ToggleControl { Active = Sprite("Star" + i + "On", row.transform), Passive = Sprite("Star" + i + "Off", row.transform) }).ToArray();
+            row.championIcons = ChampionSlots(row.championIcons.Select(icon => icon.transform).ToArray(), new[] { "Knight", "Ranger" }, (icon, name) => { })
+                .Select(icon => icon.gameObject).ToArray();
+            return new InboxJournalPanelController.Section { tab = tab.GetComponent<UIButtonController>(), activeView = views[0], inactiveView = views[1], section = log };
+        }
+
+        static UISprite Sprite(string name, Transform parent)
+        {
+            var sprite = new GameObject(name);
+            sprite.transform.SetParent(parent, false);
+            return sprite.AddComponent<UISprite>();
+        }
+
+        /// <summary>
+        /// Message boxes are panels of the UI root, shown over whichever window asked; they, the raid
+        /// notice and the update prompt wait hidden until the game shows them.
+        /// </summary>
+        static void HideWindows(GameObject ui)
+        {
+            foreach (var box in ui.GetComponentsInChildren<Assets.Scripts.UIControllers.UIMessageBoxController>(true))
+            {
+                box.transform.SetParent(ui.transform, false);
+                box.gameObject.SetActive(true);
+                box.Panel.gameObject.SetActive(false);
+            }
+            ui.GetComponentsInChildren<SollaRix.UIScreens.Inbox.Notification.InboxNotificationPanelController>(true)[0].gameObject.SetActive(false);
+            var update = UnityEngine.Object.FindObjectOfType<SollaRix.UIScreens.IncorrectClientVersionPanelController>();
+            ((GameObject)Serialized.Fields(update.GetType()).First(f => f.Name == "uiObject").GetValue(update)).SetActive(false);
+        }
+
+        /// <summary>
+        /// A button's controller drives the NGUI button and sprite that sit beside it, which NGUI's
+        /// clicks go through.
+        /// </summary>
+        static void LinkButtons(GameObject ui)
+        {
+            foreach (var button in ui.GetComponentsInChildren<UIButtonController>(true))
+            {
+                Serialized.SetField(button, "_button", button.GetComponent<UIButton>());
+                Serialized.SetField(button, "_sprite", button.GetComponent<UISprite>());
             }
         }
 

@@ -33,7 +33,7 @@ namespace SollaRix.Example
         {
             for (var t = type; t != null && t != typeof(object) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(Instance | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
                         yield return f;
         }
 
@@ -101,8 +101,20 @@ namespace SollaRix.Example
             go.SetActive(false);
             if (parent != null) go.transform.SetParent(parent, false);
             var component = Add(go, type);
-            Link(component, go, new List<object> { component }, 0);
+            LinkAll(component, go, new List<object>(), 0);
             return go;
+        }
+
+        /// <summary>
+        /// Links the component and the game's components that came with it on its object (its
+        /// companions and the components it requires), which the prefab links as well.
+        /// </summary>
+        static void LinkAll(Component component, GameObject owner, List<object> path, int depth)
+        {
+            Link(component, owner, new List<object>(path) { component }, depth);
+            foreach (var other in owner.GetComponents<Component>())
+                if (other != component && IsGame(other.GetType()))
+                    Link(other, owner, new List<object>(path) { other }, depth);
         }
 
         static Component Add(GameObject go, Type type)
@@ -154,7 +166,7 @@ namespace SollaRix.Example
                 if (type.IsAbstract) return null;
                 var child = Child(name, owner);
                 var component = Add(child, type);
-                if (IsGame(type)) Link(component, child, new List<object>(path) { component }, depth + 1);
+                if (IsGame(type)) LinkAll(component, child, path, depth + 1);
                 return component;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))

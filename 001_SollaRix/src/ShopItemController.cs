@@ -242,7 +242,7 @@ public abstract class ShopItemController : MonoBehaviour
     protected TileComponent CreateTileContainer(string id, SyncAssetCollection collection)
     {
         var prefab = collection.GetItem(id).CityPrefab;
-        var structure = new Structure { Type = id, Position = CityBuilderController.Instance.CameraCenterCell };
+        var structure = new Structure { Id = CityBuilderController.GetNextId(PlayerIdentityScenario.Instance.PlayerMap), Type = id, Position = CityBuilderController.Instance.CameraCenterCell };
 
         var tileComponent = PlayerMapLoader.CreateDragableTileComponent(structure, prefab);
         tileComponent.transform.parent = MapManager.Instance.MapTransform;

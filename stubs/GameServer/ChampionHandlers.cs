@@ -6,6 +6,7 @@ using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.Chars;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Enums.TowerBuildings;
+using SollaRix.Services.Gems;
 
 namespace SollaRix.GameServer
 {
@@ -63,10 +64,16 @@ namespace SollaRix.GameServer
                 case CharOpTypes.PreparationFinish:
                 {
                     var q = Read<PlayerChampionContainer>(r);
+                    // The time left is charged in crystals (GemsMath), as a building's instant finish is.
                     var rec = d.Champions.Find(c => c.Champion.TransactionId == q.TransactionId && c.Champion.PreparationTavern == q.PreparationTavern);
+                    var remains = rec != null ? TimedChampion(rec).PreparationTimeRemains : TimeSpan.Zero;
+                    var levels = Data.TimePriceLevels();
+                    int price = remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
                     if (rec == null) Fail(q, "No preparation " + q.TransactionId);
+                    else if (price > d.Player.Crystals) Fail(q, "Not enough crystals: " + price + " needed");
                     else
                     {
+                        d.Player.Crystals -= price;
                         rec.Duration = Now - rec.Champion.PreparationStart;
                         q.OpResult = OperationResult.Ok;
                     }
@@ -75,7 +82,8 @@ namespace SollaRix.GameServer
                 }
                 case CharOpTypes.PreparationCancel:
                 {
-                    // A cancelled forge upgrade gives back half its gold, as the client does.
+                    // A cancelled forge upgrade gives back half its gold, a cancelled preparation half its
+                    // mana (rounded), as the client does.
                     var q = Read<PlayerChampionContainer>(r);
                     var rec = d.Champions.Find(c => c.Champion.TransactionId == q.TransactionId);
                     if (rec == null) Fail(q, "No preparation " + q.TransactionId);
@@ -84,6 +92,7 @@ namespace SollaRix.GameServer
                         d.Champions.Remove(rec);
                         var entry = Data.Champion(rec.Champion.CatalogId);
                         if (rec.Upgrade && entry != null) Refund(d, (int)ResourceTypes.Gold, (int)(entry.UpgradePrice / 2f));
+                        if (!rec.Upgrade && entry != null) Refund(d, (int)ResourceTypes.Mana, (int)Math.Round(entry.PreparationPrice / 2f));
                         q.OpResult = OperationResult.Ok;
                     }
                     Reply(r, q);

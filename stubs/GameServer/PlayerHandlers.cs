@@ -85,6 +85,12 @@ namespace SollaRix.GameServer
                 case IdentityOpType.Login:
                 {
                     var q = Read<IdentityContainer>(r);
+                    Version version;
+                    if (!Version.TryParse(q.ClientVersion, out version) || version < Version.Parse(Data.MinClientVersion))
+                    {
+                        Reply(r, new IdentityContainer { LoginResult = PlayerLoginResult.IncorrectClientVersion, ClientUrl = Data.ClientUrl, OpResult = OperationResult.Ok });
+                        return;
+                    }
                     var d = GetOrCreateDevice(q.DeviceId);
                     if (d.Connection != null && d.Connection != r.Connection) d.Connection.Tag = null;
                     d.Connection = r.Connection;

@@ -40,7 +40,10 @@ namespace SollaRix.GameServer
         public Placement[] Buildings = new Placement[0];
     }
 
-    /// <summary>A PvE map: its general info and the buildings on it.</summary>
+    /// <summary>
+    /// A PvE map: its general info, the buildings on it, and its way points, saved with the map as
+    /// the client's map editor makes them from the buildings' layouts.
+    /// </summary>
     public sealed class PveMapData
     {
         public int MapId;
@@ -49,6 +52,7 @@ namespace SollaRix.GameServer
         public int Mana;
         public int CompaignOrder;
         public Placement[] Buildings = new Placement[0];
+        public SollaRix.Services.Pointer[] WayPoints = new SollaRix.Services.Pointer[0];
     }
 
     /// <summary>
@@ -70,6 +74,11 @@ namespace SollaRix.GameServer
         public CommonPropertEntryContainer[] CommonProperties = new CommonPropertEntryContainer[0];
         public TrapsDataCatalogEntryContainer[] Traps = new TrapsDataCatalogEntryContainer[0];
         public NewPlayerData NewPlayer = new NewPlayerData();
+        /// <summary>
+        /// Clients older than this are told to update from ClientUrl.
+        /// </summary>
+        public string MinClientVersion = "0.0";
+        public string ClientUrl = "";
         public PveMapData[] PveMaps = new PveMapData[0];
 
         private static readonly JsonSerializerOptions Options = new JsonSerializerOptions

@@ -77,9 +77,11 @@ namespace SollaRix.GameServer
                     var m = Array.Find(Data.PveMaps, x => x.MapName == name);
                     if (m == null) { Reply(r, new PveRaidMapContainer { MapName = name, OpResult = OperationResult.Error, DebugMessage = "No PvE map " + name }); return; }
                     var built = m.Buildings.Select(Built).ToArray();
+                    var map = ToMap(m.MapName, built, new TBDevContainer[0]);
+                    map.WayPoints = m.WayPoints;
                     Reply(r, new PveRaidMapContainer
                     {
-                        MapId = m.MapId, MapName = m.MapName, MapGold = m.Gold, MapMana = m.Mana, Map = ToMap(m.MapName, built, new TBDevContainer[0]),
+                        MapId = m.MapId, MapName = m.MapName, MapGold = m.Gold, MapMana = m.Mana, Map = map,
                         BuiltList = new TBBuiltListContainer { TbBuiltContainers = built, OpResult = OperationResult.Ok },
                         DevList = new TBDevListContainer { TbDevContainers = new TBDevContainer[0], OpResult = OperationResult.Ok },
                         OpResult = OperationResult.Ok
@@ -144,7 +146,8 @@ namespace SollaRix.GameServer
 
         /// <summary>
         /// Another device's castle: one with a nickname and no shield, the nearest in rating. With
-        /// none, the reply has no PlayerLogin, which the client reads as "no opponent".
+        /// none, the reply has no PlayerLogin, which the client reads as "no opponent". The search
+        /// costs the lookup price, or the attacker's shield.
         /// </summary>
         private void Opponent(Request r)
         {
@@ -154,7 +157,10 @@ namespace SollaRix.GameServer
                 case OpElectTypes.GetRandomOppFromRange:
                 case OpElectTypes.GetRandomOpp:
                 {
-                    LookupCharge(me, Read<OpponentQueryContainer>(r).ReplenishResources);
+                    // An attacker under a shield gives it up for the search instead of paying, as the
+                    // client does.
+                    if (me.ShieldEnds > Now) me.ShieldEnds = Now;
+                    else LookupCharge(me, Read<OpponentQueryContainer>(r).ReplenishResources);
                     var other = _world.Devices.Values
                         .Where(d => d != me && !string.IsNullOrEmpty(d.Player.Login) && d.ShieldEnds <= Now)
                         .OrderBy(d => Math.Abs(d.Player.Rating - me.Player.Rating)).ThenBy(d => d.Player.Id)
@@ -305,6 +311,19 @@ namespace SollaRix.GameServer
                 TownHallGold = t.TownHallGold, TownHallMana = t.TownHallMana, RoadblockTiles = t.RoadblockTiles, UsedChampions = t.UsedChampions,
                 AvailableChampions = t.AvailableChampions, CommonMap = t.CommonMap, OpResult = OperationResult.Ok
             };
+        }
+
+        /// <summary>A message from a player on another client: kept like the others and pushed to every online player.</summary>
+        public void Say(string nickname, string message)
+        {
+            lock (SyncRoot)
+            {
+                var m = new ChatMessageContainer { DropDateTime = Now, PlayerNickname = nickname, ChatMessage = message, OpResult = OperationResult.Ok };
+                _world.Chat.Add(m);
+                if (_world.Chat.Count > 100) _world.Chat.RemoveAt(0);
+                foreach (var d in _world.Devices.Values)
+                    Push(d, OperationTypes.Chat, (byte)ChatOpTypes.NewMessage, m, Channels.Chat);
+            }
         }
 
         /// <summary>Messages are kept (the last 100) and pushed to every other online player.</summary>

@@ -102,6 +102,8 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public int characterLimit;
     public Validation validation = Validation.None;
+    // The label that shows what is typed.
+    public UILabel label;
 
     public bool isSelected { get; set; }
 
@@ -115,6 +117,7 @@ public class UIInput : MonoBehaviour
             if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
             if (mValue == v) return;
             mValue = v;
+            if (label != null) label.text = v;
             var previous = current;
             current = this;
             EventDelegate.Execute(onChange);

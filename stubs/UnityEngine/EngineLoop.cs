@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static Action endOfFrameActions;
 
         // Runs one frame: advances Time by deltaTime (scaled by Time.timeScale), then Start for new components,
-        // FixedUpdate steps, Update, coroutines, LateUpdate, end-of-frame coroutines and due destroys.
+        // FixedUpdate steps (each followed by the trigger messages), Update, coroutines, LateUpdate, end-of-frame coroutines and due destroys.
         public static void Frame(float deltaTime = 1f / 60f)
         {
             Time.Advance(deltaTime);
@@ -33,6 +33,7 @@ namespace UnityEngine
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 CallAll("FixedUpdate");
+                Physics.StepTriggers();
                 phase = 0;
                 Coroutine.Resume(0);
                 phase = -2;
@@ -59,7 +60,7 @@ namespace UnityEngine
             for (int i = 0; i < count; i++) Frame(deltaTime);
         }
 
-        // Destroys every scene object (OnDisable/OnDestroy run), drops coroutines and pending work, and restarts Time, Input,
+        // Destroys every scene object (OnDisable/OnDestroy run), drops coroutines and pending work, and restarts Time (not its frame count), Input,
         // PlayerPrefs, Random (seed 0) and the Debug log. Registered Resources and levels stay.
         public static void Reset()
         {
@@ -71,6 +72,7 @@ namespace UnityEngine
             Coroutine.all.Clear();
             Animator.all.Clear();
             Collider.all.Clear();
+            Physics.ResetTriggers();
             endOfFrameActions = null;
             fixedAccumulator = 0f;
             phase = -1;

@@ -137,7 +137,8 @@ namespace UnityEngine
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
-            go.AddComponent<MeshRenderer>();
+            // Unity gives a primitive its default material.
+            go.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Standard")) { name = "Default-Material" } };
             if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
             else if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
             else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();

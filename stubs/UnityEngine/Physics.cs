@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's colliders, Rigidbody (data only) and Physics.RaycastAll against box, sphere and capsule colliders.
+// Stand-in for UnityEngine's colliders, Rigidbody (data only), Physics.RaycastAll against box, sphere and capsule colliders, and the
+// trigger messages of the physics step (by overlap of the colliders' world boxes).
 using System;
 using System.Collections.Generic;
 
@@ -184,6 +185,69 @@ namespace UnityEngine
         }
 
         static Collider[] all() => Collider.all.ToArray();
+
+        static HashSet<(Collider, Collider)> contacts = Pairs();
+
+        // By reference: Object.Equals treats any two destroyed objects as equal.
+        sealed class PairComparer : IEqualityComparer<(Collider, Collider)>
+        {
+            public bool Equals((Collider, Collider) x, (Collider, Collider) y) => ReferenceEquals(x.Item1, y.Item1) && ReferenceEquals(x.Item2, y.Item2);
+            public int GetHashCode((Collider, Collider) p) =>
+                System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(p.Item1) * 31 + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(p.Item2);
+        }
+
+        static HashSet<(Collider, Collider)> Pairs() => new HashSet<(Collider, Collider)>(new PairComparer());
+
+        static bool Live(Collider c) => c.enabled && !c.destroyed && !c.gameObject.isAsset && c.gameObject.activeInHierarchy;
+
+        static Rigidbody Body(Collider c)
+        {
+            for (var t = c.transform; t != null; t = t.parent)
+            {
+                var body = t.GetComponent<Rigidbody>();
+                if (body != null) return body;
+            }
+            return null;
+        }
+
+        // The physics step's trigger contacts: two live colliders whose world boxes overlap, one of them a trigger and one
+        // of them with a Rigidbody on its object or above (not the same one), get OnTriggerEnter(other) on the scripts of
+        // both objects when the overlap begins and OnTriggerExit(other) when it ends. A pair whose collider is gone or
+        // inactive is dropped without a message.
+        internal static void StepTriggers()
+        {
+            var cols = Array.FindAll(all(), Live);
+            var now = Pairs();
+            foreach (var a in cols)
+            {
+                var body = Body(a);
+                if (body == null) continue;
+                var ab = a.bounds;
+                foreach (var b in cols)
+                {
+                    if (ReferenceEquals(a, b) || !(a.isTrigger || b.isTrigger) || ReferenceEquals(Body(b), body)) continue;
+                    var bb = b.bounds;
+                    if (ab.min.x > bb.max.x || bb.min.x > ab.max.x || ab.min.y > bb.max.y || bb.min.y > ab.max.y || ab.min.z > bb.max.z || bb.min.z > ab.max.z) continue;
+                    if (!now.Contains((b, a))) now.Add((a, b));
+                }
+            }
+            var before = contacts;
+            contacts = now;
+            foreach (var pair in now)
+                if (!before.Contains(pair) && !before.Contains((pair.Item2, pair.Item1))) Contact(pair, "OnTriggerEnter");
+            foreach (var pair in before)
+                if (!now.Contains(pair) && !now.Contains((pair.Item2, pair.Item1)) && Live(pair.Item1) && Live(pair.Item2)) Contact(pair, "OnTriggerExit");
+        }
+
+        static void Contact((Collider, Collider) pair, string message)
+        {
+            foreach (var (self, other) in new[] { (pair.Item1, pair.Item2), (pair.Item2, pair.Item1) })
+                if (!self.destroyed && !other.destroyed)
+                    foreach (var c in self.gameObject.components.ToArray())
+                        if (c is MonoBehaviour mb && !mb.destroyed) EngineLoop.SendMessage(mb, message, other);
+        }
+
+        internal static void ResetTriggers() => contacts = Pairs();
 
         internal static float RaySphere(Vector3 origin, Vector3 dir, Vector3 center, float r)
         {

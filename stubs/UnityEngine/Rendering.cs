@@ -31,7 +31,8 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Transform rootBone { get; set; }
+        [SerializeField] Transform m_RootBone;
+        public Transform rootBone { get => m_RootBone; set => m_RootBone = value; }
     }
 
     public sealed class MeshFilter : Component

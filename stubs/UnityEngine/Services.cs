@@ -33,7 +33,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
-            frameCount = 0;
+            // frameCount goes on, as in one Unity process: the game's statics outlive a reset, and
+            // a frame number one of them holds must not come round again.
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
         }
@@ -140,7 +141,10 @@ namespace UnityEngine
             return op;
         }
 
-        public static void OpenURL(string url) { }
+        // Host API: the address OpenURL was last asked to open (null until then).
+        public static string openedURL { get; private set; }
+
+        public static void OpenURL(string url) => openedURL = url;
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
@@ -151,7 +155,7 @@ namespace UnityEngine
 
         internal static void CallLogCallback(string condition, LogType type) => logCallback?.Invoke(condition, "", type);
 
-        internal static void ResetLevel() { loadedLevelName = ""; targetFrameRate = -1; }
+        internal static void ResetLevel() { loadedLevelName = ""; targetFrameRate = -1; openedURL = null; }
     }
 
     // Screen size in pixels; the host changes it with SetResolution.

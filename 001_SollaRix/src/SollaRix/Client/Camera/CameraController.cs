@@ -176,6 +176,7 @@ namespace SollaRix.Client.Camera
 		{
 			this.CityBuilder.RestoreCameraOverGrid();
 			this.CityBuilder.CenterOverGrid(gridSize);
+			CityBuilderController.Instance.UpdateCameraCell();
 
 			this._update = this.CityBuilder.Update;
 			_fixedUpdate = null;

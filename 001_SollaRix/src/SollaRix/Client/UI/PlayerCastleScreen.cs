@@ -179,6 +179,7 @@ namespace SollaRix.Client.UI
             PlayerIdentityScenario.Instance.PlayerLogin -= OnPlayerLogin;
             PlayerIdentityScenario.Instance.PlayerUpdate -= OnPlayerDataUpdate;
             PveMapsScenario.Instance.PveMapNamesAvailable -= OnPveMapNamesAvailable;
+            NetworkLogic.Instance.Chat.MessageReceived -= MessageRecievedHandler;
 
             BuildersManager.Instance.BuildersUpdate -= OnBuildersUpdate;
 
@@ -419,8 +420,9 @@ namespace SollaRix.Client.UI
         private void OnPlayerLogin()
         {
             // On login the chat history is requested and incoming messages are routed into the
-            // panel.
+            // panel; removed first so that a login after a reconnect still leaves one handler.
             NetworkLogic.Instance.Chat.GetChatHistory();
+            NetworkLogic.Instance.Chat.MessageReceived -= MessageRecievedHandler;
             NetworkLogic.Instance.Chat.MessageReceived += MessageRecievedHandler;
             
             _playerCastleUnderAttack.Hide();
@@ -804,7 +806,7 @@ namespace SollaRix.Client.UI
                     return;
                 }
                 
-                CreateMessage("Nickname", text, true);
+                CreateMessage(PlayerIdentityScenario.Instance.Player.Login, text, true);
                 int childCount = _table.transform.childCount;
                 // The new row is the last child, so index childCount - 2 is the row that was last
                 // before this send. When only the template and the new row exist, that index is 0,

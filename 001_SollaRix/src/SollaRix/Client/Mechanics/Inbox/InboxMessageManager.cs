@@ -44,6 +44,9 @@ namespace SollaRix.Client.Mechanics.Inbox
         void IGameLogicActivity.Stop()
         {
             InboxEventsScenario.Instance.EventItemsUpdated -= OnEventItemsUpdated;
+            // Listeners are dropped with the game that started this, as the scenarios drop theirs,
+            // so a restarted game's panel is not preceded by a destroyed one.
+            NewEventsOccured = null;
         }
 
         #endregion

@@ -160,9 +160,10 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
                             }
                             break;
                         case TileType.Trap:
-                            // Traps add no path points here, unlike the MapContainer variant,
-                            // which adds trap markers.
+                            // A trap lies on the road, so its markers are path points, as in the
+                            // MapContainer variant.
                             containedTraps.Add( structure );
+                            alleysPositions.AddLayout( buildingsInLayout.GetItem( structure.Type ) , new GridTransform( structure.Position , structure.Rotation ) , directionsPool );
                             break;
                         case TileType.Building:
                             containedBuildings.Add( structure );
@@ -197,6 +198,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
                             break;
                         case TileType.Trap:
                             containedTraps.Add( structure );
+                            alleysPositions.AddLayout( buildingsInLayout.GetItem( structure.Type ) , new GridTransform( structure.Position , structure.Rotation ) , directionsPool );
                             break;
                         case TileType.Building:
                             containedBuildings.Add( structure );

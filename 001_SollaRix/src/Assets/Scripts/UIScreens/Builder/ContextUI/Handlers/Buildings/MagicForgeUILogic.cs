@@ -164,6 +164,10 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
 			var player = PlayerIdentityScenario.Instance.Player;
 			if (player.Crystals >= gems)
 			{
+				// The crystals are taken locally, as the tavern's instant finish does; the server
+				// charges them for the finish.
+				player.Crystals -= gems;
+				PlayerIdentityScenario.Instance.UpdatePlayerBill();
 				avatar.FinishChampionUpgradeInstantly();
 				Controller.ChampionTrainingProgressManager.HideProgress(avatar);
 				// Cancel tears down the progress panel and price updater before the stall panel is

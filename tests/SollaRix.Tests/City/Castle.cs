@@ -1,0 +1,192 @@
+using System;
+using System.Linq;
+using Assets.Scripts.UIScreens.Builder.Shop;
+using SollaRix.Client;
+using SollaRix.Client.Camera;
+using SollaRix.Client.CityBuilder;
+using SollaRix.Client.CityBuilder.Controllers;
+using SollaRix.Client.CityBuilder.TileView;
+using SollaRix.Client.CityBuilder.TileView.Controllers;
+using SollaRix.Client.GameMap.MapLoaders.PlayerCastle;
+using SollaRix.Client.UI;
+using SollaRix.Example;
+using SollaRix.GameServer;
+using SollaRix.Services;
+using SollaRix.Services.Enums.TowerBuildings;
+using SollaRix.Tests.Game;
+using UnityEngine;
+
+namespace SollaRix.Tests.City
+{
+    /// <summary>
+    /// The player's castle opened in the game, and the player's hands on it: taps and drags on the
+    /// map through EasyTouch, clicks through NGUI, purchases through the shop's entries.
+    /// </summary>
+    public static class Castle
+    {
+        /// <summary>
+        /// Starts the game for a registered player whose server state the setups change first, and
+        /// runs it until the castle is loaded.
+        /// </summary>
+        public static GameSession Open(params Action<Device>[] setups)
+        {
+            var game = new GameSession().Registered();
+            try
+            {
+                lock (game.Server.SyncRoot)
+                    foreach (var setup in setups)
+                        setup(game.Server.GetOrCreateDevice(game.DeviceId));
+                game.Start();
+                var loaded = false;
+                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
+                game.RunUntil(() => loaded);
+                game.Frames(3);
+                return game;
+            }
+            catch
+            {
+                game.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The road at (10,4) is a fork whose third arm points east to the free cell (11,4), so
+        /// the castle can grow there; the new player's road network has no free end.
+        /// </summary>
+        public static void FreeRoadEnd(Device d)
+        {
+            var road = d.Buildings.Find(b => b.TowerBuildingClientId == 12);
+            road.TowerBuildingServerId = 93;
+            road.TbType = TbTypes.TTurnTile;
+            road.Rotation = 1;
+        }
+
+        /// <summary>
+        /// The tavern at (3,3) is a second builders hut.
+        /// </summary>
+        public static void SecondBuilder(Device d)
+        {
+            var tavern = d.Buildings.Find(b => b.TowerBuildingClientId == 7);
+            tavern.TowerBuildingServerId = 71;
+            tavern.TbType = TbTypes.HutBuilder;
+        }
+
+        public static MapContainer Map
+        {
+            get { return PlayerMapLoader.Instance.MapContainer; }
+        }
+
+        public static TileComponent Tile(int clientId)
+        {
+            return Map.TileComponent(clientId);
+        }
+
+        /// <summary>
+        /// What the object's view shows: built, under construction, upgrading or ruined.
+        /// </summary>
+        public static TileViewComponentState Look(TileComponent tile)
+        {
+            return ((ViewComponentBase)tile.View).State;
+        }
+
+        public static T OnServer<T>(GameSession game, Func<Device, T> read)
+        {
+            lock (game.Server.SyncRoot)
+                return read(game.Server.GetDevice(game.DeviceId));
+        }
+
+        public static void Click(GameSession game, Component button)
+        {
+            if (!UICamera.Click(button.gameObject))
+                throw new InvalidOperationException(button.name + " cannot be clicked");
+            game.Frames(1);
+        }
+
+        /// <summary>
+        /// Opens the shop on its defence section (traps, roads) or economy section (buildings) and
+        /// taps the section's entry for the item; gives what was placed, or null.
+        /// </summary>
+        public static TileComponent Buy<T>(GameSession game, string item) where T : ShopItemController
+        {
+            var shop = GameUI.ShopController;
+            var defence = typeof(T) != typeof(BuildingShopItemController);
+            var section = defence ? shop.DefenceSection : shop.EconomySection;
+            var entry = Serialized.Build(typeof(T), item, section.transform).GetComponent<T>();
+            entry.Item = item;
+            entry.gameObject.SetActive(true);
+            entry.Initialize(shop, section);
+            if (defence) shop.OpenDefenceSection();
+            else shop.OpenEconomySection();
+            var before = EditController.Instance.EditActions.Count();
+            Click(game, entry);
+            return EditController.Instance.EditActions.Count() > before ? ObjectsDragController.Instance.SelectedComponent : null;
+        }
+
+        /// <summary>
+        /// Time goes by for the server and the game alike, in one long frame.
+        /// </summary>
+        public static void Pass(GameSession game, TimeSpan span)
+        {
+            lock (game.Server.SyncRoot)
+            {
+                var clock = game.Server.Clock;
+                game.Server.Clock = () => clock() + span;
+            }
+            EngineLoop.Frame((float)span.TotalSeconds);
+            game.Frames(3);
+        }
+
+        /// <summary>
+        /// Where a point of the world is seen on the screen through the castle's camera.
+        /// </summary>
+        public static Vector2 ScreenPoint(IntVector2 cell)
+        {
+            var camera = CameraController.Camera;
+            var t = camera.transform;
+            var local = Quaternion.Inverse(t.rotation) * (GameMath.RealPosition(cell) - t.position);
+            float nx, ny;
+            if (camera.isOrthoGraphic)
+            {
+                nx = local.x / (camera.orthographicSize * camera.aspect);
+                ny = local.y / camera.orthographicSize;
+            }
+            else
+            {
+                var tan = Mathf.Sin(camera.fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(camera.fieldOfView * 0.5f * Mathf.Deg2Rad);
+                nx = local.x / (local.z * tan * camera.aspect);
+                ny = local.y / (local.z * tan);
+            }
+            return new Vector2((nx + 1f) * 0.5f * UnityEngine.Screen.width, (ny + 1f) * 0.5f * UnityEngine.Screen.height);
+        }
+
+        public static void Tap(GameSession game, IntVector2 cell)
+        {
+            EasyTouch.RaiseSimpleTap(new Gesture { position = ScreenPoint(cell) });
+            game.Frames(1);
+        }
+
+        /// <summary>
+        /// A finger put on the cell, moved to the other cell and lifted.
+        /// </summary>
+        public static void Drag(GameSession game, IntVector2 from, IntVector2 to)
+        {
+            EasyTouch.RaiseTouchStart(new Gesture { position = ScreenPoint(from) });
+            game.Frames(1);
+            EasyTouch.RaiseTouchDown(new Gesture { position = ScreenPoint(to) });
+            game.Frames(1);
+            EasyTouch.RaiseTouchUp(new Gesture { position = ScreenPoint(to) });
+            game.Frames(1);
+        }
+
+        /// <summary>
+        /// Taps the object to select it, unless it is selected, and drags it to the cell.
+        /// </summary>
+        public static void Move(GameSession game, TileComponent tile, IntVector2 to)
+        {
+            if (ObjectsDragController.Instance.SelectedComponent != tile)
+                Tap(game, tile.Position);
+            Drag(game, tile.Position, to);
+        }
+    }
+}

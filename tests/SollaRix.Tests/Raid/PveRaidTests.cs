@@ -1,0 +1,59 @@
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.UIScreens.BattleMap.PVE;
+using SollaRix.Client.CityBuilder;
+using SollaRix.Client.Mechanics.Raid;
+using SollaRix.Client.Network.Scenarios;
+using SollaRix.Client.UI;
+using SollaRix.Tests.Game;
+using Xunit;
+
+namespace SollaRix.Tests.Raid
+{
+    public class PveRaidTests
+    {
+        [Fact]
+        public void Pve_raid_from_the_battle_map_takes_the_maps_loot_and_updates_its_stars()
+        {
+            using (var game = new GameSession().Registered().Champions(1, 3).InCastle())
+            {
+                var battleMap = GameUI.BattleMapScreen.Controls.PvEMapController;
+                GameUI.Instance.LevelSelectButtonClick();
+                game.RunUntil(() => battleMap.Selected != null);
+                Assert.Equal("0/3", battleMap.Controls.TotalStarsAmount.text);
+
+                // The attack button of the level to play next, the one the map selects.
+                var current = (CastleCurrentStateControls)typeof(CastleController).GetField("_currentStateControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(battleMap.Selected);
+                UICamera.Click(current.AttackButton.gameObject);
+                var preview = GameUI.MapPreviewScreen.Controls.PveView;
+                game.RunUntil(() => preview.MapName == "PveMap1");
+                game.Frames(2);
+                var champion = game.Attack(preview);
+
+                RaidPlay.Swipe(SwipeType.Up);
+                game.RunUntil(() => champion.CurrHealth < champion.MaxHealth);
+                Assert.Equal(1, game.RunToTownHall());
+                // The whole of the map's town hall, without the storage share of a PvP raid.
+                Assert.Equal(300, RaidController.Instance.GoldCollected);
+                Assert.Equal(300, RaidController.Instance.ManaCollected);
+
+                game.EndRaid();
+                var raid = game.WaitForRaidRecord();
+                Assert.Equal(1, raid.Total.PlayerId);
+                Assert.Equal(1, raid.Total.StarsAmount);
+                var map = PveMapsScenario.Instance.GetPveMap(1);
+                Assert.Equal(1, map.StarsAmount);
+                Assert.Equal(0, map.Gold);
+
+                var loaded = false;
+                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
+                UICamera.Click(GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject);
+                game.RunUntil(() => loaded);
+                // The champion that raided is released; the other one can still open the battle map.
+                game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Champions.Select(c => c.Champion.CatalogId).SequenceEqual(new[] { 3 }); });
+                GameUI.Instance.LevelSelectButtonClick();
+                Assert.Equal("1/3", battleMap.Controls.TotalStarsAmount.text);
+            }
+        }
+    }
+}
