@@ -25,32 +25,6 @@ namespace SollaRix.Tests.City
     public static class Castle
     {
         /// <summary>
-        /// Starts the game for a registered player whose server state the setups change first, and
-        /// runs it until the castle is loaded.
-        /// </summary>
-        public static GameSession Open(params Action<Device>[] setups)
-        {
-            var game = new GameSession().Registered();
-            try
-            {
-                lock (game.Server.SyncRoot)
-                    foreach (var setup in setups)
-                        setup(game.Server.GetOrCreateDevice(game.DeviceId));
-                game.Start();
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
-                game.Frames(3);
-                return game;
-            }
-            catch
-            {
-                game.Dispose();
-                throw;
-            }
-        }
-
-        /// <summary>
         /// The road at (10,4) is a fork whose third arm points east to the free cell (11,4), so
         /// the castle can grow there; the new player's road network has no free end.
         /// </summary>
@@ -88,12 +62,6 @@ namespace SollaRix.Tests.City
         public static TileViewComponentState Look(TileComponent tile)
         {
             return ((ViewComponentBase)tile.View).State;
-        }
-
-        public static T OnServer<T>(GameSession game, Func<Device, T> read)
-        {
-            lock (game.Server.SyncRoot)
-                return read(game.Server.GetDevice(game.DeviceId));
         }
 
         public static void Click(GameSession game, Component button)

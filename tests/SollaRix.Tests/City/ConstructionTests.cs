@@ -11,6 +11,7 @@ using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
 using SollaRix.Services.Gems;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.City
 {
@@ -19,7 +20,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_building_is_constructed_from_its_catalog_entry_upgraded_finished_for_crystals_and_an_upgrade_is_cancelled()
         {
-            using (var game = Castle.Open(Castle.FreeRoadEnd, d => { d.Player.Gold = 2000; d.Player.Mana = 2000; }))
+            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd, d => { d.Player.Gold = 2000; d.Player.Mana = 2000; }))
             {
                 var buildings = BuildingProcessScenario.Instance;
                 var builders = BuildersManager.Instance;
@@ -41,7 +42,7 @@ namespace SollaRix.Tests.City
                 var storage = Castle.Tile(4);
                 var mana = buildings.GetResourceAmount(ResourceTypes.Mana);
                 buildings.StartUpgrade(31, storage.Id);
-                game.RunUntil(() => Castle.OnServer(game, d => d.Processes.Any(p => p.Dev.ClientId == storage.Id)));
+                game.RunUntil(() => game.OnServer(d => d.Processes.Any(p => p.Dev.ClientId == storage.Id)));
                 Assert.Equal(mana - 600, buildings.GetResourceAmount(ResourceTypes.Mana));
                 Assert.Equal(TileViewComponentState.Upgrading, Castle.Look(storage));
                 Assert.Equal(0, builders.FreeBuildersCount);
@@ -54,8 +55,8 @@ namespace SollaRix.Tests.City
                 Assert.Equal(32, storage.CatalogId);
                 Assert.Equal(TileViewComponentState.Built, Castle.Look(storage));
                 Assert.Equal(1, builders.FreeBuildersCount);
-                game.RunUntil(() => Castle.OnServer(game, d => d.Player.Crystals) == 250 - price);
-                Assert.Equal(32, Castle.OnServer(game, d => d.Buildings.Single(b => b.TowerBuildingClientId == storage.Id).TowerBuildingServerId));
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) == 250 - price);
+                Assert.Equal(32, game.OnServer(d => d.Buildings.Single(b => b.TowerBuildingClientId == storage.Id).TowerBuildingServerId));
 
                 // Cancelled upgrade of the mana mine: half its gold price and the builder come
                 // back, and the mine is at its first level again.
@@ -69,15 +70,15 @@ namespace SollaRix.Tests.City
                 Assert.Equal(1, builders.FreeBuildersCount);
                 Assert.Equal(21, mine.CatalogId);
                 Assert.True(BuildingsManager.Instance.IsBuildFinished(mine));
-                game.RunUntil(() => Castle.OnServer(game, d => d.Buildings.Any(b => b.TowerBuildingClientId == mine.Id && b.TowerBuildingServerId == 21)));
-                Assert.Equal(gold - 150, Castle.OnServer(game, d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+                game.RunUntil(() => game.OnServer(d => d.Buildings.Any(b => b.TowerBuildingClientId == mine.Id && b.TowerBuildingServerId == 21)));
+                Assert.Equal(gold - 150, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
             }
         }
 
         [Fact]
         public void A_builder_is_needed_to_place_a_building_or_trap_and_comes_back_when_the_piece_is_removed_or_built()
         {
-            using (var game = Castle.Open(Castle.FreeRoadEnd))
+            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd))
             {
                 Assert.Equal(1, BuildersManager.Instance.FreeBuildersCount);
 

@@ -9,6 +9,7 @@ using SollaRix.Services;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.City
 {
@@ -19,7 +20,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_road_a_building_and_a_trap_bought_in_the_shop_go_where_the_rules_allow_and_apply_builds_them_on_the_server()
         {
-            using (var game = Castle.Open(Castle.FreeRoadEnd, Castle.SecondBuilder))
+            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd, Castle.SecondBuilder))
             {
                 var camera = CityBuilderController.Instance.CameraCenterCell;
 
@@ -41,25 +42,25 @@ namespace SollaRix.Tests.City
                 var gold = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold);
 
                 Castle.Click(game, GameUI.PlayerCastle.Controls.ApplyChangesButton);
-                game.RunUntil(() => Castle.OnServer(game, d => d.Processes.Count + d.Buildings.Count) == 53 + 3);
+                game.RunUntil(() => game.OnServer(d => d.Processes.Count + d.Buildings.Count) == 53 + 3);
 
                 Assert.False(EditController.Instance.Active);
                 Assert.Equal(TileViewComponentState.Construction, Castle.Look(forge));
                 Assert.Equal(gold - 10 - 500 - 100, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
-                var process = Castle.OnServer(game, d => d.Processes.Single().Dev);
+                var process = game.OnServer(d => d.Processes.Single().Dev);
                 Assert.Equal(forge.Id, process.ClientId);
                 Assert.Equal(forge.Position, process.Position);
                 Assert.Equal(TbOperations.Construction, process.TbOperation);
-                var built = Castle.OnServer(game, d => d.Buildings.Where(b => b.TowerBuildingClientId == road.Id || b.TowerBuildingClientId == trap.Id).ToList());
+                var built = game.OnServer(d => d.Buildings.Where(b => b.TowerBuildingClientId == road.Id || b.TowerBuildingClientId == trap.Id).ToList());
                 Assert.Equal(new[] { road.Position, trap.Position }, built.OrderBy(b => b.TowerBuildingClientId).Select(b => b.Position));
-                Assert.Equal(750 - 610, Castle.OnServer(game, d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+                Assert.Equal(750 - 610, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
             }
         }
 
         [Fact]
         public void Moving_a_building_and_turning_and_removing_new_pieces_are_all_undone_by_revert()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var storage = Castle.Tile(4);
                 var home = storage.Position;
@@ -88,14 +89,14 @@ namespace SollaRix.Tests.City
                 Assert.Equal(53, Castle.Map.TileComponents.Count());
                 Assert.True(Castle.Map.AllAlleysConnectedToStart());
                 game.Frames(10);
-                Assert.Equal(53, Castle.OnServer(game, d => d.Buildings.Count + d.Processes.Count));
+                Assert.Equal(53, game.OnServer(d => d.Buildings.Count + d.Processes.Count));
             }
         }
 
         [Fact]
         public void Placement_rules_flag_an_overlap_as_a_conflict_and_an_unconnected_path_as_an_issue_and_the_corrector_turns_a_road_to_connect()
         {
-            using (var game = Castle.Open(Castle.FreeRoadEnd))
+            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd))
             {
                 var editor = EditController.Instance;
                 var apply = GameUI.PlayerCastle.Controls.ApplyChangesButton;

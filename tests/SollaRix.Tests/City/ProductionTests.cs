@@ -5,6 +5,7 @@ using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Services.Enums;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.City
 {
@@ -18,15 +19,15 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_boosted_mine_produces_twice_as_fast_until_the_server_ends_the_boost()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var goldMine = Mine(2);
                 var manaMine = Mine(3);
 
                 BoostProcessScenario.Instance.StartBoost(11, goldMine.ClientId);
-                game.RunUntil(() => Castle.OnServer(game, d => d.Boosts.Any(b => b.ClientId == goldMine.ClientId)));
+                game.RunUntil(() => game.OnServer(d => d.Boosts.Any(b => b.ClientId == goldMine.ClientId)));
                 Assert.True(BoostManager.Instance.IsBoosted(goldMine.ClientId));
-                Assert.Equal(250 - 5, Castle.OnServer(game, d => d.Player.Crystals));
+                Assert.Equal(250 - 5, game.OnServer(d => d.Player.Crystals));
 
                 // 200 an hour each, doubled while boosted.
                 Castle.Pass(game, TimeSpan.FromMinutes(30));
@@ -50,7 +51,7 @@ namespace SollaRix.Tests.City
         public void A_mine_fills_over_time_and_a_tap_on_its_sack_harvests_into_the_storages_up_to_their_capacity()
         {
             // Town hall 1990 of 2000 gold, storage 1500 of 1500: room for 10.
-            using (var game = Castle.Open(d => { d.Player.Gold = 1990; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1500; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 1990; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1500; }))
             {
                 var mine = Mine(2);
                 Assert.Equal(0, mine.ResourceAmount);
@@ -72,7 +73,7 @@ namespace SollaRix.Tests.City
         public void Resources_dispensed_into_storages_fill_the_ones_with_room_and_what_does_not_fit_is_lost()
         {
             // Gold: town hall 1000 of 2000, storage 1400 of 1500.
-            using (var game = Castle.Open(d => { d.Player.Gold = 1000; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1400; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 1000; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1400; }))
             {
                 var buildings = BuildingProcessScenario.Instance;
                 var player = PlayerIdentityScenario.Instance.Player;

@@ -9,6 +9,7 @@ using SollaRix.Services.Containers.TowerBuildings.Completed;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.City
 {
@@ -18,7 +19,7 @@ namespace SollaRix.Tests.City
         public void A_champion_grave_is_collected_by_a_tap_and_a_ruined_building_and_trap_stand_again_after_their_repair_time()
         {
             var gravePlace = new IntVector2(16, 16);
-            using (var game = Castle.Open(d =>
+            using (var game = GameSession.OpenCastle(d =>
             {
                 // A ranger fell at (16,16); the raid ruined the mana mine and the trap on the
                 // portal road.
@@ -38,8 +39,8 @@ namespace SollaRix.Tests.City
                 Castle.Tap(game, gravePlace);
                 Assert.False(grave.gameObject.activeSelf);
                 Assert.Equal(mana + 50, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Mana));
-                game.RunUntil(() => Castle.OnServer(game, d => d.Graves.Count) == 0);
-                Assert.Equal(mana + 50, Castle.OnServer(game, d => d.Player.Mana + d.Buildings.Single(b => b.TowerBuildingClientId == 5).Amount));
+                game.RunUntil(() => game.OnServer(d => d.Graves.Count) == 0);
+                Assert.Equal(mana + 50, game.OnServer(d => d.Player.Mana + d.Buildings.Single(b => b.TowerBuildingClientId == 5).Amount));
 
                 // Both repair in a minute.
                 Castle.Pass(game, TimeSpan.FromSeconds(30));

@@ -15,9 +15,7 @@ namespace SollaRix.Tests.Game
         {
             using (var game = new GameSession().Registered().Start())
             {
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
+                game.UntilCastleLoaded();
                 var logins = 0;
                 PlayerIdentityScenario.Instance.PlayerLogin += () => logins++;
 

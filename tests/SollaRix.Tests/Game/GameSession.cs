@@ -2,6 +2,7 @@ using System;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Linq;
 using System.Threading;
+using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network;
 using SollaRix.Example;
 using UnityEngine;
@@ -43,6 +44,49 @@ namespace SollaRix.Tests.Game
                 player.ProfileState = 1;
             }
             return this;
+        }
+
+        /// <summary>
+        /// Starts the game for a registered player whose server state the setups change first, and
+        /// runs it until the castle is loaded.
+        /// </summary>
+        public static GameSession OpenCastle(params Action<GameServer.Device>[] setups)
+        {
+            var game = new GameSession().Registered();
+            try
+            {
+                lock (game.Server.SyncRoot)
+                    foreach (var setup in setups)
+                        setup(game.Server.GetOrCreateDevice(game.DeviceId));
+                game.Start().UntilCastleLoaded();
+                game.Frames(3);
+                return game;
+            }
+            catch
+            {
+                game.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Runs until the player's castle has loaded.
+        /// </summary>
+        public GameSession UntilCastleLoaded()
+        {
+            var loaded = false;
+            CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
+            RunUntil(() => loaded);
+            return this;
+        }
+
+        /// <summary>
+        /// Reads this device's state on the server.
+        /// </summary>
+        public T OnServer<T>(Func<GameServer.Device, T> read)
+        {
+            lock (Server.SyncRoot)
+                return read(Server.GetDevice(DeviceId));
         }
 
         public GameSession Start(bool tutorial = false)

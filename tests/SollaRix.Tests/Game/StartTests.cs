@@ -13,9 +13,7 @@ namespace SollaRix.Tests.Game
         {
             using (var game = new GameSession().Registered().Start())
             {
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
+                game.UntilCastleLoaded();
 
                 var sent = game.Server.GetDevice(game.DeviceId).Buildings.Count;
                 Assert.Equal(sent, BuildingsManager.Instance.Finished.Count);

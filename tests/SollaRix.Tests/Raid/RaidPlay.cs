@@ -80,9 +80,7 @@ namespace SollaRix.Tests.Raid
         public static GameSession InCastle(this GameSession game)
         {
             game.Start();
-            var loaded = false;
-            CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-            game.RunUntil(() => loaded);
+            game.UntilCastleLoaded();
             game.Frames(2);
             return game;
         }

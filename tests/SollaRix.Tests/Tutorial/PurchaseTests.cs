@@ -31,9 +31,7 @@ namespace SollaRix.Tests.Tutorial
                 OpenIAB.Reset();
                 PluginLog.Clear();
                 game.Start();
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
+                game.UntilCastleLoaded();
                 var crystals = PlayerIdentityScenario.Instance.Player.Crystals;
                 var results = new List<bool>();
                 IAPManager.Instance.PurchaseFinished += results.Add;

@@ -38,9 +38,7 @@ namespace SollaRix.Tests.Tutorial
             {
                 PluginLog.Clear();
                 game.Start();
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
+                game.UntilCastleLoaded();
                 var id = PlayerIdentityScenario.Instance.Player.Id.ToString();
                 Assert.True(GA("SetCustomUserID", id) && AppsFlyer("setCustomerUserID", id));
                 Assert.Contains(PluginLog.Calls, c => c.Sdk == "Flurry" && c.Method == "LogUserID" && Equals(c.Args[0], id));

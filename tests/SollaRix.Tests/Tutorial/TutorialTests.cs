@@ -112,9 +112,7 @@ namespace SollaRix.Tests.Tutorial
             {
                 SetProfileState(game, 3);
                 game.Start(tutorial: true);
-                var loaded = false;
-                Client.CityBuilder.CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
+                game.UntilCastleLoaded();
                 game.Frames(60);
                 Assert.False(Part("_hero").activeSelf);
                 Assert.False(Part("_blockPanel").activeSelf);

@@ -20,32 +20,6 @@ namespace SollaRix.Tests.UI
     static class Castle
     {
         /// <summary>
-        /// Starts the game for a registered player whose server state the setup may change first, and
-        /// runs it until the castle is loaded.
-        /// </summary>
-        public static GameSession Open(Action<Device> setup = null)
-        {
-            var game = new GameSession().Registered();
-            try
-            {
-                if (setup != null)
-                    lock (game.Server.SyncRoot)
-                        setup(game.Server.GetDevice(game.DeviceId));
-                game.Start();
-                var loaded = false;
-                CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                game.RunUntil(() => loaded);
-                game.Frames(3);
-                return game;
-            }
-            catch
-            {
-                game.Dispose();
-                throw;
-            }
-        }
-
-        /// <summary>
         /// The place for a 2x2 building whose door opens onto the fork ForkByTheStorages makes.
         /// </summary>
         public static readonly IntVector2 ByTheFork = new IntVector2(5, 12);
@@ -122,12 +96,6 @@ namespace SollaRix.Tests.UI
         public static T Field<T>(object owner, string name)
         {
             return (T)Example.Serialized.Fields(owner.GetType()).Single(f => f.Name == name).GetValue(owner);
-        }
-
-        public static T Server<T>(GameSession game, Func<Device, T> read)
-        {
-            lock (game.Server.SyncRoot)
-                return read(game.Server.GetDevice(game.DeviceId));
         }
     }
 }

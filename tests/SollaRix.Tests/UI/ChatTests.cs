@@ -12,7 +12,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void The_player_sends_a_message_and_the_panel_shows_a_row_for_each_received_one()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 game.Server.Say("Lancelot", "Anyone raiding tonight?");
                 var controls = GameUI.PlayerCastle.Controls;
@@ -37,7 +37,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Markup_alone_is_not_sent_and_the_panel_keeps_the_last_thirty_rows()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var input = GameUI.PlayerCastle.Controls.ChatMessageInput;
                 input.value = "[ff0000][b][/b][-]";
@@ -59,7 +59,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Each_received_message_gets_one_row_after_a_reconnect_and_after_a_restart()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var logins = 0;
                 PlayerIdentityScenario.Instance.PlayerLogin += () => logins++;

@@ -14,7 +14,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Lost_connection_is_retried_silently_up_to_the_limit_then_the_screen_offers_a_restart()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var screen = GameUI.LostServerConnectionScreen;
                 var panel = Castle.Field<GameObject>(screen, "_panel");

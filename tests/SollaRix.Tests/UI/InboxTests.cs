@@ -10,6 +10,7 @@ using SollaRix.UIScreens.Inbox;
 using SollaRix.UIScreens.Inbox.Notification;
 using UnityEngine;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.UI
 {
@@ -18,7 +19,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Raids_since_the_last_visit_are_notified_on_the_next_login_and_marked_viewed()
         {
-            using (var game = Castle.Open(Seen))
+            using (var game = GameSession.OpenCastle(Seen))
             {
                 game.RunUntil(() => InboxEventsScenario.Instance.EventItems.Count == 2);
                 game.Frames(5);
@@ -28,7 +29,7 @@ namespace SollaRix.Tests.UI
                     NotSeen(game.Server.GetDevice(game.DeviceId));
                 // The game starts over, as the lost connection screen's retry does.
                 PlayerIdentityScenario.Instance.Restart();
-                game.RunUntil(() => Castle.Server(game, d => d.Events.All(e => e.Viewed)));
+                game.RunUntil(() => game.OnServer(d => d.Events.All(e => e.Viewed)));
 
                 var panel = GameUI.InboxNotificationWindow;
                 Assert.True(panel.gameObject.activeSelf);
@@ -45,7 +46,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void The_journal_lists_the_defences_and_the_attacks_newest_first()
         {
-            using (var game = Castle.Open(d => { Seen(d); NotSeen(d); }))
+            using (var game = GameSession.OpenCastle(d => { Seen(d); NotSeen(d); }))
             {
                 game.RunUntil(() => InboxEventsScenario.Instance.EventItems.Count == 4);
                 var journal = GameUI.Instance.GetComponentsInChildren<InboxJournalPanelController>(true).Single();

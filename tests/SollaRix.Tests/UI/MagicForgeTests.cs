@@ -27,16 +27,16 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void A_champion_upgrade_started_in_the_forge_window_is_finished_for_crystals()
         {
-            using (var game = Castle.Open(WithForge))
+            using (var game = GameSession.OpenCastle(WithForge))
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var gold = Castle.Stored(game, ResourceTypes.Gold);
-                var crystals = Castle.Server(game, d => d.Player.Crystals);
+                var crystals = game.OnServer(d => d.Player.Crystals);
 
                 StartUpgrade(game, menus, "Knight");
                 Assert.False(menus.MagicForge.MainWindow.gameObject.activeSelf);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
-                Assert.True(Castle.Server(game, d => d.Champions[0].Upgrade));
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
+                Assert.True(game.OnServer(d => d.Champions[0].Upgrade));
                 Assert.Equal(gold - 500, Castle.Stored(game, ResourceTypes.Gold));
                 Assert.Equal(gold - 500, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
                 game.RunUntil(() => menus.MagicForge.ProgressContextUI.gameObject.activeSelf);
@@ -50,27 +50,27 @@ namespace SollaRix.Tests.UI
                 Assert.False(MagicForgesManager.Instance.GetAvatar(Forge).IsUpgradingCharacter);
                 Assert.True(menus.MagicForge.StallContextUI.gameObject.activeSelf);
                 Assert.Equal(crystals - price, PlayerIdentityScenario.Instance.Player.Crystals);
-                game.RunUntil(() => Castle.Server(game, d => d.Player.Crystals) == crystals - price);
-                Assert.True(Castle.Server(game, d => d.Champions[0].Duration) < System.TimeSpan.FromMinutes(10));
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) == crystals - price);
+                Assert.True(game.OnServer(d => d.Champions[0].Duration) < System.TimeSpan.FromMinutes(10));
             }
         }
 
         [Fact]
         public void A_champion_upgrade_cancelled_from_the_forge_menu_gives_back_half_its_gold()
         {
-            using (var game = Castle.Open(WithForge))
+            using (var game = GameSession.OpenCastle(WithForge))
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var gold = Castle.Stored(game, ResourceTypes.Gold);
                 StartUpgrade(game, menus, "Knight");
                 game.RunUntil(() => menus.MagicForge.ProgressContextUI.gameObject.activeSelf);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
 
                 game.Tap(menus.MagicForge.ProgressContextUI.CancelProcessButtonController);
                 var box = menus.MagicForge.CancelCharacterUpgradeMessageBox;
                 Assert.True(box.Panel.gameObject.activeSelf);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 0);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 0);
 
                 Assert.False(MagicForgesManager.Instance.GetAvatar(Forge).IsUpgradingCharacter);
                 Assert.Equal(gold - 500 + 250, Castle.Stored(game, ResourceTypes.Gold));
@@ -83,7 +83,7 @@ namespace SollaRix.Tests.UI
         public void The_champion_window_opened_from_the_forge_upgrades_and_a_gold_shortfall_is_paid_in_crystals()
         {
             // 300 gold against the knight's 500.
-            using (var game = Castle.Open(d => { WithForge(d); d.Player.Gold = 300; d.Buildings.Single(b => b.TbType == TbTypes.GoldStorage).Amount = 0; }))
+            using (var game = GameSession.OpenCastle(d => { WithForge(d); d.Player.Gold = 300; d.Buildings.Single(b => b.TbType == TbTypes.GoldStorage).Amount = 0; }))
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var window = menus.MagicForge.MainWindow;
@@ -114,9 +114,9 @@ namespace SollaRix.Tests.UI
 
                 Assert.False(box.Panel.gameObject.activeSelf);
                 Assert.True(MagicForgesManager.Instance.GetAvatar(Forge).IsUpgradingCharacter);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
-                Assert.True(Castle.Server(game, d => d.Champions[0].Champion.TopUpMissingResources));
-                Assert.Equal(1, Castle.Server(game, d => d.Champions[0].Champion.CatalogId));
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
+                Assert.True(game.OnServer(d => d.Champions[0].Champion.TopUpMissingResources));
+                Assert.Equal(1, game.OnServer(d => d.Champions[0].Champion.CatalogId));
             }
         }
 

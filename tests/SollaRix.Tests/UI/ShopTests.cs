@@ -7,6 +7,7 @@ using SollaRix.Client.UI;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
 using Xunit;
+using SollaRix.Tests.Game;
 
 namespace SollaRix.Tests.UI
 {
@@ -15,11 +16,11 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Crystals_buy_a_tenth_of_the_gold_capacity_and_then_a_fill_of_elixir()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var shop = GameUI.ShopController;
                 var box = shop.ConfirmCrystalsMessageBox;
-                var crystals = Castle.Server(game, d => d.Player.Crystals);
+                var crystals = game.OnServer(d => d.Player.Crystals);
                 var gold = Castle.Stored(game, ResourceTypes.Gold);
                 var goldCapacity = BuildingProcessScenario.Instance.GetTotalCapacity(ResourceTypes.Gold);
 
@@ -28,9 +29,9 @@ namespace SollaRix.Tests.UI
                 game.Tap(Item<ResourceBundleShopItemController>(shop, "Gold"));
                 var price = int.Parse(box.AcceptText);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Player.Crystals) != crystals);
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) != crystals);
 
-                Assert.Equal(crystals - price, Castle.Server(game, d => d.Player.Crystals));
+                Assert.Equal(crystals - price, game.OnServer(d => d.Player.Crystals));
                 Assert.Equal(gold + goldCapacity / 10, Castle.Stored(game, ResourceTypes.Gold));
                 Assert.Equal(crystals - price, PlayerIdentityScenario.Instance.Player.Crystals);
                 Assert.False(box.Panel.gameObject.activeSelf);
@@ -41,9 +42,9 @@ namespace SollaRix.Tests.UI
                 game.Tap(Item<ResourceFillShopItemController>(shop, "Mana"));
                 price = int.Parse(box.AcceptText);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Player.Crystals) != crystals);
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) != crystals);
 
-                Assert.Equal(crystals - price, Castle.Server(game, d => d.Player.Crystals));
+                Assert.Equal(crystals - price, game.OnServer(d => d.Player.Crystals));
                 Assert.Equal(BuildingProcessScenario.Instance.GetTotalCapacity(ResourceTypes.Mana), Castle.Stored(game, ResourceTypes.Mana));
                 game.RunUntil(() => BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Mana) == Castle.Stored(game, ResourceTypes.Mana));
             }
@@ -52,10 +53,10 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Crystals_buy_a_shield_whose_entry_then_waits_out_its_cooldown()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var shop = GameUI.ShopController;
-                var crystals = Castle.Server(game, d => d.Player.Crystals);
+                var crystals = game.OnServer(d => d.Player.Crystals);
 
                 game.Tap(GameUI.PlayerCastle.Controls.BuyShieldButtonController);
                 Assert.True(shop.ShieldSection.gameObject.activeInHierarchy);
@@ -63,11 +64,11 @@ namespace SollaRix.Tests.UI
                 Assert.True(shield.PricePanel.activeSelf);
                 game.Tap(shield);
                 game.Tap(shop.ConfirmCrystalsMessageBox.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Player.Crystals) != crystals);
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) != crystals);
 
                 var entry = ReferenceDataScenario.Instance.GetShieldEntry(1);
-                Assert.Equal(crystals - entry.PriceInGems, Castle.Server(game, d => d.Player.Crystals));
-                Assert.True(Castle.Server(game, d => d.ShieldEnds) > System.DateTime.UtcNow.AddHours(23));
+                Assert.Equal(crystals - entry.PriceInGems, game.OnServer(d => d.Player.Crystals));
+                Assert.True(game.OnServer(d => d.ShieldEnds) > System.DateTime.UtcNow.AddHours(23));
                 Assert.False(shop.gameObject.activeSelf);
 
                 game.Tap(GameUI.PlayerCastle.Controls.BuyShieldButtonController);
@@ -81,12 +82,12 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Crystals_pay_for_a_builders_hut_placed_from_the_shop_when_the_changes_are_applied()
         {
-            using (var game = Castle.Open(Castle.ForkByTheStorages))
+            using (var game = GameSession.OpenCastle(Castle.ForkByTheStorages))
             {
                 var shop = GameUI.ShopController;
                 var castle = GameUI.PlayerCastle.Controls;
-                var crystals = Castle.Server(game, d => d.Player.Crystals);
-                var huts = Castle.Server(game, d => d.Buildings.Count(b => b.TbType == TbTypes.HutBuilder));
+                var crystals = game.OnServer(d => d.Player.Crystals);
+                var huts = game.OnServer(d => d.Buildings.Count(b => b.TbType == TbTypes.HutBuilder));
 
                 game.Tap(castle.BuyBuildersButtonController);
                 Assert.True(shop.EconomySection.gameObject.activeInHierarchy);
@@ -105,9 +106,9 @@ namespace SollaRix.Tests.UI
                 var box = Castle.Field<UIMessageBoxController>(castle.PayWithGemsScenario, "_confirmSpendGemsMessageBox");
                 Assert.Equal("50", box.AcceptText);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Buildings.Count(b => b.TbType == TbTypes.HutBuilder)) == huts + 1);
+                game.RunUntil(() => game.OnServer(d => d.Buildings.Count(b => b.TbType == TbTypes.HutBuilder)) == huts + 1);
 
-                Assert.Equal(crystals - 50, Castle.Server(game, d => d.Player.Crystals));
+                Assert.Equal(crystals - 50, game.OnServer(d => d.Player.Crystals));
                 Assert.False(EditController.Instance.Active);
             }
         }
@@ -115,7 +116,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void A_shortfall_in_crystals_opens_the_crystal_section_instead_of_buying()
         {
-            using (var game = Castle.Open(d => { Castle.ForkByTheStorages(d); d.Player.Crystals = 40; }))
+            using (var game = GameSession.OpenCastle(d => { Castle.ForkByTheStorages(d); d.Player.Crystals = 40; }))
             {
                 var shop = GameUI.ShopController;
                 var missing = shop.BuyMissingCrystalsMessageBox;
@@ -148,8 +149,8 @@ namespace SollaRix.Tests.UI
                 Assert.True(shop.CrystalSection.gameObject.activeInHierarchy);
                 Assert.True(EditController.Instance.Active);
                 game.Frames(10);
-                Assert.Equal(40, Castle.Server(game, d => d.Player.Crystals));
-                Assert.Equal(System.DateTime.MinValue, Castle.Server(game, d => d.ShieldEnds));
+                Assert.Equal(40, game.OnServer(d => d.Player.Crystals));
+                Assert.Equal(System.DateTime.MinValue, game.OnServer(d => d.ShieldEnds));
             }
         }
 
@@ -157,7 +158,7 @@ namespace SollaRix.Tests.UI
         public void Gold_for_crystals_is_not_offered_while_it_would_not_fit_in_the_storages()
         {
             // The gold storage is full and the town hall holds all but a twentieth of its share.
-            using (var game = Castle.Open(d => { d.Player.Gold = 1900; d.Buildings.Single(b => b.TbType == TbTypes.GoldStorage).Amount = 1500; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 1900; d.Buildings.Single(b => b.TbType == TbTypes.GoldStorage).Amount = 1500; }))
             {
                 var shop = GameUI.ShopController;
                 game.Tap(GameUI.PlayerCastle.Controls.BuyCrystalsButtonController);

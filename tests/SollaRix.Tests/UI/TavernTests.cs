@@ -22,11 +22,11 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void A_champion_chosen_in_the_tavern_trains_finishes_for_crystals_and_is_released()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var mana = Castle.Stored(game, ResourceTypes.Mana);
-                var crystals = Castle.Server(game, d => d.Player.Crystals);
+                var crystals = game.OnServer(d => d.Player.Crystals);
 
                 Select(game, Tavern);
                 Assert.True(menus.Tavern.NormalContextUI.gameObject.activeSelf);
@@ -38,8 +38,8 @@ namespace SollaRix.Tests.UI
                 game.Tap(knight.PortraitButtonController);
 
                 Assert.False(palette.gameObject.activeSelf);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
-                Assert.Equal(1, Castle.Server(game, d => d.Champions[0].Champion.CatalogId));
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
+                Assert.Equal(1, game.OnServer(d => d.Champions[0].Champion.CatalogId));
                 Assert.Equal(mana - 100, Castle.Stored(game, ResourceTypes.Mana));
                 game.RunUntil(() => menus.Tavern.TrainNormalContextUI.gameObject.activeSelf);
 
@@ -49,9 +49,9 @@ namespace SollaRix.Tests.UI
                 var price = int.Parse(box.AcceptText);
                 Assert.True(price > 0);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions[0].Duration) < System.TimeSpan.FromMinutes(1));
+                game.RunUntil(() => game.OnServer(d => d.Champions[0].Duration) < System.TimeSpan.FromMinutes(1));
                 Assert.Equal(crystals - price, PlayerIdentityScenario.Instance.Player.Crystals);
-                game.RunUntil(() => Castle.Server(game, d => d.Player.Crystals) == crystals - price);
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) == crystals - price);
 
                 game.RunUntil(() => menus.Tavern.NormalContextUI.gameObject.activeSelf);
                 game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
@@ -60,7 +60,7 @@ namespace SollaRix.Tests.UI
                 var dismiss = Release(info);
                 Assert.True(dismiss.gameObject.activeSelf);
                 game.Tap(dismiss);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 0);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 0);
                 Assert.True(palette.gameObject.activeSelf);
                 Assert.True(Slot(palette, "Knight").PreparationReady.Container.activeSelf);
             }
@@ -69,7 +69,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void A_training_cancelled_from_the_tavern_menu_gives_back_half_its_mana()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var mana = Castle.Stored(game, ResourceTypes.Mana);
@@ -77,13 +77,13 @@ namespace SollaRix.Tests.UI
                 game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
                 game.Tap(Slot(menus.Tavern.ChampionsPalleteWindow, "Ranger").PortraitButtonController);
                 game.RunUntil(() => menus.Tavern.TrainNormalContextUI.gameObject.activeSelf);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
 
                 game.Tap(menus.Tavern.TrainNormalContextUI.CancelTrainButtonController);
                 var box = menus.Tavern.DiscardCharacterPreparationMessageBox;
                 Assert.True(box.Panel.gameObject.activeSelf);
                 game.Tap(box.AcceptButtonController);
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 0);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 0);
 
                 Assert.False(box.Panel.gameObject.activeSelf);
                 Assert.Equal(mana - 120 + 60, Castle.Stored(game, ResourceTypes.Mana));
@@ -96,7 +96,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void The_champion_window_shows_a_palette_champion_and_goes_back_to_the_palette()
         {
-            using (var game = Castle.Open())
+            using (var game = GameSession.OpenCastle())
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var palette = menus.Tavern.ChampionsPalleteWindow;
@@ -113,7 +113,7 @@ namespace SollaRix.Tests.UI
 
                 Assert.False(info.gameObject.activeSelf);
                 Assert.True(palette.gameObject.activeSelf);
-                Assert.Equal(0, Castle.Server(game, d => d.Champions.Count));
+                Assert.Equal(0, game.OnServer(d => d.Champions.Count));
             }
         }
 
@@ -121,7 +121,7 @@ namespace SollaRix.Tests.UI
         public void An_elixir_shortfall_is_offered_for_crystals_and_without_them_the_crystal_section_opens()
         {
             // 30 elixir against the knight's 100: 70 are missing, a crystal's worth.
-            using (var game = Castle.Open(d => { d.Player.Mana = 30; d.Buildings.Single(b => b.TbType == SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage).Amount = 0; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Mana = 30; d.Buildings.Single(b => b.TbType == SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage).Amount = 0; }))
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var palette = menus.Tavern.ChampionsPalleteWindow;
@@ -135,12 +135,12 @@ namespace SollaRix.Tests.UI
 
                 Assert.False(palette.gameObject.activeSelf);
                 Assert.Equal(0, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Mana));
-                game.RunUntil(() => Castle.Server(game, d => d.Champions.Count) == 1);
-                Assert.True(Castle.Server(game, d => d.Champions[0].Champion.TopUpMissingResources));
-                Assert.Equal(1, Castle.Server(game, d => d.Champions[0].Champion.CatalogId));
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
+                Assert.True(game.OnServer(d => d.Champions[0].Champion.TopUpMissingResources));
+                Assert.Equal(1, game.OnServer(d => d.Champions[0].Champion.CatalogId));
             }
 
-            using (var game = Castle.Open(d => { d.Player.Mana = 30; d.Player.Crystals = 0; d.Buildings.Single(b => b.TbType == SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage).Amount = 0; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Mana = 30; d.Player.Crystals = 0; d.Buildings.Single(b => b.TbType == SollaRix.Services.Enums.TowerBuildings.TbTypes.ManaStorage).Amount = 0; }))
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var palette = menus.Tavern.ChampionsPalleteWindow;
@@ -155,7 +155,7 @@ namespace SollaRix.Tests.UI
                 Assert.False(palette.gameObject.activeSelf);
                 Assert.True(GameUI.ShopController.CrystalSection.gameObject.activeInHierarchy);
                 game.Frames(10);
-                Assert.Equal(0, Castle.Server(game, d => d.Champions.Count));
+                Assert.Equal(0, game.OnServer(d => d.Champions.Count));
                 Assert.Equal(30, Castle.Stored(game, ResourceTypes.Mana));
             }
         }
