@@ -88,7 +88,6 @@ namespace SollaRix.Example
             ShapeJournal(ui);
             var registration = ui.GetComponentsInChildren<Assets.Scripts.UIScreens.RegistrationScreen>(true)[0].Controls;
             registration.NicknameInput.label = registration.NicknameLabel;
-            LinkButtons(ui);
             HideWindows(ui);
             ui.SetActive(true);
 
@@ -413,7 +412,6 @@ namespace SollaRix.Example
             UnityEngine.Object.DestroyImmediate(old);
             section.gameObject.SetActive(true);
             section.itemTemplate = Serialized.Build(typeof(GemShopItemController), "GemPack", section.grid.transform);
-            if (section.itemTemplate.GetComponent<UIButton>() == null) section.itemTemplate.AddComponent<UIButton>();
             shop.CrystalSection = section;
         }
 
@@ -446,7 +444,6 @@ namespace SollaRix.Example
         static ShopItemController ShopItem<T>(string item, int amount) where T : ShopItemController
         {
             var entry = Serialized.Build(typeof(T), typeof(T).Name.Replace("ShopItemController", "") + item).GetComponent<T>();
-            if (entry.GetComponent<UIButton>() == null) entry.gameObject.AddComponent<UIButton>();
             entry.Item = item;
             entry.ItemAmount = amount;
             return entry;
@@ -601,19 +598,6 @@ namespace SollaRix.Example
             ui.GetComponentsInChildren<SollaRix.UIScreens.Inbox.Notification.InboxNotificationPanelController>(true)[0].gameObject.SetActive(false);
             var update = UnityEngine.Object.FindObjectOfType<SollaRix.UIScreens.IncorrectClientVersionPanelController>();
             ((GameObject)Serialized.Fields(update.GetType()).First(f => f.Name == "uiObject").GetValue(update)).SetActive(false);
-        }
-
-        /// <summary>
-        /// A button's controller drives the NGUI button and sprite that sit beside it, which NGUI's
-        /// clicks go through.
-        /// </summary>
-        static void LinkButtons(GameObject ui)
-        {
-            foreach (var button in ui.GetComponentsInChildren<UIButtonController>(true))
-            {
-                Serialized.SetField(button, "_button", button.GetComponent<UIButton>());
-                Serialized.SetField(button, "_sprite", button.GetComponent<UISprite>());
-            }
         }
 
         /// <summary>

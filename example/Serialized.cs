@@ -124,10 +124,11 @@ namespace SollaRix.Example
                 && go.GetComponent<Collider>() == null)
                 go.AddComponent<BoxCollider>();
             Type[] companions;
-            if (Companions.TryGetValue(type, out companions))
-                foreach (var companion in companions)
-                    if (go.GetComponents<Component>().All(c => !companion.IsInstanceOfType(c)))
-                        go.AddComponent(companion);
+            for (var t = type; t != null; t = t.BaseType)
+                if (Companions.TryGetValue(t, out companions))
+                    foreach (var companion in companions)
+                        if (go.GetComponents<Component>().All(c => !companion.IsInstanceOfType(c)))
+                            go.AddComponent(companion);
             return go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) ?? go.AddComponent(type);
         }
 
@@ -150,7 +151,11 @@ namespace SollaRix.Example
                         Link(value, owner, new List<object>(path) { value }, depth + 1);
                     continue;
                 }
-                var made = Make(type, field.Name, owner, path, depth);
+                // A reference to an engine or NGUI component of the kind that sits beside the owner
+                // (a button's UIButton) links that one.
+                var beside = typeof(Component).IsAssignableFrom(type) && type != typeof(Transform) && !IsGame(type)
+                    ? owner.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) : null;
+                var made = beside ?? Make(type, field.Name, owner, path, depth);
                 if (made != null) field.SetValue(target, made);
             }
         }
