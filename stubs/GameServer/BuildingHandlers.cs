@@ -132,8 +132,7 @@ namespace SollaRix.GameServer
             }
             if (!q.Instant) return Result(q, OperationResult.Error, TbDevelopResultTypes.IdError, "Process not over yet");
             var remains = Timed(p).BuildTimeRemains;
-            var levels = Data.TimePriceLevels();
-            int price = remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
+            int price = TimePrice(remains);
             if (price > d.Player.Crystals) return Result(q, OperationResult.Error, TbDevelopResultTypes.NotEnoughResources, "Not enough crystals: " + price + " needed");
             d.Player.Crystals -= price;
             p.Duration = Now - p.Start;
@@ -245,6 +244,13 @@ namespace SollaRix.GameServer
         private static void Store(List<ResourceStorageState> slots)
         {
             foreach (Slot s in slots) s.Set(s.Quantity);
+        }
+
+        /// <summary>The crystals that time still to wait costs (GemsMath over the time segments).</summary>
+        private int TimePrice(TimeSpan remains)
+        {
+            var levels = Data.TimePriceLevels();
+            return remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
         }
 
         /// <summary>Takes a price: gold and mana from the stores (as far as they go), gems from the crystals.</summary>

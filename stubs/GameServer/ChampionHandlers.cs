@@ -67,8 +67,7 @@ namespace SollaRix.GameServer
                     // The time left is charged in crystals (GemsMath), as a building's instant finish is.
                     var rec = d.Champions.Find(c => c.Champion.TransactionId == q.TransactionId && c.Champion.PreparationTavern == q.PreparationTavern);
                     var remains = rec != null ? TimedChampion(rec).PreparationTimeRemains : TimeSpan.Zero;
-                    var levels = Data.TimePriceLevels();
-                    int price = remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
+                    int price = TimePrice(remains);
                     if (rec == null) Fail(q, "No preparation " + q.TransactionId);
                     else if (price > d.Player.Crystals) Fail(q, "Not enough crystals: " + price + " needed");
                     else

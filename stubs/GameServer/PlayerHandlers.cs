@@ -153,8 +153,7 @@ namespace SollaRix.GameServer
             else
             {
                 d.Player.Crystals -= (int)gems;
-                slots.DispenseResources((int)amount, true);
-                Store(slots);
+                Refund(d, (int)q.ResourceType, (int)amount);
                 q.GemsAmount = (int)gems;
                 q.OpResult = OperationResult.Ok;
             }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Object and ScriptableObject: names, Unity's null semantics for destroyed objects, Instantiate (hierarchy cloning), Destroy.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -50,23 +51,17 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy)
-                    foreach (var c in go.components)
-                        if (c is T t && !c.destroyed) return t;
-            return null;
-        }
+        public static T FindObjectOfType<T>() where T : Object => Active<T>().FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object => Active<T>().ToArray();
+
+        // The components of type T on active scene objects, in scene order.
+        static IEnumerable<T> Active<T>() where T : Object
         {
-            var found = new List<T>();
             foreach (var go in EngineLoop.SceneObjects())
                 if (go.activeInHierarchy)
                     foreach (var c in go.components)
-                        if (c is T t && !c.destroyed) found.Add(t);
-            return found.ToArray();
+                        if (c is T t && !c.destroyed) yield return t;
         }
     }
 
