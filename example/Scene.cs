@@ -82,18 +82,70 @@ namespace SollaRix.Example
             ShapeCrystalPacks(ui.GetComponentsInChildren<Assets.Scripts.UIScreens.Builder.Shop.ShopController>(true)[0]);
             ShapeShop(ui.GetComponentsInChildren<Assets.Scripts.UIScreens.Builder.Shop.ShopController>(true)[0]);
             ShapeTutorialScreen(Serialized.Build(typeof(SollaRix.Client.Tutorial.UI.TutorialScreenController), "TutorialScreen", ui.transform));
-            foreach (var map in ui.GetComponentsInChildren<Assets.Scripts.UIControllers.MapController>(true))
-                ShapeCastleStars(map.Controls.CastleTemplate);
+            ShapeBattleMap(ui);
+            ShapeCastleStars(GameUIMap(ui).Controls.CastleTemplate);
             ShapeBuildingMenus(ui);
             ShapeJournal(ui);
             var registration = ui.GetComponentsInChildren<Assets.Scripts.UIScreens.RegistrationScreen>(true)[0].Controls;
             registration.NicknameInput.label = registration.NicknameLabel;
             HideWindows(ui);
-            ui.SetActive(true);
 
+            // The game logic wakes before the UI root, whose screens start its activities.
             var logic = Serialized.Build(typeof(GameLogic), "GameLogic");
             logic.SetActive(true);
+            ui.SetActive(true);
             return logic.GetComponent<GameLogic>();
+        }
+
+        static Assets.Scripts.UIControllers.MapController GameUIMap(GameObject ui)
+        {
+            return ui.GetComponentsInChildren<Assets.Scripts.UIScreens.BattleMap.BattleMapController>(true)[0].Controls.PvEMapController;
+        }
+
+        /// <summary>
+        /// A plain NGUI button whose click calls the handler, as a scene's onClick does.
+        /// </summary>
+        static UIButton Button(string name, Transform parent, EventDelegate.Callback click)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.AddComponent<BoxCollider>();
+            var button = go.AddComponent<UIButton>();
+            button.onClick.Add(new EventDelegate(click));
+            return button;
+        }
+
+        /// <summary>
+        /// The battle map screen holds the one PvE map (which the game UI and the castle screen
+        /// link as well), its close button, the attack button and the opponent search that its PvP
+        /// button opens. It waits hidden until the castle's battle map button opens it; the map
+        /// preview has a button back to the castle. The map's castle template waits hidden, and its
+        /// selection tween, when played, shows the castle's loot.
+        /// </summary>
+        static void ShapeBattleMap(GameObject ui)
+        {
+            var gameUI = ui.GetComponent<GameUI>();
+            var castle = ui.GetComponentsInChildren<PlayerCastleScreen>(true)[0];
+            var battleMap = ui.GetComponentsInChildren<Assets.Scripts.UIScreens.BattleMap.BattleMapController>(true)[0];
+            var screen = battleMap.Controls.BattleMapScreen.transform;
+            var map = GameUIMap(ui);
+            map.transform.SetParent(screen, false);
+            battleMap.Controls.CloseButton.transform.SetParent(screen, false);
+            foreach (var copy in ui.GetComponentsInChildren<Assets.Scripts.UIControllers.MapController>(true))
+                if (copy != map) UnityEngine.Object.DestroyImmediate(copy.gameObject);
+            Serialized.SetField(gameUI, "_mapController", map);
+            castle.Controls.MapController = map;
+            var template = map.Controls.CastleTemplate;
+            template.gameObject.SetActive(false);
+            template.GetComponent<UIPlayTween>().onFinished.Add(new EventDelegate(template, "TweenPlayed"));
+
+            Serialized.Build(typeof(AttackPvpCastleButtonController), "AttackPvpCastleButton", screen).SetActive(true);
+            var search = Serialized.Build(typeof(Assets.Scripts.UIScreens.BattleMap.PVP.OpponentSelectionScreen), "OpponentSelection", screen);
+            Button("PvpButton", screen, () => search.SetActive(true));
+            screen.gameObject.SetActive(false);
+            castle.Controls.SelectPveMapButton.Button.onClick.Add(new EventDelegate(gameUI.LevelSelectButtonClick));
+            Button("BackToPlayerCastle", ui.GetComponentsInChildren<Assets.Scripts.UIScreens.MapPreview.MapPreviewScreen>(true)[0].Controls.Panel.transform,
+                gameUI.BackToPlayerCastleButtonClick);
         }
 
         /// <summary>
@@ -416,10 +468,11 @@ namespace SollaRix.Example
         }
 
         /// <summary>
-        /// The shop is its own window object, hidden until a section is opened; each tab's toggle
-        /// shows its section. The entries the sections sell: gold and elixir for crystals (a tenth
-        /// of the capacity, and a fill) with the crystal packs, the builders hut with the economy,
-        /// the shields by their ids.
+        /// The shop is its own window object, hidden until a section is opened (the castle's shop
+        /// button opens the economy); each tab, tapped, shows its section. The entries the sections
+        /// sell: gold and elixir for crystals (a tenth of the capacity, and a fill) with the crystal
+        /// packs, the buildings of the catalog and the builders hut with the economy, the trap and
+        /// the roads with the defence, the shields by their ids.
         /// </summary>
         static void ShapeShop(Assets.Scripts.UIScreens.Builder.Shop.ShopController shop)
         {
@@ -428,16 +481,23 @@ namespace SollaRix.Example
             var sections = new[] { shop.CrystalSection, shop.EconomySection, shop.DefenceSection, shop.ShieldSection };
             shop.SectionActivator.TabItems = sections.Select(section =>
             {
-                var tab = new GameObject(section.name + "Tab");
-                tab.transform.SetParent(shop.SectionActivator.transform, false);
-                var toggle = tab.AddComponent<UIToggle>();
+                var tab = Button(section.name + "Tab", shop.SectionActivator.transform, () => shop.SectionActivator.Activate(section.gameObject));
+                var toggle = tab.gameObject.AddComponent<UIToggle>();
                 toggle.onChange.Add(new EventDelegate(() => section.gameObject.SetActive(toggle.value)));
                 section.gameObject.SetActive(false);
                 return new Assets.Scripts.UIControllers.CustomToggleControllers.TabItem { AssociatedObject = section.gameObject, Toggle = toggle };
             }).ToArray();
+            var castle = shop.transform.root.GetComponentsInChildren<PlayerCastleScreen>(true)[0];
+            castle.Controls.ShopButtonGameObject.AddComponent<BoxCollider>();
+            castle.Controls.ShopButtonGameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => shop.OpenEconomySection()));
             ShopItems(shop.CrystalSection, ShopItem<ResourceBundleShopItemController>("Gold", 10), ShopItem<ResourceFillShopItemController>("Gold", 0),
                 ShopItem<ResourceBundleShopItemController>("Mana", 10), ShopItem<ResourceFillShopItemController>("Mana", 0));
-            ShopItems(shop.EconomySection, ShopItem<BuildersRoomShopItemController>("", 0));
+            ShopItems(shop.EconomySection, ShopItem<BuildingShopItemController>("GoldMineTier1Building", 0), ShopItem<BuildingShopItemController>("ManaMineTier1Building", 0),
+                ShopItem<BuildingShopItemController>("GoldStorageTier1Building", 0), ShopItem<BuildingShopItemController>("ManaStorageTier1Building", 0),
+                ShopItem<BuildingShopItemController>("TavernTier1Building", 0), ShopItem<BuildingShopItemController>("MagicForgeTier1Building", 0),
+                ShopItem<BuildersRoomShopItemController>("", 0));
+            ShopItems(shop.DefenceSection, ShopItem<TrapShopItemController>("FloorMinesTier1Trap", 0), ShopItem<TileShopItemController>("RoadTier1TileB", 0),
+                ShopItem<TileShopItemController>("RoadTier1TileL", 0), ShopItem<TileShopItemController>("RoadTier1TileT", 0));
             ShopItems(shop.ShieldSection, ShopItem<CastleShieldShopItemController>("1 day", 1), ShopItem<CastleShieldShopItemController>("2 days", 2));
         }
 
@@ -481,6 +541,9 @@ namespace SollaRix.Example
         /// </summary>
         static void ShapeRaidResult(VictoryDefeatPanelController panel)
         {
+            // The panel the result shows is the controller's own, which its return hides.
+            UnityEngine.Object.DestroyImmediate(panel.Controls.Panel.gameObject);
+            panel.Controls.Panel = panel.gameObject.AddComponent<UIWidget>();
             var rating = new GameObject("Rating");
             rating.transform.SetParent(panel.transform, false);
             panel.Controls.RatingLabel.transform.SetParent(rating.transform, false);
@@ -498,6 +561,7 @@ namespace SollaRix.Example
                     else panel.Controls.Stars[i].Passive = sprite.AddComponent<UISprite>();
                 }
             }
+            panel.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -544,9 +608,9 @@ namespace SollaRix.Example
         }
 
         /// <summary>
-        /// The inbox journal, a window of the UI root that waits hidden: a defence and an attack tab,
-        /// each a battle log whose grid holds the hidden row template (three stars, an icon per
-        /// champion type, named by the type).
+        /// The inbox journal, a window of the UI root that waits hidden until the castle's inbox
+        /// button opens it: a defence and an attack tab, each a battle log whose grid holds the
+        /// hidden row template (three stars, an icon per champion type, named by the type).
         /// </summary>
         static void ShapeJournal(GameObject ui)
         {
@@ -556,6 +620,7 @@ namespace SollaRix.Example
                 JournalSection(journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType.Defence),
                 JournalSection(journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType.Attack)
             };
+            Button("InboxButton", ui.GetComponentsInChildren<PlayerCastleScreen>(true)[0].Controls.Panel.transform, () => journal.gameObject.SetActive(true));
         }
 
         static InboxJournalPanelController.Section JournalSection(InboxJournalPanelController journal, SollaRix.UIScreens.Inbox.BattleLogSectionController.RaidType type)
@@ -630,6 +695,7 @@ namespace SollaRix.Example
             Serialized.Companions[typeof(Assets.Scripts.UIControllers.CustomToggleControllers.ToggleAlpha)] = new[] { typeof(UIToggle), typeof(UISprite) };
             Serialized.Companions[typeof(EnemyCastleController)] = new[] { typeof(UIPlayTween) };
             Serialized.Companions[typeof(Assets.Scripts.UIScreens.BattleMap.PVE.CastleController)] = new[] { typeof(UIPlayTween) };
+            Serialized.Companions[typeof(UIScrollView)] = new[] { typeof(UIPanel) };
             foreach (var type in new[] { typeof(ChampionTrainingProgressController), typeof(BuildingProgressController),
                 typeof(SollaRix.UIScreens.Builder.Buildings.Mines.ResourcePopupControl), typeof(SollaRix.UIScreens.Builder.Buildings.StatusIcons.UIBuildingStatusIconControl),
                 typeof(Assets.Scripts.UIScreens.Builder.Buildings.Mines.MinesSceneUIItemController),

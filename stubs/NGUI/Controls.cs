@@ -38,6 +38,13 @@ public class UIButtonColor : UIWidgetContainer
 // A disabled button also disables its collider, so UICamera.Click no longer reaches it.
 public class UIButton : UIButtonColor
 {
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick()
+    {
+        if (isEnabled) EventDelegate.Execute(onClick);
+    }
+
     public bool isEnabled
     {
         get { var c = collider; return enabled && (c == null || c.enabled); }

@@ -1,15 +1,31 @@
 // Stand-in for NGUI's EventDelegate: a callback kept in List<EventDelegate> with Add/Remove/Execute list semantics.
+// One set in a scene names its target component and method, and a cloned object's delegates call the clone.
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
     readonly Callback callback;
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
 
     public EventDelegate(Callback call) { callback = call; }
 
-    public void Execute() => callback?.Invoke();
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+    }
+
+    public void Execute()
+    {
+        if (callback != null) callback();
+        else if (mTarget != null) mTarget.GetType().GetMethod(mMethodName).Invoke(mTarget, null);
+    }
 
     // Runs every delegate of the list, in order, over a copy (a callback may change the list).
     public static void Execute(List<EventDelegate> list)

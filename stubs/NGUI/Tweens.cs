@@ -42,16 +42,31 @@ public class TweenPosition : UITweener
     protected override void OnUpdate(float factor) => transform.localPosition = from + (to - from) * factor;
 }
 
-// Plays the tweens on tweenTarget (or this object) and, with includeChildren, on its children.
+// Plays the tweens on tweenTarget (or this object) and, with includeChildren, on its children; runs onFinished
+// once they have all finished (at once when there are none).
 public class UIPlayTween : MonoBehaviour
 {
     public GameObject tweenTarget;
     public bool includeChildren;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+
+    int playing;
 
     public void Play(bool forward)
     {
         var go = tweenTarget != null ? tweenTarget : gameObject;
         var tweens = includeChildren ? go.GetComponentsInChildren<UITweener>(true) : go.GetComponents<UITweener>();
-        foreach (var t in tweens) t.Play(forward);
+        playing = tweens.Length;
+        foreach (var t in tweens)
+        {
+            EventDelegate.Add(t.onFinished, OnTweenFinished);
+            t.Play(forward);
+        }
+        if (playing == 0) EventDelegate.Execute(onFinished);
+    }
+
+    void OnTweenFinished()
+    {
+        if (--playing == 0) EventDelegate.Execute(onFinished);
     }
 }

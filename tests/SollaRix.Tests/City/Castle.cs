@@ -72,20 +72,17 @@ namespace SollaRix.Tests.City
         }
 
         /// <summary>
-        /// Opens the shop on its defence section (traps, roads) or economy section (buildings) and
-        /// taps the section's entry for the item; gives what was placed, or null.
+        /// Opens the shop with the castle's shop button, taps the tab of its defence section
+        /// (traps, roads) or economy section (buildings) and the section's entry for the item;
+        /// gives what was placed, or null.
         /// </summary>
         public static TileComponent Buy<T>(GameSession game, string item) where T : ShopItemController
         {
             var shop = GameUI.ShopController;
-            var defence = typeof(T) != typeof(BuildingShopItemController);
-            var section = defence ? shop.DefenceSection : shop.EconomySection;
-            var entry = Serialized.Build(typeof(T), item, section.transform).GetComponent<T>();
-            entry.Item = item;
-            entry.gameObject.SetActive(true);
-            entry.Initialize(shop, section);
-            if (defence) shop.OpenDefenceSection();
-            else shop.OpenEconomySection();
+            var section = typeof(T) == typeof(BuildingShopItemController) ? shop.EconomySection : shop.DefenceSection;
+            Click(game, GameUI.PlayerCastle.Controls.ShopButtonGameObject.transform);
+            Click(game, shop.SectionActivator.TabItems.Single(t => t.AssociatedObject == section.gameObject).Toggle);
+            var entry = section.GetComponentsInChildren<T>().Single(e => e.Item == item);
             var before = EditController.Instance.EditActions.Count();
             Click(game, entry);
             return EditController.Instance.EditActions.Count() > before ? ObjectsDragController.Instance.SelectedComponent : null;

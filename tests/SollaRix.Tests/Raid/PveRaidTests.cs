@@ -18,13 +18,14 @@ namespace SollaRix.Tests.Raid
             using (var game = new GameSession().Registered().Champions(1, 3).InCastle())
             {
                 var battleMap = GameUI.BattleMapScreen.Controls.PvEMapController;
-                GameUI.Instance.LevelSelectButtonClick();
-                game.RunUntil(() => battleMap.Selected != null);
+                UICamera.Click(GameUI.PlayerCastle.Controls.SelectPveMapButton.gameObject);
+                game.RunUntil(() => battleMap.Selected != null && battleMap.Selected.gameObject.activeInHierarchy);
                 Assert.Equal("0/3", battleMap.Controls.TotalStarsAmount.text);
+                Assert.Equal("300", battleMap.Controls.AvailableGold.text);
 
                 // The attack button of the level to play next, the one the map selects.
                 var current = (CastleCurrentStateControls)typeof(CastleController).GetField("_currentStateControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(battleMap.Selected);
-                UICamera.Click(current.AttackButton.gameObject);
+                Assert.True(UICamera.Click(current.AttackButton.gameObject));
                 var preview = GameUI.MapPreviewScreen.Controls.PveView;
                 game.RunUntil(() => preview.MapName == "PveMap1");
                 game.Frames(2);
@@ -51,8 +52,26 @@ namespace SollaRix.Tests.Raid
                 game.RunUntil(() => loaded);
                 // The champion that raided is released; the other one can still open the battle map.
                 game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Champions.Select(c => c.Champion.CatalogId).SequenceEqual(new[] { 3 }); });
-                GameUI.Instance.LevelSelectButtonClick();
+                UICamera.Click(GameUI.PlayerCastle.Controls.SelectPveMapButton.gameObject);
                 Assert.Equal("1/3", battleMap.Controls.TotalStarsAmount.text);
+
+                // A second raid in the session, on the level now visited, shows its result too,
+                // and returns again.
+                var level = battleMap.GetCastleObjectByIndex(0);
+                game.RunUntil(() => level.activeInHierarchy);
+                UICamera.Click(level);
+                var visited = (CastleVisitedStateControls)typeof(CastleController).GetField("_visitedStateControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(battleMap.Selected);
+                Assert.True(UICamera.Click(visited.AttackButton.gameObject));
+                game.RunUntil(() => preview.MapName == "PveMap1" && preview.gameObject.activeInHierarchy);
+                game.Frames(2);
+                game.Attack(preview);
+                RaidPlay.Swipe(SwipeType.Up);
+                game.RunUntil(() => RaidController.Instance.RaidStarted);
+                game.EndRaid();
+                game.RunUntil(() => GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject.activeInHierarchy);
+                loaded = false;
+                UICamera.Click(GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject);
+                game.RunUntil(() => loaded);
             }
         }
     }

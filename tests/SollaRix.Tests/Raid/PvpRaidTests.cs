@@ -21,7 +21,7 @@ namespace SollaRix.Tests.Raid
             {
                 game.AddRival();
                 lock (game.Server.SyncRoot) game.Server.GetDevice(game.DeviceId).ShieldEnds = DateTime.UtcNow.AddDays(1);
-                game.InCastle();
+                game.Champions(1).InCastle();
                 var gold = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold);
 
                 var search = game.OpponentSearch();
@@ -45,7 +45,7 @@ namespace SollaRix.Tests.Raid
                     me.Player.Gold = 10;
                     me.Buildings.First(b => b.TbType == SollaRix.Services.Enums.TowerBuildings.TbTypes.GoldStorage).Amount = 0;
                 }
-                game.InCastle();
+                game.Champions(1).InCastle();
                 var crystals = PlayerIdentityScenario.Instance.Player.Crystals;
                 var price = ReferenceDataScenario.Instance.GetOpponentLookupPrice(BuildingProcessScenario.Instance.TownHallLevel);
                 var gems = (int)SollaRix.Services.Gems.GemsResourcesMath.ConvertResourcesToGems(price - 10, ReferenceDataScenario.Instance.GemsResourcesPriceLevels);

@@ -86,14 +86,16 @@ namespace SollaRix.Tests.Raid
         }
 
         /// <summary>
-        /// The opponent search screen of the battle map, opened.
+        /// The opponent search screen, opened by taps: the castle's battle map button, then the
+        /// battle map's PvP button.
         /// </summary>
         public static OpponentSelectionScreen OpponentSearch(this GameSession game)
         {
-            var screen = Serialized.Build(typeof(OpponentSelectionScreen), "OpponentSelection", GameUI.Instance.transform);
-            screen.SetActive(true);
+            UICamera.Click(GameUI.PlayerCastle.Controls.SelectPveMapButton.gameObject);
             game.Frames(2);
-            return screen.GetComponent<OpponentSelectionScreen>();
+            UICamera.Click(GameUI.BattleMapScreen.Controls.BattleMapScreen.transform.FindChild("PvpButton").gameObject);
+            game.Frames(2);
+            return GameUI.BattleMapScreen.GetComponentsInChildren<OpponentSelectionScreen>().Single();
         }
 
         /// <summary>

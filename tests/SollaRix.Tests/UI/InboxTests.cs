@@ -49,9 +49,8 @@ namespace SollaRix.Tests.UI
             using (var game = GameSession.OpenCastle(d => { Seen(d); NotSeen(d); }))
             {
                 game.RunUntil(() => InboxEventsScenario.Instance.EventItems.Count == 4);
-                var journal = GameUI.Instance.GetComponentsInChildren<InboxJournalPanelController>(true).Single();
-                journal.gameObject.SetActive(true);
-                game.Frames(1);
+                game.Tap(GameUI.PlayerCastle.Controls.Panel.transform.FindChild("InboxButton"));
+                var journal = GameUI.Instance.GetComponentsInChildren<InboxJournalPanelController>().Single();
 
                 var defence = (BattleLogSectionController)journal.sections[0].section;
                 Assert.True(defence.gameObject.activeSelf);

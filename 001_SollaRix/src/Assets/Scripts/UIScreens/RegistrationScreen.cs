@@ -62,10 +62,6 @@ namespace Assets.Scripts.UIScreens
             {
                 Debug.LogError("Controls.Panel reference missing!", this);
             }
-
-            // The activity made in OnEnable does not start while the game logic is not awake yet,
-            // so it is started (once) when the nickname is asked for.
-            _activity.StartExecution();
         }
 
         void OnEnable()
