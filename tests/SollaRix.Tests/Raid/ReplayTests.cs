@@ -51,6 +51,31 @@ namespace SollaRix.Tests.Raid
             }
         }
 
+        [Fact]
+        public void A_replay_of_a_raid_that_ran_out_of_energy_ends_by_itself_where_the_raid_ended()
+        {
+            using (var game = new GameSession().Registered())
+            {
+                game.AddRival();
+                lock (game.Server.SyncRoot) game.Server.GetDevice(game.DeviceId).Player.Energy = 5;
+                game.Champions(1).InCastle();
+                game.FindOpponent();
+                game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
+                RaidPlay.Swipe(SwipeType.Up);
+                var live = Track(game, () => game.RunUntil(() => CharacterManager.Character == null));
+                game.WaitForRaidRecord();
+
+                EventRaidInfoContainer raid;
+                lock (game.Server.SyncRoot) raid = (EventRaidInfoContainer)game.Server.GetDevice(RaidPlay.Rival).Events[0].Content;
+                GameUI.MapDownloadScreen.ShowScreenReplay(raid);
+                game.RunUntil(() => CharacterManager.Character != null);
+                var replay = Track(game, () => game.RunUntil(() => CharacterManager.Character == null));
+
+                Assert.Equal(live.Count, replay.Count);
+                Assert.False(GameUI.ReplayScreen.Controls.Panel.activeSelf);
+            }
+        }
+
         /// <summary>
         /// The champion's place and health after each frame while the action runs.
         /// </summary>

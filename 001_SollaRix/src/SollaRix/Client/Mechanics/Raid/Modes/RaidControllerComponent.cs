@@ -1,4 +1,5 @@
 using SollaRix.Client.Mechanics.Raid.Replay;
+using SollaRix.Services.Enums.Raid;
 using UnityEngine;
 
 namespace SollaRix.Client.Mechanics.Raid.Modes
@@ -62,6 +63,11 @@ namespace SollaRix.Client.Mechanics.Raid.Modes
             RaidTimeElapsed += Time.deltaTime;
             _policy.ProcessFrame(_frame);
             _frame++;
+
+            // A replay from the battle log lasts as long as the raid it shows ran (RaidTime, compared as
+            // the float the raid's time was counted in).
+            if (_running && RaidController.Instance.RaidClass == RaidClass.Replay && RaidTimeElapsed > (float)RaidController.Instance.RaidTime.TotalSeconds)
+                RaidController.Instance.InterruptRaid();
         }
     }
 }
