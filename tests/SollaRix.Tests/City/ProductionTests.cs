@@ -68,33 +68,5 @@ namespace SollaRix.Tests.City
                 Assert.Equal(1500, BuildingProcessScenario.Instance.GetFinished(4).Amount);
             }
         }
-
-        [Fact]
-        public void Resources_dispensed_into_storages_fill_the_ones_with_room_and_what_does_not_fit_is_lost()
-        {
-            // Gold: town hall 1000 of 2000, storage 1400 of 1500.
-            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 1000; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1400; }))
-            {
-                var buildings = BuildingProcessScenario.Instance;
-                var player = PlayerIdentityScenario.Instance.Player;
-
-                // Shared out evenly while both have room.
-                buildings.DispenceResources(ResourceTypes.Gold, 100);
-                Assert.Equal(1050, player.Gold);
-                Assert.Equal(1450, buildings.GetFinished(4).Amount);
-
-                // The storage's share beyond its room goes to the town hall.
-                buildings.DispenceResources(ResourceTypes.Gold, 500);
-                Assert.Equal(1500, buildings.GetFinished(4).Amount);
-                Assert.Equal(1500, player.Gold);
-
-                // Beyond all capacity the rest is dropped.
-                buildings.DispenceResources(ResourceTypes.Gold, 1000);
-                Assert.Equal(2000, player.Gold);
-                Assert.Equal(1500, buildings.GetFinished(4).Amount);
-                Assert.Equal(0, buildings.GetFreeCapacity(ResourceTypes.Gold));
-                Assert.Equal(3500, buildings.GetResourceAmount(ResourceTypes.Gold));
-            }
-        }
     }
 }

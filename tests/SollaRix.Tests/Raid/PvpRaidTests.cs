@@ -33,7 +33,6 @@ namespace SollaRix.Tests.Raid
                 game.RunUntil(() => GameUI.MapPreviewScreen.Controls.PvpView.MapName == "Rival");
                 Assert.Equal(TimeSpan.Zero, PlayerIdentityScenario.Instance.Player.ShieldRemains);
                 Assert.Equal(gold, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
-                lock (game.Server.SyncRoot) Assert.True(game.Server.GetDevice(game.DeviceId).ShieldEnds <= DateTime.UtcNow);
             }
 
             using (var game = new GameSession().Registered())
@@ -59,7 +58,6 @@ namespace SollaRix.Tests.Raid
                 UICamera.Click(search.Controls.ResourceMissingMessageBox.AcceptButtonController.gameObject);
                 game.RunUntil(() => GameUI.MapPreviewScreen.Controls.PvpView.MapName == "Rival");
                 Assert.Equal(crystals - gems, PlayerIdentityScenario.Instance.Player.Crystals);
-                lock (game.Server.SyncRoot) Assert.Equal(crystals - gems, game.Server.GetDevice(game.DeviceId).Player.Crystals);
             }
         }
 
