@@ -35,9 +35,11 @@ namespace SollaRix.Tests.UI
                 Assert.Equal(SollaRix.Client.GameConst.MaxReconnectAttempts, logins);
 
                 var loaded = false;
+                Debug.ClearEntries();
                 game.Tap(Castle.Field<UIButtonController>(screen, "_retryButton"));
                 CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
                 game.RunUntil(() => loaded);
+                Assert.DoesNotContain(Debug.Entries, e => e.type == LogType.Exception);
                 Assert.Equal(0, ApplicationController.Instance.ReconnectAttempts);
                 Assert.NotSame(screen, GameUI.LostServerConnectionScreen);
             }
