@@ -24,7 +24,24 @@ namespace UnityEngine
 
         public Material material => m_Materials.Length > 0 ? materials[0] : null;
 
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        // Like Unity, the world-space box that encloses the mesh's vertices (no mesh: a point at the renderer's position).
+        public Bounds bounds
+        {
+            get
+            {
+                var filter = GetComponent<MeshFilter>();
+                var vertices = filter != null && filter.sharedMesh != null ? filter.sharedMesh.vertices : new Vector3[0];
+                if (vertices.Length == 0) return new Bounds(transform.position, Vector3.zero);
+                Vector3 min = transform.TransformPoint(vertices[0]), max = min;
+                foreach (var v in vertices)
+                {
+                    var p = transform.TransformPoint(v);
+                    min = Vector3.Min(min, p);
+                    max = Vector3.Max(max, p);
+                }
+                return new Bounds((min + max) * 0.5f, max - min);
+            }
+        }
     }
 
     public sealed class MeshRenderer : Renderer { }
