@@ -1,5 +1,6 @@
 // Stand-in for NGUI's controls (UIWidgetContainer, UIProgressBar, UISlider, UIButtonColor, UIButton, UIToggle, UIPopupList, UIInput, UIGrid, UITable, UIScrollView): they keep their values and fire onChange/onSubmit as NGUI does.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public abstract class UIWidgetContainer : MonoBehaviour { }
@@ -107,13 +108,16 @@ public class UIInput : MonoBehaviour
 
     public bool isSelected { get; set; }
 
-    // Values longer than characterLimit (when set) are cut to it; a change runs onChange.
+    // Values longer than characterLimit (when set) are cut to it; a change runs onChange. Like NGUI's
+    // typing, the Username validation keeps only lowercase letters and digits, and lowers capitals.
     public string value
     {
         get => mValue;
         set
         {
             var v = value ?? "";
+            if (validation == Validation.Username)
+                v = new string(v.Select(char.ToLowerInvariant).Where(c => (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9')).ToArray());
             if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
             if (mValue == v) return;
             mValue = v;

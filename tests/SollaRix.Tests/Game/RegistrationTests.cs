@@ -16,13 +16,13 @@ namespace SollaRix.Tests.Game
 
                 var loaded = false;
                 CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
-                registration.NicknameInput.value = "Lancelot";
+                registration.NicknameInput.value = "lancelot";
                 game.Frames(2);
                 Assert.True(UICamera.Click(registration.DoneButton.gameObject));
                 game.RunUntil(() => loaded);
 
                 var player = game.Server.GetDevice(game.DeviceId).Player;
-                Assert.Equal("Lancelot", player.Login);
+                Assert.Equal("lancelot", player.Login);
                 Assert.NotEqual(0, player.ProfileState);
             }
         }

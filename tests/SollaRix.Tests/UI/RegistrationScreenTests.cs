@@ -8,7 +8,7 @@ namespace SollaRix.Tests.UI
     public class RegistrationScreenTests
     {
         [Fact]
-        public void Done_is_offered_only_for_a_nickname_of_three_to_fifteen_letters()
+        public void Done_is_offered_only_for_a_nickname_of_three_to_fifteen_small_letters_or_digits()
         {
             using (var game = new GameSession().Start())
             {
@@ -23,7 +23,10 @@ namespace SollaRix.Tests.UI
                 Assert.True(DoneWith(game, controls, "Percival123456X"));
                 // A longer nickname can't be typed: the input stops at fifteen.
                 Assert.True(DoneWith(game, controls, "Percival123456XYZ"));
-                Assert.Equal("Percival123456X", input.value);
+                Assert.Equal("percival123456x", input.value);
+                // Nor can spaces or signs, and capitals come out small: "A l!" is two letters.
+                Assert.False(DoneWith(game, controls, "A l!"));
+                Assert.Equal("al", controls.NicknameLabel.text);
                 Assert.False(DoneWith(game, controls, "Al"));
                 Assert.True(controls.Panel.activeSelf);
                 Assert.Equal(0, game.Server.GetDevice(game.DeviceId).Player.ProfileState);
