@@ -1,4 +1,4 @@
-// Stand-in for the support, ads and push SDKs (Helpshift, Chartboost, GCM): calls are recorded in PluginLog; nothing is shown or sent.
+// Stand-in for the support, ads and push SDKs (Helpshift, Chartboost, GCM): calls are recorded in PluginLog; nothing is shown or sent, and a GCM registration is answered with a token.
 using System;
 
 namespace Helpshift
@@ -21,8 +21,7 @@ namespace ChartboostSDK
     public class Chartboost : UnityEngine.MonoBehaviour { }
 }
 
-// Host API: GCM.CompleteRegistration(id) answers a Register as the push service would; GCM.RaiseError(message) reports an error.
-// Without them registration never completes and GetRegistrationId stays empty.
+// Host API: GCM.RaiseError(message) reports an error.
 public static class GCM
 {
     static Action<string> registered, unregistered, error;
@@ -32,13 +31,14 @@ public static class GCM
     public static void SetRegisteredCallback(Action<string> callback) => registered = callback;
     public static void SetUnregisteredCallback(Action<string> callback) => unregistered = callback;
     public static void SetErrorCallback(Action<string> callback) => error = callback;
-    public static void Register(params string[] senderIds) => PluginLog.Add("GCM", "Register", (object)senderIds);
     public static string GetRegistrationId() => registrationId;
 
-    public static void CompleteRegistration(string id)
+    // As the push service does, a registration is answered with a token of its own.
+    public static void Register(params string[] senderIds)
     {
-        registrationId = id;
-        registered?.Invoke(id);
+        PluginLog.Add("GCM", "Register", (object)senderIds);
+        registrationId = Guid.NewGuid().ToString("N");
+        registered?.Invoke(registrationId);
     }
 
     public static void RaiseError(string message) => error?.Invoke(message);

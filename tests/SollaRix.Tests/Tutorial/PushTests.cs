@@ -25,9 +25,9 @@ namespace SollaRix.Tests.Tutorial
 
                 game.RunUntil(() => PlayerIdentityScenario.Instance.IsPlayerLoggedIn);
                 Assert.Contains(PluginLog.Calls, c => c.Sdk == "GCM" && c.Method == "Register");
-                GCM.CompleteRegistration("token-" + game.DeviceId);
                 game.RunUntil(() => ServerPushToken(game) != null);
-                Assert.Equal("token-" + game.DeviceId, ServerPushToken(game));
+                Assert.NotEmpty(ServerPushToken(game));
+                Assert.Equal(GCM.GetRegistrationId(), ServerPushToken(game));
             }
         }
     }
