@@ -71,6 +71,7 @@ namespace SollaRix.Example
 
             foreach (var type in SceneObjects)
                 Serialized.Build(type, type.Name).SetActive(true);
+            ShapeMusic(UnityEngine.Object.FindObjectOfType<MusicManager>());
             RaidLoot();
             var iap = Serialized.Build(typeof(SollaRix.Purchases.IAPManager), "IAPManager");
             Serialized.SetField(iap.GetComponent<SollaRix.Purchases.IAPManager>(), "packs", CrystalPacks());
@@ -94,6 +95,17 @@ namespace SollaRix.Example
             var logic = Serialized.Build(typeof(GameLogic), "GameLogic");
             logic.SetActive(true);
             return logic.GetComponent<GameLogic>();
+        }
+
+        /// <summary>
+        /// The music manager has music and sounds on, and a blank placeholder for each clip.
+        /// </summary>
+        static void ShapeMusic(MusicManager music)
+        {
+            Serialized.SetField(music, "_enableMusic", true);
+            Serialized.SetField(music, "_enableSounds", true);
+            foreach (var clip in Serialized.Fields(typeof(MusicManager)).Where(f => f.FieldType == typeof(AudioClip)))
+                clip.SetValue(music, new AudioClip { name = clip.Name });
         }
 
         /// <summary>

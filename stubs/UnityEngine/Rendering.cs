@@ -173,7 +173,9 @@ namespace UnityEngine
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        // Host API: oneShots keeps the clips this source has played with PlayOneShot, in order.
+        public readonly List<AudioClip> oneShots = new List<AudioClip>();
+        public void PlayOneShot(AudioClip clip, float volumeScale) => oneShots.Add(clip);
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
