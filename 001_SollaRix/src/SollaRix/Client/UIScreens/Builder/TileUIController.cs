@@ -245,8 +245,10 @@ namespace SollaRix.Client.UIScreens.Builder
 
 
                 var target = tileComponent.transform;
-                var catalogItem = ReferenceDataScenario.Instance.GetCatalogItem(tileComponent.CatalogId);
-                if (catalogItem == null) {
+                // Developer mode has no catalog: every piece shows both buttons there.
+                var developerMode = CityBuilderController.Instance.DeveloperModeEnabled;
+                var catalogItem = developerMode ? null : ReferenceDataScenario.Instance.GetCatalogItem(tileComponent.CatalogId);
+                if (catalogItem == null && !developerMode) {
                     Debug.LogError("CatalogItem is null", gameObject);
                     return;
                 }
@@ -254,7 +256,7 @@ namespace SollaRix.Client.UIScreens.Builder
                 if (RotateButtonController != null) {
                     // The rotate button is only ever shown here, never hidden; non-rotatable items
                     // rely on an earlier Deactivate to keep it hidden.
-                    if (catalogItem.IsRotatable) {
+                    if (developerMode || catalogItem.IsRotatable) {
                         RotateButtonController.gameObject.SetActive(true);
                     }
                 } else {

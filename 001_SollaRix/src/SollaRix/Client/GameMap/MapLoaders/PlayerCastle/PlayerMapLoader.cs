@@ -72,8 +72,9 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
             MapContainer.BuildAlleyGraph();
             MapContainer.BuildAlleyEdges();
 
-            // The defence rating is computed only outside the PlayerCastle screen.
-            if (GameLogic.Instance.GameScreen != Screen.PlayerCastle)
+            // The defence rating is computed only outside the PlayerCastle screen, and, as the
+            // catalog it reads, only outside developer mode.
+            if (GameLogic.Instance.GameScreen != Screen.PlayerCastle && !CityBuilderController.Instance.DeveloperModeEnabled)
             {
                 DefenceRatingManager.CalculateDefenceRating(map);
             }
