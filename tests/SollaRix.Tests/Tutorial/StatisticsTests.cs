@@ -45,6 +45,7 @@ namespace SollaRix.Tests.Tutorial
                 Assert.True(Flurry("Player_Logged_In", null, null) && AppsFlyer("trackEvent", "Player_Logged_In") && GA("Design.NewEvent", "Player_Logged_In"));
 
                 // Upgrading the town hall reports the process, and only its end the new level.
+                PluginLog.Clear();
                 BuildingProcessScenario.Instance.StartUpgrade(1, 1);
                 Assert.NotNull(BuildingProcessScenario.Instance.GetProcess(1));
                 Assert.True(Flurry("Process_Start", "Building_Level", "2"));
