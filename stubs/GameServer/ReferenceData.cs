@@ -110,6 +110,8 @@ namespace SollaRix.GameServer
                 };
                 JsonElement e;
                 if (root.TryGetProperty("NewPlayer", out e)) data.NewPlayer = e.Deserialize<NewPlayerData>(Options);
+                if (root.TryGetProperty("MinClientVersion", out e)) data.MinClientVersion = e.GetString();
+                if (root.TryGetProperty("ClientUrl", out e)) data.ClientUrl = e.GetString();
                 if (root.TryGetProperty("Traps", out e))
                     data.Traps = e.EnumerateArray().Select(t =>
                     {
