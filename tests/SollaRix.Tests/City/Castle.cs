@@ -25,18 +25,6 @@ namespace SollaRix.Tests.City
     public static class Castle
     {
         /// <summary>
-        /// The road at (10,4) is a fork whose third arm points east to the free cell (11,4), so
-        /// the castle can grow there; the new player's road network has no free end.
-        /// </summary>
-        public static void FreeRoadEnd(Device d)
-        {
-            var road = d.Buildings.Find(b => b.TowerBuildingClientId == 12);
-            road.TowerBuildingServerId = 93;
-            road.TbType = TbTypes.TTurnTile;
-            road.Rotation = 1;
-        }
-
-        /// <summary>
         /// The tavern at (3,3) is a second builders hut.
         /// </summary>
         public static void SecondBuilder(Device d)

@@ -20,7 +20,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_building_is_constructed_from_its_catalog_entry_upgraded_finished_for_crystals_and_an_upgrade_is_cancelled()
         {
-            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd, d => { d.Player.Gold = 2000; d.Player.Mana = 2000; }))
+            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 2000; d.Player.Mana = 2000; }))
             {
                 var buildings = BuildingProcessScenario.Instance;
                 var builders = BuildersManager.Instance;
@@ -78,7 +78,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_builder_is_needed_to_place_a_building_or_trap_and_comes_back_when_the_piece_is_removed_or_built()
         {
-            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd))
+            using (var game = GameSession.OpenCastle())
             {
                 Assert.Equal(1, BuildersManager.Instance.FreeBuildersCount);
 

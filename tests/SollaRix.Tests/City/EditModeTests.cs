@@ -20,7 +20,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void A_road_a_building_and_a_trap_bought_in_the_shop_go_where_the_rules_allow_and_apply_builds_them_on_the_server()
         {
-            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd, Castle.SecondBuilder))
+            using (var game = GameSession.OpenCastle(Castle.SecondBuilder))
             {
                 var camera = CityBuilderController.Instance.CameraCenterCell;
 
@@ -74,9 +74,8 @@ namespace SollaRix.Tests.City
                 Assert.Null(Castle.Map.TileComponent(trapId));
                 Assert.Equal(trapsFree, ObjectsSequenceManager.Instance.TrapsBin.FreeCountOf("FloorMinesTier1Trap"));
 
-                // The road took the storage's old place, where the road below ends.
                 var road = Castle.Buy<TileShopItemController>(game, "RoadTier1TileB");
-                Assert.Equal(home, road.Position);
+                Assert.Equal(FreeEnd, road.Position);
                 var rotation = road.Rotation;
                 Castle.Click(game, TileUIController.Instance.RotateButtonController);
                 Assert.NotEqual(rotation, road.Rotation);
@@ -96,7 +95,7 @@ namespace SollaRix.Tests.City
         [Fact]
         public void Placement_rules_flag_an_overlap_as_a_conflict_and_an_unconnected_path_as_an_issue_and_the_corrector_turns_a_road_to_connect()
         {
-            using (var game = GameSession.OpenCastle(Castle.FreeRoadEnd))
+            using (var game = GameSession.OpenCastle())
             {
                 var editor = EditController.Instance;
                 var apply = GameUI.PlayerCastle.Controls.ApplyChangesButton;

@@ -82,7 +82,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Crystals_pay_for_a_builders_hut_placed_from_the_shop_when_the_changes_are_applied()
         {
-            using (var game = GameSession.OpenCastle(Castle.ForkByTheStorages))
+            using (var game = GameSession.OpenCastle())
             {
                 var shop = GameUI.ShopController;
                 var castle = GameUI.PlayerCastle.Controls;
@@ -99,8 +99,8 @@ namespace SollaRix.Tests.UI
                 Assert.True(EditController.Instance.Active);
                 var placed = EditController.Instance.EditActions.Single().TileComponent;
                 Assert.Equal("BuildersHutTier1Building", placed.Type);
-                // Moved from under the camera to the one place where its door meets a road.
-                Assert.Equal(Castle.ByTheFork, placed.Position);
+                // Moved from under the camera to where its door meets the fork's free arm.
+                Assert.Equal(new SollaRix.Services.IntVector2(11, 3), placed.Position);
                 Assert.True(EditController.Instance.ChangesValid);
                 game.Tap(castle.ApplyChangesButton);
                 var box = Castle.Field<UIMessageBoxController>(castle.PayWithGemsScenario, "_confirmSpendGemsMessageBox");
@@ -116,7 +116,7 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void A_shortfall_in_crystals_opens_the_crystal_section_instead_of_buying()
         {
-            using (var game = GameSession.OpenCastle(d => { Castle.ForkByTheStorages(d); d.Player.Crystals = 40; }))
+            using (var game = GameSession.OpenCastle(d => d.Player.Crystals = 40))
             {
                 var shop = GameUI.ShopController;
                 var missing = shop.BuyMissingCrystalsMessageBox;
