@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Assets.Scripts.UIScreens.Builder.Shop;
+using Assets.Scripts.UIScreens.Info;
 using SollaRix.Client;
 using SollaRix.Client.Camera;
 using SollaRix.Client.CityBuilder;
@@ -77,6 +78,21 @@ namespace SollaRix.Tests.City
             var before = EditController.Instance.EditActions.Count();
             Click(game, entry);
             return EditController.Instance.EditActions.Count() > before ? ObjectsDragController.Instance.SelectedComponent : null;
+        }
+
+        /// <summary>
+        /// Taps the building, unless it is selected, then the upgrade button of its menu and the
+        /// info window's upgrade button.
+        /// </summary>
+        public static void Upgrade(GameSession game, TileComponent building, UIButtonController menuButton)
+        {
+            if (ObjectsDragController.Instance.SelectedComponent != building)
+                Tap(game, building.Position);
+            Click(game, menuButton);
+            var upgrade = Tests.UI.Castle.Field<InfoWindowControls>(GameUI.InfoWindow, "_controls").UpgradeControls;
+            if (!upgrade.UpgradeControlsContainer.gameObject.activeSelf)
+                throw new InvalidOperationException("The info window offers no upgrade of " + building.Type);
+            Click(game, upgrade.UpgardeButton);
         }
 
         /// <summary>

@@ -81,6 +81,19 @@ namespace SollaRix.Tests.Game
         }
 
         /// <summary>
+        /// The game starts over, as the lost connection screen's retry does: a new login with the
+        /// same device id, run until the castle is loaded.
+        /// </summary>
+        public GameSession Relogin()
+        {
+            Client.Network.Scenarios.PlayerIdentityScenario.Instance.Restart();
+            Frames(1);
+            UntilCastleLoaded();
+            Frames(3);
+            return this;
+        }
+
+        /// <summary>
         /// Reads this device's state on the server.
         /// </summary>
         public T OnServer<T>(Func<GameServer.Device, T> read)

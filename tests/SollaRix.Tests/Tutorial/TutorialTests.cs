@@ -5,6 +5,7 @@ using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.Tutorial.UI;
 using SollaRix.Client.UI;
+using SollaRix.Client.UI.ContextUI;
 using SollaRix.Services.Enums;
 using SollaRix.Tests.Game;
 using UnityEngine;
@@ -60,16 +61,16 @@ namespace SollaRix.Tests.Tutorial
                 game.RunUntil(() => WaitsForTap() && HeroText == "TUTORIAL_UPGRADE_TOWN_HALL");
                 Assert.Equal(gold + 500, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
 
-                // The player dismisses the hero and upgrades the town hall (client id 1) as its
-                // upgrade button does; the tutorial waits for the building's end.
+                // The player dismisses the hero and upgrades the town hall from its menu; the
+                // tutorial waits for the building's end.
                 UICamera.Click(Part("_blockPanel"));
-                BuildingProcessScenario.Instance.StartUpgrade(1, 1);
+                City.Castle.Upgrade(game, City.Castle.Tile(1), Object.FindObjectOfType<ContextUIController>().Basic.UpgradeButtonController);
                 Assert.NotNull(BuildingProcessScenario.Instance.GetProcess(1));
                 game.Frames(30);
                 Assert.False(Part("_hero").activeSelf);
                 Assert.Equal(1, ProfileState(game));
 
-                BuildingProcessScenario.Instance.InstantFinishBuilding(2, 1);
+                City.Castle.Pass(game, System.TimeSpan.FromMinutes(10));
                 game.RunUntil(() => ProfileState(game) == 2 && WaitsForTap());
                 Assert.Equal("TUTORIAL_RAID", HeroText);
 
@@ -94,6 +95,9 @@ namespace SollaRix.Tests.Tutorial
                 Assert.Contains(game.Server.Raids, r => r.AttackerId == playerId && r.Total.PlayerId == 1 && r.Total.StarsAmount == 3);
                 Assert.IsType<CommonRaidEnergyHandler>(RaidController.Instance.EnergyHandler);
                 Assert.False(Part("_blockPanel").activeSelf);
+
+                game.Relogin();
+                Assert.Equal(2, BuildingProcessScenario.Instance.TownHallLevel);
             }
         }
 
