@@ -55,11 +55,18 @@ namespace SollaRix.GameServer
                     return;
                 case TbDevelopOpTypes.Harvest:
                 {
-                    // Mine production is not modelled here: the client moves what it harvested into its
-                    // storages itself, so the reply only confirms (echoing the ids releases its proxy).
+                    // As the client does: what the mine holds goes into the storages as far as they
+                    // have room, the rest stays in the mine (echoing the ids releases its proxy).
                     var q = Read<TBDevProccesContainer>(r);
-                    bool known = d.Buildings.Exists(b => b.TowerBuildingClientId == q.ClientId);
-                    Reply(r, new TBDevContainer { TowerBuildingId = q.TowerBuildingCatalogId, ClientId = q.ClientId, OpResult = known ? OperationResult.Ok : OperationResult.Error });
+                    var mine = d.Buildings.Find(b => b.TowerBuildingClientId == q.ClientId);
+                    if (mine != null)
+                    {
+                        var slots = Storages(d, mine.ResourceType);
+                        int take = Math.Min(mine.Amount, slots.Sum(s => s.Capacity - s.Quantity));
+                        mine.Amount -= take;
+                        Refund(d, (int)mine.ResourceType, take);
+                    }
+                    Reply(r, new TBDevContainer { TowerBuildingId = q.TowerBuildingCatalogId, ClientId = q.ClientId, OpResult = mine != null ? OperationResult.Ok : OperationResult.Error });
                     return;
                 }
                 default: Unhandled(r); return;
@@ -173,9 +180,10 @@ namespace SollaRix.GameServer
             return d.Buildings.Exists(b => b.TowerBuildingClientId == clientId) || d.Processes.Exists(p => p.Dev.ClientId == clientId);
         }
 
-        /// <summary>Processes whose time is over become finished buildings.</summary>
+        /// <summary>Processes whose time is over become finished buildings; mines produce first.</summary>
         private void Promote(Device d)
         {
+            Produce(d);
             foreach (var p in d.Processes.Where(p => Now - p.Start >= p.Duration).ToList())
             {
                 var item = Data.Item(p.Dev.TowerBuildingId);
@@ -186,6 +194,34 @@ namespace SollaRix.GameServer
                     ResourceType = item.ResourceType, Amount = p.Dev.Amount, Position = p.Dev.Position, Rotation = p.Dev.Rotation
                 });
             }
+        }
+
+        /// <summary>
+        /// Finished mines produce their rate an hour, twice that while boosted, up to their
+        /// capacity, as the client counts them.
+        /// </summary>
+        private void Produce(Device d)
+        {
+            foreach (var b in d.Buildings.Where(b => b.TbType == TbTypes.GoldMine || b.TbType == TbTypes.ManaMine))
+            {
+                var item = Data.Item(b.TowerBuildingServerId);
+                var boost = d.Boosts.Find(x => x.ClientId == b.TowerBuildingClientId);
+                var time = Now - d.ProducedAt;
+                if (boost != null) time += Overlap(boost.Start, boost.Start + boost.Duration, d.ProducedAt, Now);
+                double part;
+                d.Produced.TryGetValue(b.TowerBuildingClientId, out part);
+                part += item.ResourceProductionRate * time.TotalHours;
+                b.Amount = Math.Min(item.ResourceCapacity, b.Amount + (int)part);
+                d.Produced[b.TowerBuildingClientId] = b.Amount < item.ResourceCapacity ? part - (int)part : 0;
+            }
+            d.ProducedAt = Now;
+        }
+
+        private static TimeSpan Overlap(DateTime from1, DateTime to1, DateTime from2, DateTime to2)
+        {
+            var from = from1 > from2 ? from1 : from2;
+            var to = to1 < to2 ? to1 : to2;
+            return to > from ? to - from : TimeSpan.Zero;
         }
 
         /// <summary>The process's container with its elapsed and remaining time as of now.</summary>
@@ -284,6 +320,7 @@ namespace SollaRix.GameServer
         private void Boost(Request r)
         {
             var d = r.Device;
+            Promote(d);
             switch ((BoostOpTypes)r.Sub)
             {
                 case BoostOpTypes.TbBoost:
@@ -296,6 +333,7 @@ namespace SollaRix.GameServer
                         Charge(d, item.BoostPriceResourceTypeId, item.BoostPrice);
                         d.Boosts.RemoveAll(b => b.ClientId == q.TbClientId);
                         d.Boosts.Add(new BoostRecord { CatalogId = q.TbCatalogId, ClientId = q.TbClientId, Start = Now, Duration = item.BoostTime });
+                        foreach (var c in d.Champions.Where(c => c.Champion.PreparationTavern == q.TbClientId)) Hasten(d, c);
                         q.OpResult = OperationResult.Ok;
                     }
                     Reply(r, q);
@@ -326,6 +364,7 @@ namespace SollaRix.GameServer
         /// <summary>Boosts whose time is over are dropped, and the device is told if it is online.</summary>
         private void ExpireBoosts(Device d)
         {
+            if (d.Boosts.Exists(b => Now >= b.Start + b.Duration)) Produce(d);
             foreach (var b in d.Boosts.Where(b => Now >= b.Start + b.Duration).ToList())
             {
                 d.Boosts.Remove(b);

@@ -55,7 +55,9 @@ namespace SollaRix.GameServer
                         bool upgrade = op == CharOpTypes.UpgradeStart;
                         if (upgrade) Charge(d, (int)ResourceTypes.Gold, (int)entry.UpgradePrice);
                         else Charge(d, (int)ResourceTypes.Mana, (int)Math.Round(entry.PreparationPrice));
-                        d.Champions.Add(new ChampionRecord { Champion = c0, Upgrade = upgrade, Duration = q.InstantlyReady ? TimeSpan.Zero : upgrade ? entry.UpgradeTime : entry.PreparationTime });
+                        var rec = new ChampionRecord { Champion = c0, Upgrade = upgrade, Duration = q.InstantlyReady ? TimeSpan.Zero : upgrade ? entry.UpgradeTime : entry.PreparationTime };
+                        d.Champions.Add(rec);
+                        Hasten(d, rec);
                         q.OpResult = OperationResult.Ok;
                     }
                     Reply(r, q);
@@ -158,6 +160,15 @@ namespace SollaRix.GameServer
                     CharId = ch.CharId, PlayerTbClientId = b.TowerBuildingClientId, PlayerTbId = b.TowerBuildingServerId, TbCatalogId = b.TowerBuildingServerId, OpResult = OperationResult.Ok
                 }))
                 .ToArray();
+        }
+
+        /// <summary>A boosted tavern trains twice as fast while its boost lasts, as the client counts it.</summary>
+        private void Hasten(Device d, ChampionRecord rec)
+        {
+            var boost = d.Boosts.Find(b => b.ClientId == rec.Champion.PreparationTavern);
+            if (boost == null || rec.Upgrade) return;
+            var left = boost.Start + boost.Duration - Now;
+            rec.Duration -= TimeSpan.FromTicks(Math.Max(0, Math.Min(left.Ticks, TimedChampion(rec).PreparationTimeRemains.Ticks / 2)));
         }
     }
 }

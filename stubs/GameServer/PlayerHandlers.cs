@@ -40,7 +40,7 @@ namespace SollaRix.GameServer
             p.Mana = start.Mana;
             p.Crystals = start.Crystals;
             p.PlayerType = PlayerTypes.Human;
-            p.RegistrationDate = p.LastEntryDate = p.LastEnergyUpdateTime = Now;
+            p.RegistrationDate = p.LastEntryDate = p.LastEnergyUpdateTime = d.ProducedAt = Now;
             foreach (var b in start.Buildings) d.Buildings.Add(Built(b));
             var hall = TownHall(d);
             p.Energy = hall != null ? hall.MaxEnergy : 0;

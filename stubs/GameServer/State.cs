@@ -42,6 +42,10 @@ namespace SollaRix.GameServer
         public readonly List<EventItemContainer> Events = new List<EventItemContainer>();
         public string PushToken;
 
+        /// <summary>Mines have produced up to this time; the parts of a unit not yet produced, by client id.</summary>
+        public DateTime ProducedAt;
+        public readonly Dictionary<int, double> Produced = new Dictionary<int, double>();
+
         /// <summary>The link the device logged in on, or null while it is offline.</summary>
         public NetConnection Connection { get; internal set; }
     }

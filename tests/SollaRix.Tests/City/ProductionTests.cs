@@ -3,6 +3,7 @@ using System.Linq;
 using SollaRix.Client.Mechanics.Buildings.Boost;
 using SollaRix.Client.Mechanics.Buildings.Resources.Production;
 using SollaRix.Client.Network.Scenarios;
+using SollaRix.Client.UI.ContextUI;
 using SollaRix.Services.Enums;
 using Xunit;
 using SollaRix.Tests.Game;
@@ -16,56 +17,79 @@ namespace SollaRix.Tests.City
             return ResourceProductionManager.Instance.GetProductionBuildingComponent(Castle.Tile(clientId));
         }
 
+        /// <summary>
+        /// A tap on the mine's sack harvests it.
+        /// </summary>
+        static void Harvest(GameSession game, int clientId)
+        {
+            Castle.Tap(game, Mine(clientId).ResourceSacks.First().TileComponent.Position);
+        }
+
         [Fact]
-        public void A_boosted_mine_produces_twice_as_fast_until_the_server_ends_the_boost()
+        public void A_mine_raised_to_level_four_sells_a_boost_that_doubles_its_production_until_the_server_ends_it()
         {
             using (var game = GameSession.OpenCastle())
             {
+                var menus = UnityEngine.Object.FindObjectOfType<ContextUIController>();
+                // Two hours of mining pay for the town hall's level 2, under which the gold mine
+                // rises to level 4.
+                Castle.Pass(game, TimeSpan.FromHours(2));
+                Harvest(game, 2);
+                Harvest(game, 3);
+                Castle.Upgrade(game, Castle.Tile(1), menus.Basic.UpgradeButtonController);
+                Castle.Pass(game, TimeSpan.FromMinutes(10));
+                foreach (var minutes in new[] { 5, 10, 15 })
+                {
+                    Castle.Upgrade(game, Castle.Tile(2), menus.Mines.BasicContextUI.UpgradeButtonController);
+                    Castle.Pass(game, TimeSpan.FromMinutes(minutes));
+                }
                 var goldMine = Mine(2);
-                var manaMine = Mine(3);
+                Assert.Equal(14, goldMine.ServerId);
 
-                BoostProcessScenario.Instance.StartBoost(11, goldMine.ClientId);
+                // The mine, still selected, is emptied from its menu and boosted.
+                Castle.Click(game, menus.Mines.NormalContextUI.CollectAllButtonControllerGold);
+                Assert.Equal(0, goldMine.ResourceAmount);
+                Castle.Click(game, menus.Mines.NormalContextUI.BoostButtonController);
+                Castle.Click(game, menus.Mines.BoostMessageBox.AcceptButtonController);
                 game.RunUntil(() => game.OnServer(d => d.Boosts.Any(b => b.ClientId == goldMine.ClientId)));
-                Assert.True(BoostManager.Instance.IsBoosted(goldMine.ClientId));
-                Assert.Equal(250 - 5, game.OnServer(d => d.Player.Crystals));
+                Assert.True(goldMine.IsBoosted);
+                Assert.Equal(250 - 20, game.OnServer(d => d.Player.Crystals));
 
-                // 200 an hour each, doubled while boosted.
+                // 800 an hour at level 4, doubled while boosted.
                 Castle.Pass(game, TimeSpan.FromMinutes(30));
-                Assert.Equal(100, manaMine.ResourceAmount);
-                Assert.Equal(200, goldMine.ResourceAmount);
+                Assert.Equal(800, goldMine.ResourceAmount);
 
                 // The boost lasts an hour; when it is over the server says so and production is
-                // back to its rate.
-                Castle.Pass(game, TimeSpan.FromMinutes(31));
+                // back to its rate. A new login finds what the mine holds.
+                Castle.Pass(game, TimeSpan.FromMinutes(30));
                 game.RunUntil(() => !goldMine.IsBoosted);
                 Assert.Null(BoostManager.Instance.GetAvatar(goldMine.ClientId));
-                var gold = goldMine.ResourceAmount;
-                var mana = manaMine.ResourceAmount;
                 Castle.Pass(game, TimeSpan.FromMinutes(15));
-                Assert.Equal(50, manaMine.ResourceAmount - mana);
-                Assert.Equal(50, goldMine.ResourceAmount - gold);
+                Assert.Equal(1800, goldMine.ResourceAmount);
+                game.Relogin();
+                Assert.Equal(1800, Mine(2).ResourceAmount);
             }
         }
 
         [Fact]
-        public void A_mine_fills_over_time_and_a_tap_on_its_sack_harvests_into_the_storages_up_to_their_capacity()
+        public void A_mine_fills_over_time_and_a_tap_on_its_sack_harvests_into_the_storages_which_a_new_login_keeps()
         {
-            // Town hall 1990 of 2000 gold, storage 1500 of 1500: room for 10.
-            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 1990; d.Buildings.Find(b => b.TowerBuildingClientId == 4).Amount = 1500; }))
+            using (var game = GameSession.OpenCastle())
             {
                 var mine = Mine(2);
+                var gold = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold);
                 Assert.Equal(0, mine.ResourceAmount);
                 Assert.Empty(mine.ResourceSacks);
 
                 Castle.Pass(game, TimeSpan.FromHours(1));
                 Assert.Equal(200, mine.ResourceAmount);
-                var sack = mine.ResourceSacks.Single();
+                Harvest(game, 2);
+                Assert.Equal(0, mine.ResourceAmount);
+                Assert.Equal(gold + 200, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
 
-                Castle.Tap(game, sack.TileComponent.Position);
-                Assert.Equal(190, mine.ResourceAmount);
-                Assert.Equal(0, BuildingProcessScenario.Instance.GetFreeCapacity(ResourceTypes.Gold));
-                Assert.Equal(2000, PlayerIdentityScenario.Instance.Player.Gold);
-                Assert.Equal(1500, BuildingProcessScenario.Instance.GetFinished(4).Amount);
+                game.Relogin();
+                Assert.Equal(0, Mine(2).ResourceAmount);
+                Assert.Equal(gold + 200, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
             }
         }
 

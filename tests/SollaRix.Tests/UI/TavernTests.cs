@@ -94,6 +94,32 @@ namespace SollaRix.Tests.UI
         }
 
         [Fact]
+        public void A_boost_bought_for_a_training_makes_it_twice_as_fast_and_lasts_across_a_new_login()
+        {
+            using (var game = GameSession.OpenCastle())
+            {
+                var menus = Object.FindObjectOfType<ContextUIController>();
+                Select(game, Tavern);
+                game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
+                game.Tap(Slot(menus.Tavern.ChampionsPalleteWindow, "Knight").PortraitButtonController);
+                game.RunUntil(() => menus.Tavern.TrainNormalContextUI.gameObject.activeSelf);
+                game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
+
+                game.Tap(menus.Tavern.TrainNormalContextUI.BoostButtonController);
+                var box = menus.Tavern.BoostMessageBox;
+                Assert.Equal("5", box.AcceptButtonController.Text);
+                game.Tap(box.AcceptButtonController);
+                game.RunUntil(() => game.OnServer(d => d.Boosts.Count) == 1);
+                Assert.Equal(250 - 5, game.OnServer(d => d.Player.Crystals));
+
+                // The knight's minute is half a minute while boosted.
+                game.Relogin();
+                Assert.True(BoostProcessScenario.Instance.IsBoosted(Tavern));
+                Assert.InRange(PlayerIdentityScenario.Instance.PlayerChampions.Single().PreparationTimeRemains.TotalSeconds, 20, 30);
+            }
+        }
+
+        [Fact]
         public void The_champion_window_shows_a_palette_champion_and_goes_back_to_the_palette()
         {
             using (var game = GameSession.OpenCastle())
