@@ -6,6 +6,7 @@ using SollaRix.Services.Containers.Champions;
 using SollaRix.Services.Containers.Chat;
 using SollaRix.Services.Containers.Credentials;
 using SollaRix.Services.Containers.Events;
+using SollaRix.Services.Containers.Maps;
 using SollaRix.Services.Containers.Raid;
 using SollaRix.Services.Containers.TowerBuildings.Completed;
 using SollaRix.Services.Containers.TowerBuildings.Develop;
@@ -45,6 +46,9 @@ namespace SollaRix.GameServer
         /// <summary>Mines have produced up to this time; the parts of a unit not yet produced, by client id.</summary>
         public DateTime ProducedAt;
         public readonly Dictionary<int, double> Produced = new Dictionary<int, double>();
+
+        /// <summary>The PvE maps raided: best stars and the gold and mana left, by map id.</summary>
+        public readonly Dictionary<int, MapGeneralInfoContainer> PveMaps = new Dictionary<int, MapGeneralInfoContainer>();
 
         /// <summary>The link the device logged in on, or null while it is offline.</summary>
         public NetConnection Connection { get; internal set; }

@@ -65,23 +65,22 @@ namespace SollaRix.GameServer
             switch ((MapOpTypes)r.Sub)
             {
                 case MapOpTypes.GetPveMapsNamesNew:
-                    Reply(r, new MapNamesListContainer
-                    {
-                        MapNames = Data.PveMaps.Select(m => new MapGeneralInfoContainer { MapId = m.MapId, MapName = m.MapName, Gold = m.Gold, Mana = m.Mana, CompaignOrder = m.CompaignOrder, OpResult = OperationResult.Ok }).ToArray(),
-                        OpResult = OperationResult.Ok
-                    });
+                    if (!Need(r)) return;
+                    Reply(r, new MapNamesListContainer { MapNames = Data.PveMaps.Select(m => PveMap(r.Device, m)).ToArray(), OpResult = OperationResult.Ok });
                     return;
                 case MapOpTypes.GetPveMapByNameNew:
                 {
+                    if (!Need(r)) return;
                     var name = Read<MapContainer>(r).MapName;
                     var m = Array.Find(Data.PveMaps, x => x.MapName == name);
                     if (m == null) { Reply(r, new PveRaidMapContainer { MapName = name, OpResult = OperationResult.Error, DebugMessage = "No PvE map " + name }); return; }
                     var built = m.Buildings.Select(Built).ToArray();
                     var map = ToMap(m.MapName, built, new TBDevContainer[0]);
                     map.WayPoints = m.WayPoints;
+                    var left = PveMap(r.Device, m);
                     Reply(r, new PveRaidMapContainer
                     {
-                        MapId = m.MapId, MapName = m.MapName, MapGold = m.Gold, MapMana = m.Mana, Map = map,
+                        MapId = m.MapId, MapName = m.MapName, MapGold = left.Gold, MapMana = left.Mana, Map = map,
                         BuiltList = new TBBuiltListContainer { TbBuiltContainers = built, OpResult = OperationResult.Ok },
                         DevList = new TBDevListContainer { TbDevContainers = new TBDevContainer[0], OpResult = OperationResult.Ok },
                         OpResult = OperationResult.Ok
@@ -95,6 +94,15 @@ namespace SollaRix.GameServer
                     return;
                 default: Unhandled(r); return;
             }
+        }
+
+        /// <summary>The PvE map as the device left it: its best stars and the gold and mana still to loot.</summary>
+        private static MapGeneralInfoContainer PveMap(Device d, PveMapData m)
+        {
+            MapGeneralInfoContainer info;
+            if (!d.PveMaps.TryGetValue(m.MapId, out info))
+                d.PveMaps.Add(m.MapId, info = new MapGeneralInfoContainer { MapId = m.MapId, MapName = m.MapName, Gold = m.Gold, Mana = m.Mana, CompaignOrder = m.CompaignOrder, OpResult = OperationResult.Ok });
+            return info;
         }
 
         /// <summary>
@@ -253,9 +261,11 @@ namespace SollaRix.GameServer
         }
 
         /// <summary>
-        /// Records the raid. A PvP raid (one with CommonMap) on a known player also reaches the
-        /// defender: loot and rating move, damaged buildings and champion graves are kept, and an
-        /// event is added (and pushed if the defender is online).
+        /// Records the raid. A PvE raid (one without CommonMap, on a map id) keeps the map's best
+        /// stars and takes its loot off what is left.
+        /// A PvP raid on a known player also reaches the defender: loot and rating move, damaged
+        /// buildings and champion graves are kept, and an event is added (and pushed if the
+        /// defender is online).
         /// </summary>
         private RaidRecord CompleteRaid(Device attacker, TotalRaidContainer t)
         {
@@ -269,6 +279,14 @@ namespace SollaRix.GameServer
             Refund(attacker, (int)ResourceTypes.Mana, mana);
             a.Rating += t.ObtainedRating;
             a.Experience += t.ObtainedExpirience;
+            var pve = t.CommonMap == null ? Array.Find(Data.PveMaps, m => m.MapId == t.PlayerId) : null;
+            if (pve != null)
+            {
+                var left = PveMap(attacker, pve);
+                left.StarsAmount = Math.Max(left.StarsAmount, t.StarsAmount);
+                left.Gold = Math.Max(0, left.Gold - gold);
+                left.Mana = Math.Max(0, left.Mana - mana);
+            }
 
             var defender = t.CommonMap == null ? null : _world.Devices.Values.FirstOrDefault(d => d.Player.Id == t.PlayerId && d != attacker);
             if (defender == null) return raid;

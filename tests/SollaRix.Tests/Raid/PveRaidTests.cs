@@ -13,7 +13,7 @@ namespace SollaRix.Tests.Raid
     public class PveRaidTests
     {
         [Fact]
-        public void Pve_raid_from_the_battle_map_takes_the_maps_loot_and_updates_its_stars()
+        public void Pve_raid_from_the_battle_map_takes_the_maps_loot_and_updates_its_stars_which_a_new_login_keeps()
         {
             using (var game = new GameSession().Registered().Champions(1, 3).InCastle())
             {
@@ -49,10 +49,14 @@ namespace SollaRix.Tests.Raid
                 CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
                 UICamera.Click(GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject);
                 game.RunUntil(() => loaded);
-                // The champion that raided is released; the other one can still open the battle map.
+                // The champion that raided is released; the other one can still open the battle
+                // map, which after a new login shows the stars and the loot taken.
                 game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Champions.Select(c => c.Champion.CatalogId).SequenceEqual(new[] { 3 }); });
+                game.Relogin();
+                battleMap = GameUI.BattleMapScreen.Controls.PvEMapController;
                 GameUI.Instance.LevelSelectButtonClick();
                 Assert.Equal("1/3", battleMap.Controls.TotalStarsAmount.text);
+                Assert.Equal(0, PveMapsScenario.Instance.GetPveMap(1).Gold);
             }
         }
     }
