@@ -50,6 +50,9 @@ namespace SollaRix.GameServer
         /// <summary>The PvE maps raided: best stars and the gold and mana left, by map id.</summary>
         public readonly Dictionary<int, MapGeneralInfoContainer> PveMaps = new Dictionary<int, MapGeneralInfoContainer>();
 
+        /// <summary>The opponent last elected for this device, locked for it until unlocked or raided.</summary>
+        public Device Opponent;
+
         /// <summary>The link the device logged in on, or null while it is offline.</summary>
         public NetConnection Connection { get; internal set; }
     }

@@ -153,9 +153,11 @@ namespace SollaRix.GameServer
         }
 
         /// <summary>
-        /// Another device's castle: one with a nickname and no shield, the nearest in rating. With
-        /// none, the reply has no PlayerLogin, which the client reads as "no opponent". The search
-        /// costs the lookup price, or the attacker's shield.
+        /// Another device's castle: one with a nickname and no shield, not locked for another
+        /// attacker, the nearest in rating, other than the one shown last if there is one; it is
+        /// locked for the attacker until unlocked or raided. With none, the reply has no
+        /// PlayerLogin, which the client reads as "no opponent". The search costs the lookup price,
+        /// or the attacker's shield.
         /// </summary>
         private void Opponent(Request r)
         {
@@ -169,10 +171,13 @@ namespace SollaRix.GameServer
                     // client does.
                     if (me.ShieldEnds > Now) me.ShieldEnds = Now;
                     else LookupCharge(me, Read<OpponentQueryContainer>(r).ReplenishResources);
+                    var last = me.Opponent;
+                    me.Opponent = null;
                     var other = _world.Devices.Values
-                        .Where(d => d != me && !string.IsNullOrEmpty(d.Player.Login) && d.ShieldEnds <= Now)
-                        .OrderBy(d => Math.Abs(d.Player.Rating - me.Player.Rating)).ThenBy(d => d.Player.Id)
+                        .Where(d => d != me && !string.IsNullOrEmpty(d.Player.Login) && d.ShieldEnds <= Now && !_world.Devices.Values.Any(x => x.Opponent == d))
+                        .OrderBy(d => d == last).ThenBy(d => Math.Abs(d.Player.Rating - me.Player.Rating)).ThenBy(d => d.Player.Id)
                         .FirstOrDefault();
+                    me.Opponent = other;
                     if (other == null) { Reply(r, new PlayerRaidMapContainer { OpResult = OperationResult.Warning, DebugMessage = "No opponent" }); return; }
                     Reply(r, new PlayerRaidMapContainer
                     {
@@ -182,6 +187,7 @@ namespace SollaRix.GameServer
                     return;
                 }
                 case OpElectTypes.UnlockOpponent:
+                    me.Opponent = null;
                     Reply(r, new OpponentQueryContainer { OpResult = OperationResult.Ok });
                     return;
                 default: Unhandled(r); return;
@@ -261,8 +267,8 @@ namespace SollaRix.GameServer
         }
 
         /// <summary>
-        /// Records the raid. A PvE raid (one without CommonMap, on a map id) keeps the map's best
-        /// stars and takes its loot off what is left.
+        /// Records the raid and releases the attacker's opponent. A PvE raid (one without
+        /// CommonMap, on a map id) keeps the map's best stars and takes its loot off what is left.
         /// A PvP raid on a known player also reaches the defender: loot and rating move, damaged
         /// buildings and champion graves are kept, and an event is added (and pushed if the
         /// defender is online).
@@ -279,6 +285,7 @@ namespace SollaRix.GameServer
             Refund(attacker, (int)ResourceTypes.Mana, mana);
             a.Rating += t.ObtainedRating;
             a.Experience += t.ObtainedExpirience;
+            attacker.Opponent = null;
             var pve = t.CommonMap == null ? Array.Find(Data.PveMaps, m => m.MapId == t.PlayerId) : null;
             if (pve != null)
             {

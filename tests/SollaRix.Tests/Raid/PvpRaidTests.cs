@@ -64,6 +64,32 @@ namespace SollaRix.Tests.Raid
         }
 
         [Fact]
+        public void Next_shows_another_opponent_for_the_search_price_and_then_the_one_passed_over()
+        {
+            using (var game = new GameSession().Registered())
+            {
+                game.AddRival();
+                lock (game.Server.SyncRoot)
+                {
+                    var third = game.Server.GetOrCreateDevice("third").Player;
+                    third.Login = "Third";
+                    third.ProfileState = 1;
+                }
+                game.InCastle();
+                game.FindOpponent();
+                var view = GameUI.MapPreviewScreen.Controls.PvpView;
+                var gold = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold);
+
+                UICamera.Click(view.NextButtonController.gameObject);
+                game.RunUntil(() => view.MapName == "Third");
+                Assert.Equal(gold - view.NextOpponentPrice, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
+                Assert.Equal(gold - view.NextOpponentPrice, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+                UICamera.Click(view.NextButtonController.gameObject);
+                game.RunUntil(() => view.MapName == "Rival");
+            }
+        }
+
+        [Fact]
         public void Pvp_raid_pays_the_search_runs_steered_through_a_mine_to_the_town_halls_loot_and_reports_the_result()
         {
             using (var game = new GameSession().Registered())
