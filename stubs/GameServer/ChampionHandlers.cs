@@ -60,7 +60,8 @@ namespace SollaRix.GameServer
                         Hasten(d, rec);
                         q.OpResult = OperationResult.Ok;
                     }
-                    Reply(r, q);
+                    // The client reads a forge's start where it reads a tavern's.
+                    Reply(r, q, (byte)CharOpTypes.PreparationStart);
                     return;
                 }
                 case CharOpTypes.PreparationFinish:
@@ -147,18 +148,26 @@ namespace SollaRix.GameServer
         }
 
         /// <summary>
-        /// What each finished tavern and forge can offer: the champions the data file puts in its
-        /// catalog item. A tavern that is preparing a champion offers nothing.
+        /// What each finished tavern and forge can offer, as the client counts it: the champions
+        /// the data file puts in its catalog item, a tavern's at the highest level a forge has
+        /// finished, a forge's without those it upgrades or has upgraded. A tavern or forge at work
+        /// offers nothing.
         /// </summary>
         private PlayerChampionBuildingContainer[] ChampionsForBuildings(Device d)
         {
+            var forged = d.Champions.Where(c => c.Upgrade).ToList();
+            Func<int, int> trained = id => forged.Where(c => TimedChampion(c).PreparationFinished).Select(c => Data.Champion(c.Champion.CatalogId))
+                .Where(e => e.Type == Data.Champion(id).Type).OrderByDescending(e => e.Level).Select(e => e.Id).DefaultIfEmpty(id).First();
             return d.Buildings
                 .Where(b => b.TbType == TbTypes.Tavern || b.TbType == TbTypes.Forge)
-                .Where(b => b.TbType != TbTypes.Tavern || !d.Champions.Exists(c => c.Champion.PreparationTavern == b.TowerBuildingClientId && !TimedChampion(c).PreparationFinished))
-                .SelectMany(b => Data.CharsInBuildings.Where(ch => ch.TowerBuilingId == b.TowerBuildingServerId).Select(ch => new PlayerChampionBuildingContainer
-                {
-                    CharId = ch.CharId, PlayerTbClientId = b.TowerBuildingClientId, PlayerTbId = b.TowerBuildingServerId, TbCatalogId = b.TowerBuildingServerId, OpResult = OperationResult.Ok
-                }))
+                .Where(b => !d.Champions.Exists(c => c.Champion.PreparationTavern == b.TowerBuildingClientId && !TimedChampion(c).PreparationFinished))
+                .SelectMany(b => Data.CharsInBuildings.Where(ch => ch.TowerBuilingId == b.TowerBuildingServerId)
+                    .Where(ch => b.TbType == TbTypes.Tavern || !forged.Exists(c => c.Champion.CatalogId == ch.CharId))
+                    .Select(ch => new PlayerChampionBuildingContainer
+                    {
+                        CharId = b.TbType == TbTypes.Tavern ? trained(ch.CharId) : ch.CharId,
+                        PlayerTbClientId = b.TowerBuildingClientId, PlayerTbId = b.TowerBuildingServerId, TbCatalogId = b.TowerBuildingServerId, OpResult = OperationResult.Ok
+                    }))
                 .ToArray();
         }
 

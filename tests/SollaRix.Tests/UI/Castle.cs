@@ -5,7 +5,6 @@ using SollaRix.Client.Camera;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Services;
-using SollaRix.GameServer;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
 using SollaRix.Tests.Game;
@@ -19,23 +18,6 @@ namespace SollaRix.Tests.UI
     /// </summary>
     static class Castle
     {
-        /// <summary>
-        /// The place for a 2x2 building whose door opens onto the fork ForkByTheStorages makes.
-        /// </summary>
-        public static readonly IntVector2 ByTheFork = new IntVector2(5, 12);
-
-        /// <summary>
-        /// A setup for Open: the road between the storages gets a fork (W, E and N) at (5, 11), so a
-        /// building fits at ByTheFork.
-        /// </summary>
-        public static void ForkByTheStorages(Device device)
-        {
-            var road = device.Buildings.Single(b => b.Position == new IntVector2(5, 11));
-            road.TowerBuildingServerId = 93;
-            road.TbType = TbTypes.TTurnTile;
-            road.Rotation = 0;
-        }
-
         /// <summary>
         /// Taps the button and lets a frame pass, as between two taps of a player.
         /// </summary>
