@@ -8,6 +8,7 @@ using SollaRix.Client.UI;
 using SollaRix.Services.Containers.Traps;
 using SollaRix.Services.Enums;
 using SollaRix.Tests.Game;
+using UnityEngine;
 using Xunit;
 
 namespace SollaRix.Tests.Raid
@@ -136,6 +137,44 @@ namespace SollaRix.Tests.Raid
                 Assert.True(GameUI.VictoryDefeatPanelController.Controls.VictoryLabel.gameObject.activeSelf);
                 Assert.Equal("5", GameUI.VictoryDefeatPanelController.Controls.RatingLabel.text);
                 Assert.Null(CharacterManager.Character);
+            }
+        }
+
+        [Fact]
+        public void A_raid_ended_by_the_end_button_reaches_the_defenders_next_login_inbox_and_battle_log_whose_replay_starts()
+        {
+            using (var game = new GameSession().Registered())
+            {
+                game.AddRival();
+                game.Champions(1).InCastle();
+                game.FindOpponent();
+                game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
+                RaidPlay.Swipe(SwipeType.Up);
+                game.Frames(3);
+                game.EndRaid();
+                game.WaitForRaidRecord();
+                var result = GameUI.VictoryDefeatPanelController.Controls;
+                Assert.True(result.DefeatLabel.gameObject.activeSelf);
+                Assert.False(result.VictoryLabel.gameObject.activeSelf);
+                Assert.Equal("-15", result.RatingLabel.text);
+
+                // The defender logs in on its own device.
+                SystemInfo.deviceUniqueIdentifier = RaidPlay.Rival;
+                game.Relogin();
+                var inbox = GameUI.InboxNotificationWindow;
+                game.RunUntil(() => inbox.gameObject.activeSelf);
+                var notified = inbox.GetComponentsInChildren<SollaRix.UIScreens.Inbox.Notification.InboxRaidNotificationItemController>().Single();
+                Assert.Equal(("Knight", 15), (notified.PlayerNickname, notified.RatingDiff));
+                Assert.Equal(115, PlayerIdentityScenario.Instance.Player.Rating);
+
+                var journal = GameUI.Instance.GetComponentsInChildren<InboxJournalPanelController>(true).Single();
+                journal.gameObject.SetActive(true);
+                game.Frames(1);
+                var row = ((SollaRix.UIScreens.Inbox.BattleLogSectionController)journal.sections[0].section).Grid.GetComponentsInChildren<BattleLogItemController>().Single();
+                Assert.Equal("Knight", row.nicknameLabel.text);
+                UICamera.Click(row.replayButton.gameObject);
+                game.RunUntil(() => CharacterManager.Character != null);
+                Assert.Equal(SollaRix.Services.Enums.Raid.RaidClass.Replay, RaidController.Instance.RaidClass);
             }
         }
 
