@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Assets.Scripts.UIScreens.Builder.Shop;
+using Assets.Scripts.UIScreens.Info;
 using SollaRix.Client;
 using SollaRix.Client.Camera;
 using SollaRix.Client.CityBuilder;
@@ -24,18 +25,6 @@ namespace SollaRix.Tests.City
     /// </summary>
     public static class Castle
     {
-        /// <summary>
-        /// The road at (10,4) is a fork whose third arm points east to the free cell (11,4), so
-        /// the castle can grow there; the new player's road network has no free end.
-        /// </summary>
-        public static void FreeRoadEnd(Device d)
-        {
-            var road = d.Buildings.Find(b => b.TowerBuildingClientId == 12);
-            road.TowerBuildingServerId = 93;
-            road.TbType = TbTypes.TTurnTile;
-            road.Rotation = 1;
-        }
-
         /// <summary>
         /// The tavern at (3,3) is a second builders hut.
         /// </summary>
@@ -86,6 +75,21 @@ namespace SollaRix.Tests.City
             var before = EditController.Instance.EditActions.Count();
             Click(game, entry);
             return EditController.Instance.EditActions.Count() > before ? ObjectsDragController.Instance.SelectedComponent : null;
+        }
+
+        /// <summary>
+        /// Taps the building, unless it is selected, then the upgrade button of its menu and the
+        /// info window's upgrade button.
+        /// </summary>
+        public static void Upgrade(GameSession game, TileComponent building, UIButtonController menuButton)
+        {
+            if (ObjectsDragController.Instance.SelectedComponent != building)
+                Tap(game, building.Position);
+            Click(game, menuButton);
+            var upgrade = Tests.UI.Castle.Field<InfoWindowControls>(GameUI.InfoWindow, "_controls").UpgradeControls;
+            if (!upgrade.UpgradeControlsContainer.gameObject.activeSelf)
+                throw new InvalidOperationException("The info window offers no upgrade of " + building.Type);
+            Click(game, upgrade.UpgardeButton);
         }
 
         /// <summary>

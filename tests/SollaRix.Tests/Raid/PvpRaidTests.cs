@@ -8,6 +8,7 @@ using SollaRix.Client.UI;
 using SollaRix.Services.Containers.Traps;
 using SollaRix.Services.Enums;
 using SollaRix.Tests.Game;
+using UnityEngine;
 using Xunit;
 
 namespace SollaRix.Tests.Raid
@@ -62,6 +63,32 @@ namespace SollaRix.Tests.Raid
         }
 
         [Fact]
+        public void Next_shows_another_opponent_for_the_search_price_and_then_the_one_passed_over()
+        {
+            using (var game = new GameSession().Registered())
+            {
+                game.AddRival();
+                lock (game.Server.SyncRoot)
+                {
+                    var third = game.Server.GetOrCreateDevice("third").Player;
+                    third.Login = "Third";
+                    third.ProfileState = 1;
+                }
+                game.Champions(1).InCastle();
+                game.FindOpponent();
+                var view = GameUI.MapPreviewScreen.Controls.PvpView;
+                var gold = BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold);
+
+                UICamera.Click(view.NextButtonController.gameObject);
+                game.RunUntil(() => view.MapName == "Third");
+                Assert.Equal(gold - view.NextOpponentPrice, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
+                Assert.Equal(gold - view.NextOpponentPrice, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+                UICamera.Click(view.NextButtonController.gameObject);
+                game.RunUntil(() => view.MapName == "Rival");
+            }
+        }
+
+        [Fact]
         public void Pvp_raid_pays_the_search_runs_steered_through_a_mine_to_the_town_halls_loot_and_reports_the_result()
         {
             using (var game = new GameSession().Registered())
@@ -108,6 +135,44 @@ namespace SollaRix.Tests.Raid
                 Assert.True(GameUI.VictoryDefeatPanelController.Controls.VictoryLabel.gameObject.activeSelf);
                 Assert.Equal("5", GameUI.VictoryDefeatPanelController.Controls.RatingLabel.text);
                 Assert.Null(CharacterManager.Character);
+            }
+        }
+
+        [Fact]
+        public void A_raid_ended_by_the_end_button_reaches_the_defenders_next_login_inbox_and_battle_log_whose_replay_starts()
+        {
+            using (var game = new GameSession().Registered())
+            {
+                game.AddRival();
+                game.Champions(1).InCastle();
+                game.FindOpponent();
+                game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
+                RaidPlay.Swipe(SwipeType.Up);
+                game.Frames(3);
+                game.EndRaid();
+                game.WaitForRaidRecord();
+                var result = GameUI.VictoryDefeatPanelController.Controls;
+                Assert.True(result.DefeatLabel.gameObject.activeSelf);
+                Assert.False(result.VictoryLabel.gameObject.activeSelf);
+                Assert.Equal("-15", result.RatingLabel.text);
+
+                // The defender logs in on its own device.
+                SystemInfo.deviceUniqueIdentifier = RaidPlay.Rival;
+                game.Relogin();
+                var inbox = GameUI.InboxNotificationWindow;
+                game.RunUntil(() => inbox.gameObject.activeSelf);
+                var notified = inbox.GetComponentsInChildren<SollaRix.UIScreens.Inbox.Notification.InboxRaidNotificationItemController>().Single();
+                Assert.Equal(("Knight", 15), (notified.PlayerNickname, notified.RatingDiff));
+                Assert.Equal(115, PlayerIdentityScenario.Instance.Player.Rating);
+
+                UICamera.Click(GameUI.PlayerCastle.Controls.Panel.transform.FindChild("InboxButton").gameObject);
+                game.Frames(1);
+                var journal = GameUI.Instance.GetComponentsInChildren<InboxJournalPanelController>().Single();
+                var row = ((SollaRix.UIScreens.Inbox.BattleLogSectionController)journal.sections[0].section).Grid.GetComponentsInChildren<BattleLogItemController>().Single();
+                Assert.Equal("Knight", row.nicknameLabel.text);
+                UICamera.Click(row.replayButton.gameObject);
+                game.RunUntil(() => CharacterManager.Character != null);
+                Assert.Equal(SollaRix.Services.Enums.Raid.RaidClass.Replay, RaidController.Instance.RaidClass);
             }
         }
 
