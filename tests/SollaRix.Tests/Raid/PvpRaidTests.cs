@@ -177,23 +177,8 @@ namespace SollaRix.Tests.Raid
         }
 
         [Fact]
-        public void A_raid_ends_itself_and_reports_when_the_energy_runs_out_or_the_last_champion_falls()
+        public void A_raid_ends_itself_and_reports_when_the_last_champion_falls()
         {
-            using (var game = new GameSession().Registered())
-            {
-                game.AddRival();
-                lock (game.Server.SyncRoot) game.Server.GetDevice(game.DeviceId).Player.Energy = 5;
-                game.Champions(1).InCastle();
-                game.FindOpponent();
-                game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
-                RaidPlay.Swipe(SwipeType.Up);
-
-                var raid = game.WaitForRaidRecord();
-                Assert.Equal(new[] { 1 }, raid.Total.UsedChampions);
-                Assert.True(RaidController.Instance.Energy <= 0);
-                game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Player.Energy == 0; });
-            }
-
             using (var game = new GameSession().Registered())
             {
                 game.AddRival();

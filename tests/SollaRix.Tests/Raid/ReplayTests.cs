@@ -52,7 +52,7 @@ namespace SollaRix.Tests.Raid
         }
 
         [Fact]
-        public void A_replay_of_a_raid_that_ran_out_of_energy_ends_by_itself_where_the_raid_ended()
+        public void A_raid_that_runs_out_of_energy_ends_itself_and_reports_and_so_does_its_replay_where_the_raid_ended()
         {
             using (var game = new GameSession().Registered())
             {
@@ -63,7 +63,9 @@ namespace SollaRix.Tests.Raid
                 game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
                 RaidPlay.Swipe(SwipeType.Up);
                 var live = Track(game, () => game.RunUntil(() => CharacterManager.Character == null));
-                game.WaitForRaidRecord();
+                Assert.Equal(new[] { 1 }, game.WaitForRaidRecord().Total.UsedChampions);
+                Assert.True(RaidController.Instance.Energy <= 0);
+                game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Player.Energy == 0; });
 
                 EventRaidInfoContainer raid;
                 lock (game.Server.SyncRoot) raid = (EventRaidInfoContainer)game.Server.GetDevice(RaidPlay.Rival).Events[0].Content;
