@@ -49,21 +49,20 @@ public class UIWidget : UIRect
     [SerializeField] int mDepth;
     [SerializeField] int mWidth = 100;
 
-    // Raised when the widget's dimensions are laid out: after it is enabled and when its width changes.
+    // Raised when the widget's dimensions are laid out: at the end of the frame it is enabled in, and when its
+    // width changes.
     public OnDimensionsChanged onChange;
-    bool mChanged;
 
     public Color color { get => mColor; set => mColor = value; }
     public float alpha { get => mColor.a; set => mColor.a = value; }
     public int depth { get => mDepth; set => mDepth = value; }
     public int width { get => mWidth; set { if (mWidth == value) return; mWidth = value; onChange?.Invoke(); } }
 
-    void OnEnable() => mChanged = true;
+    void OnEnable() => StartCoroutine(LaidOut());
 
-    void LateUpdate()
+    System.Collections.IEnumerator LaidOut()
     {
-        if (!mChanged) return;
-        mChanged = false;
+        yield return new WaitForEndOfFrame();
         onChange?.Invoke();
     }
     public bool isVisible => enabled && gameObject.activeInHierarchy && mColor.a > 0.001f;
