@@ -20,7 +20,7 @@ namespace SollaRix.Tests.City
         /// <summary>
         /// A tap on the mine's sack harvests it.
         /// </summary>
-        static void Harvest(GameSession game, int clientId)
+        internal static void Harvest(GameSession game, int clientId)
         {
             Castle.Tap(game, Mine(clientId).ResourceSacks.First().TileComponent.Position);
         }

@@ -3,6 +3,7 @@ using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Scripts;
+using SollaRix.Services.Enums;
 using SollaRix.Tests.Game;
 using UnityEngine;
 using Xunit;
@@ -29,7 +30,14 @@ namespace SollaRix.Tests.UI
                     Assert.Equal(attempt, ApplicationController.Instance.ReconnectAttempts);
                 }
 
-                Drop(game);
+                // The last drop comes with a harvest that is never answered.
+                var gold = Castle.Stored(game, ResourceTypes.Gold);
+                City.Castle.Pass(game, System.TimeSpan.FromHours(1));
+                lock (game.Server.SyncRoot)
+                {
+                    City.ProductionTests.Harvest(game, 2);
+                    Drop(game);
+                }
                 game.RunUntil(() => panel.activeSelf);
                 game.Frames(30);
                 Assert.Equal(SollaRix.Client.GameConst.MaxReconnectAttempts, logins);
@@ -42,6 +50,11 @@ namespace SollaRix.Tests.UI
                 Assert.DoesNotContain(Debug.Entries, e => e.type == LogType.Exception);
                 Assert.Equal(0, ApplicationController.Instance.ReconnectAttempts);
                 Assert.NotSame(screen, GameUI.LostServerConnectionScreen);
+
+                // The new connection sends the next harvest: the mine's two hours reach the storages.
+                City.Castle.Pass(game, System.TimeSpan.FromHours(1));
+                City.ProductionTests.Harvest(game, 2);
+                game.RunUntil(() => Castle.Stored(game, ResourceTypes.Gold) == gold + 400);
             }
         }
 

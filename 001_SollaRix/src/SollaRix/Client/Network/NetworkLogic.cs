@@ -282,6 +282,8 @@ namespace SollaRix.Client.Network
             // without Stop leaves the previous client running.
             _client = new NetClient(_config);
             _client.Start();
+            // The requests pending on the old connection are never answered on this one.
+            _proxy.Clear();
 
             for (int i = 0, count = Scenarios.Count; i < count; i++)
             {

@@ -47,6 +47,14 @@ namespace SollaRix.Client.Network.Proxy
             _entries.Remove(Find(operationType, controlByte, container, equals));
         }
 
+        /// <summary>
+        /// Forgets every pending request: a new connection has none.
+        /// </summary>
+        public void Clear()
+        {
+            _entries.Clear();
+        }
+
         public bool Contains<T>(OperationTypes operationType, byte controlByte, T container, Func<T, T, bool> equals) where T : IContainer
         {
             return Find(operationType, controlByte, container, equals) != null;
