@@ -1,8 +1,12 @@
 using System;
 using System.Linq;
+using Assets.Scripts.UIControllers;
+using Assets.Scripts.UIControllers.Scenarios;
 using SollaRix.Client.CityBuilder.TileView;
 using SollaRix.Client.Mechanics.ChampionGraves;
 using SollaRix.Client.Network.Scenarios;
+using SollaRix.Client.UI;
+using SollaRix.Client.UI.ContextUI;
 using SollaRix.Services;
 using SollaRix.Services.Containers.Champions;
 using SollaRix.Services.Containers.TowerBuildings.Completed;
@@ -21,10 +25,11 @@ namespace SollaRix.Tests.City
             var gravePlace = new IntVector2(16, 16);
             using (var game = GameSession.OpenCastle(d =>
             {
-                // A ranger fell at (16,16); the raid ruined the mana mine and the trap on the
-                // portal road.
+                // A ranger fell at (16,16); the raid ruined the town hall, the mana mine and the
+                // trap on the portal road.
                 d.Graves.Add(new ChampionGraveLocationContainer { Id = 1, ChampionCatalogId = 3, Position = gravePlace });
                 d.Buildings.Add(new TbBuiltContainer { TowerBuildingServerId = 81, TowerBuildingClientId = 60, TbType = TbTypes.Trap, Position = new IntVector2(10, 3) });
+                d.Damaged.Add(1);
                 d.Damaged.Add(3);
                 d.Damaged.Add(60);
             }))
@@ -48,7 +53,18 @@ namespace SollaRix.Tests.City
                 Castle.Pass(game, TimeSpan.FromSeconds(31));
                 Assert.Equal(TileViewComponentState.Built, Castle.Look(mine));
                 Assert.Equal(TileViewComponentState.Built, Castle.Look(trap));
+
+                // The town hall stands again after its five minutes, and then shows its upgrade.
+                var hall = Castle.Tile(1);
+                Assert.Equal(TileViewComponentState.Ruined, Castle.Look(hall));
+                Castle.Pass(game, TimeSpan.FromMinutes(4));
+                Assert.Equal(TileViewComponentState.Built, Castle.Look(hall));
                 Assert.All(BuildingProcessScenario.Instance.Damaged, d => Assert.False(d.IsDamaged));
+                Castle.Upgrade(game, hall, UnityEngine.Object.FindObjectOfType<ContextUIController>().Basic.UpgradeButtonController);
+                var scenario = Tests.UI.Castle.Field<UIUpgradeBuildingScenario>(GameUI.InfoWindow, "_upgradeBuildingScenario");
+                Castle.Click(game, Tests.UI.Castle.Field<UIMaskedMessageBoxController>(scenario, "_confirmCrystalsMessageBox").AcceptButtonController);
+                game.Frames(3);
+                Assert.Equal(TileViewComponentState.Upgrading, Castle.Look(hall));
             }
         }
     }

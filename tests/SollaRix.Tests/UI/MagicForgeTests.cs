@@ -134,7 +134,10 @@ namespace SollaRix.Tests.UI
             game.Tap(GameUI.PlayerCastle.Controls.ApplyChangesButton);
             City.Castle.Pass(game, System.TimeSpan.FromHours(2));
             if (harvest)
+            {
                 game.TapMap(ResourceProductionManager.Instance.GetProductionBuildingComponent(City.Castle.Tile(2)).ResourceSacks.First().TileComponent.Position);
+                game.RunUntil(() => Castle.Stored(game, ResourceTypes.Gold) == BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
+            }
             if (ObjectsDragController.Instance.SelectedComponent != forge)
                 game.TapMap(forge.Position);
             return forge;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.TileView;
 using SollaRix.Client.Extensions;
@@ -67,7 +68,6 @@ namespace SollaRix.Client.Mechanics.Buildings.RuinedBuildings
                     if (tile != null && tile.View != null)
                     {
                         ITileViewComponent view = tile.View;
-                        // Finished entries stay tracked and keep showing as built on later frames.
                         if (progress.IsFinished)
                         {
                             view.DisplayBuild();
@@ -78,6 +78,14 @@ namespace SollaRix.Client.Mechanics.Buildings.RuinedBuildings
                         }
                     }
                 }
+            }
+
+            // A finished repair is shown as built once and no longer tracked, so the tile can show
+            // a later upgrade or ruin, and another tile with its id is left alone.
+            if (mapLoader != null)
+            {
+                foreach (var id in _progress.Where(p => p.Value.IsFinished).Select(p => p.Key).ToList())
+                    _progress.Remove(id);
             }
 
             if (broken)
