@@ -115,7 +115,7 @@ namespace SollaRix.GameServer
             var next = b != null ? Data.Item(Data.Item(b.TowerBuildingServerId).NextLevelId) : null;
             if (b == null) return Result(q, OperationResult.Error, TbDevelopResultTypes.IdError, "No finished building " + q.ClientId);
             if (next == null) return Result(q, OperationResult.Error, TbDevelopResultTypes.ThereAreNoAvailableStructuresInSequences, "Top level already");
-            Charge(d, next.BuildPriceResourceTypeId, next.BuildPrice);
+            Charge(d, next.BuildPriceResourceTypeId, next.BuildPrice, q.ReplenishResources);
             d.Buildings.Remove(b);
             d.Processes.Add(new BuildProcess
             {
@@ -289,8 +289,12 @@ namespace SollaRix.GameServer
             return remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
         }
 
-        /// <summary>Takes a price: gold and mana from the stores (as far as they go), gems from the crystals.</summary>
-        private void Charge(Device d, int resourceTypeId, int amount)
+        /// <summary>
+        /// Takes a price: gold and mana from the stores (as far as they go), gems from the crystals.
+        /// With replenish the gold or mana the stores lack is paid in crystals, priced as the game
+        /// prices it (GemsResourcesMath).
+        /// </summary>
+        private void Charge(Device d, int resourceTypeId, int amount, bool replenish = false)
         {
             var type = (ResourceTypes)resourceTypeId;
             if (amount <= 0) return;
@@ -298,6 +302,10 @@ namespace SollaRix.GameServer
             else if (type == ResourceTypes.Gold || type == ResourceTypes.Mana)
             {
                 var slots = Storages(d, type);
+                long missing = amount - slots.Sum(s => s.Quantity);
+                var levels = Data.ResourcePriceLevels();
+                if (replenish && missing > 0 && levels.Length > 0)
+                    d.Player.Crystals = Math.Max(0, d.Player.Crystals - (int)missing.ConvertResourcesToGems(levels));
                 slots.DiscardResources(amount);
                 Store(slots);
             }

@@ -53,8 +53,8 @@ namespace SollaRix.GameServer
                         };
                         // As the client charges: a tavern's preparation in mana, a forge's upgrade in gold.
                         bool upgrade = op == CharOpTypes.UpgradeStart;
-                        if (upgrade) Charge(d, (int)ResourceTypes.Gold, (int)entry.UpgradePrice);
-                        else Charge(d, (int)ResourceTypes.Mana, (int)Math.Round(entry.PreparationPrice));
+                        if (upgrade) Charge(d, (int)ResourceTypes.Gold, (int)entry.UpgradePrice, q.TopUpMissingResources);
+                        else Charge(d, (int)ResourceTypes.Mana, (int)Math.Round(entry.PreparationPrice), q.TopUpMissingResources);
                         var rec = new ChampionRecord { Champion = c0, Upgrade = upgrade, Duration = q.InstantlyReady ? TimeSpan.Zero : upgrade ? entry.UpgradeTime : entry.PreparationTime };
                         d.Champions.Add(rec);
                         Hasten(d, rec);

@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
+using Assets.Scripts.UIControllers;
+using Assets.Scripts.UIControllers.Scenarios;
 using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.CityBuilder.TileView;
 using SollaRix.Client.GameMap;
 using SollaRix.Client.Mechanics.Buildings.Builders;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
+using SollaRix.Client.UI.ContextUI;
 using SollaRix.Client.UIScreens.Builder;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
@@ -18,12 +21,14 @@ namespace SollaRix.Tests.City
     public class ConstructionTests
     {
         [Fact]
-        public void A_building_is_constructed_from_its_catalog_entry_upgraded_finished_for_crystals_and_an_upgrade_is_cancelled()
+        public void A_building_is_constructed_upgraded_with_a_shortfall_paid_in_crystals_finished_for_crystals_and_an_upgrade_is_cancelled()
         {
-            using (var game = GameSession.OpenCastle(d => { d.Player.Gold = 2000; d.Player.Mana = 2000; }))
+            using (var game = GameSession.OpenCastle())
             {
                 var buildings = BuildingProcessScenario.Instance;
                 var builders = BuildersManager.Instance;
+                var menus = UnityEngine.Object.FindObjectOfType<ContextUIController>();
+                var crystals = GameUI.PlayerCastle.Controls.CrystalsLabel;
 
                 // Construction: the forge from the economy section takes the builder for its build
                 // time, then stands finished.
@@ -38,40 +43,51 @@ namespace SollaRix.Tests.City
                 Assert.Equal(TileViewComponentState.Built, Castle.Look(forge));
                 Assert.Equal(1, builders.FreeBuildersCount);
 
-                // Upgrade of the gold storage to its next level: mana paid, builder taken.
+                // The town hall's upgrade: the 750 gold it lacks are paid in crystals, on the server.
+                var hall = Castle.Tile(1);
+                Assert.Equal(250, buildings.GetResourceAmount(ResourceTypes.Gold));
+                Castle.Upgrade(game, hall, menus.Basic.UpgradeButtonController);
+                var scenario = Tests.UI.Castle.Field<UIUpgradeBuildingScenario>(GameUI.InfoWindow, "_upgradeBuildingScenario");
+                var shortfall = Tests.UI.Castle.Field<UIMaskedMessageBoxController>(scenario, "_confirmCrystalsMessageBox");
+                var topUp = ((long)750).ConvertResourcesToGems(ReferenceDataScenario.Instance.GemsResourcesPriceLevels);
+                Assert.Equal(topUp.ToString(), shortfall.AcceptButtonController.Text);
+                Castle.Click(game, shortfall.AcceptButtonController);
+                game.RunUntil(() => game.OnServer(d => d.Processes.Any(p => p.Dev.ClientId == hall.Id)));
+                Assert.Equal(250 - topUp, game.OnServer(d => d.Player.Crystals));
+                Assert.Equal(0, Tests.UI.Castle.Stored(game, ResourceTypes.Gold));
+                Assert.Equal(TileViewComponentState.Upgrading, Castle.Look(hall));
+
+                // Finished at once from its menu: the crystals the remaining time is worth, taken
+                // on the server and at once in the castle's count.
+                Castle.Click(game, menus.Instant.ContextUI.InstantButtonController);
+                var price = int.Parse(menus.Instant.ConfirmCrystalsMessageBox.AcceptButtonController.Text);
+                Assert.True(price > 0);
+                var before = PlayerIdentityScenario.Instance.Player.Crystals;
+                Castle.Click(game, menus.Instant.ConfirmCrystalsMessageBox.AcceptButtonController);
+                Assert.Equal((before - price).ToString(), crystals.Text);
+                Assert.Equal(2, buildings.TownHallLevel);
+                Assert.Equal(TileViewComponentState.Built, Castle.Look(hall));
+                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) == 250 - topUp - price);
+
+                // The gold storage's upgrade, which town hall level 2 allows, takes mana and the
+                // builder; cancelled from its menu, half the mana and the builder come back.
                 var storage = Castle.Tile(4);
                 var mana = buildings.GetResourceAmount(ResourceTypes.Mana);
-                buildings.StartUpgrade(31, storage.Id);
+                Castle.Upgrade(game, storage, menus.Basic.UpgradeButtonController);
                 game.RunUntil(() => game.OnServer(d => d.Processes.Any(p => p.Dev.ClientId == storage.Id)));
                 Assert.Equal(mana - 600, buildings.GetResourceAmount(ResourceTypes.Mana));
-                Assert.Equal(TileViewComponentState.Upgrading, Castle.Look(storage));
                 Assert.Equal(0, builders.FreeBuildersCount);
-
-                // Finished at once: the server takes the crystals the remaining time is worth.
-                var remains = buildings.GetProcess(storage.Id).BuildTimeRemains;
-                var price = remains.ConvertToGems(ReferenceDataScenario.Instance.GemsTimePriceLevels);
-                Assert.True(price > 0);
-                buildings.InstantFinishBuilding(32, storage.Id);
-                Assert.Equal(32, storage.CatalogId);
-                Assert.Equal(TileViewComponentState.Built, Castle.Look(storage));
+                Castle.Click(game, menus.Instant.ContextUI.CancelButtonController);
+                Castle.Click(game, menus.Instant.CancelUpgradeMessageBox.AcceptButtonController);
+                Assert.Equal(mana - 300, buildings.GetResourceAmount(ResourceTypes.Mana));
                 Assert.Equal(1, builders.FreeBuildersCount);
-                game.RunUntil(() => game.OnServer(d => d.Player.Crystals) == 250 - price);
-                Assert.Equal(32, game.OnServer(d => d.Buildings.Single(b => b.TowerBuildingClientId == storage.Id).TowerBuildingServerId));
+                Assert.Equal(31, storage.CatalogId);
+                Assert.True(BuildingsManager.Instance.IsBuildFinished(storage));
+                game.RunUntil(() => game.OnServer(d => d.Buildings.Any(b => b.TowerBuildingClientId == storage.Id && b.TowerBuildingServerId == 31)));
+                Assert.Equal(mana - 300, Tests.UI.Castle.Stored(game, ResourceTypes.Mana));
 
-                // Cancelled upgrade of the mana mine: half its gold price and the builder come
-                // back, and the mine is at its first level again.
-                var mine = Castle.Tile(3);
-                var gold = buildings.GetResourceAmount(ResourceTypes.Gold);
-                buildings.StartUpgrade(21, mine.Id);
-                Assert.Equal(gold - 300, buildings.GetResourceAmount(ResourceTypes.Gold));
-                Assert.Equal(0, builders.FreeBuildersCount);
-                buildings.CancelUpgrade(22, mine.Id);
-                Assert.Equal(gold - 150, buildings.GetResourceAmount(ResourceTypes.Gold));
-                Assert.Equal(1, builders.FreeBuildersCount);
-                Assert.Equal(21, mine.CatalogId);
-                Assert.True(BuildingsManager.Instance.IsBuildFinished(mine));
-                game.RunUntil(() => game.OnServer(d => d.Buildings.Any(b => b.TowerBuildingClientId == mine.Id && b.TowerBuildingServerId == 21)));
-                Assert.Equal(gold - 150, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+                game.Relogin();
+                Assert.Equal(250 - topUp - price, PlayerIdentityScenario.Instance.Player.Crystals);
             }
         }
 

@@ -54,6 +54,7 @@ namespace SollaRix.Tests.City
                 game.RunUntil(() => game.OnServer(d => d.Boosts.Any(b => b.ClientId == goldMine.ClientId)));
                 Assert.True(goldMine.IsBoosted);
                 Assert.Equal(250 - 20, game.OnServer(d => d.Player.Crystals));
+                Assert.Equal("230", SollaRix.Client.UI.GameUI.PlayerCastle.Controls.CrystalsLabel.Text);
 
                 // 800 an hour at level 4, doubled while boosted.
                 Castle.Pass(game, TimeSpan.FromMinutes(30));

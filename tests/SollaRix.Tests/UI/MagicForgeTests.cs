@@ -114,6 +114,8 @@ namespace SollaRix.Tests.UI
                 var box = window.ResourcesMessageBox;
                 Assert.True(box.Panel.gameObject.activeSelf);
                 Assert.Equal(window.AvailablePriceColor, box.AcceptButtonController.Label.color);
+                var topUp = int.Parse(box.AcceptText);
+                Assert.Equal(1, topUp);
                 game.Tap(box.AcceptButtonController);
 
                 Assert.False(box.Panel.gameObject.activeSelf);
@@ -121,6 +123,7 @@ namespace SollaRix.Tests.UI
                 game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
                 Assert.True(game.OnServer(d => d.Champions[0].Champion.TopUpMissingResources));
                 Assert.Equal(2, game.OnServer(d => d.Champions[0].Champion.CatalogId));
+                Assert.Equal(250 - topUp, game.OnServer(d => d.Player.Crystals));
             }
         }
 

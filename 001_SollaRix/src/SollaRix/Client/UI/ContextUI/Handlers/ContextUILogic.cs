@@ -156,6 +156,8 @@ namespace SollaRix.Client.UI.ContextUI.Handlers
             // Analytics is sent after the boost request, with Amount always "1" and the catalog
             // boost price as cost.
             Network.Scenarios.BoostProcessScenario.Instance.StartBoost(catalogItemId, tileComponent.Id);
+            Network.Scenarios.PlayerIdentityScenario.Instance.Player.Crystals -= (int)item.BoostPrice;
+            Network.Scenarios.PlayerIdentityScenario.Instance.UpdatePlayerBill();
             Analytics.StatisticsArgValue.SendEvent(Analytics.Statistics.Instance, Analytics.StatisticsEvents.Crystals_spend,
                                          new System.Collections.Generic.Dictionary<string, string>
                                          { { "Item", item.Title }, 

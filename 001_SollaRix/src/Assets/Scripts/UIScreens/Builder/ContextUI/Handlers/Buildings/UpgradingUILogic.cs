@@ -153,6 +153,8 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
                 var gems = GemsMath.ConvertToGems(process.BuildTimeRemains, SollaRix.Client.Network.Scenarios.ReferenceDataScenario.Instance.GemsTimePriceLevels);
 
                 var player = SollaRix.Client.Network.Scenarios.PlayerIdentityScenario.Instance.Player;
+                player.Crystals -= gems;
+                SollaRix.Client.Network.Scenarios.PlayerIdentityScenario.Instance.UpdatePlayerBill();
 
                 // Amount is logged as whole remaining seconds, e.g. 90.4 s is sent as "90".
                 TimeSpan remains = process.BuildTimeRemains;
