@@ -1,9 +1,11 @@
 using System.Linq;
+using Assets.Scripts.UIScreens.Builder.Shop;
 using SollaRix.Client.Character;
 using SollaRix.Client.Mechanics.Raid;
 using SollaRix.Client.Mechanics.Raid.CommandsHandling;
 using SollaRix.Client.Mechanics.Raid.Modes;
 using SollaRix.Client.UI;
+using SollaRix.Client.UI.ContextUI;
 using SollaRix.Client.UIScreens.Raid;
 using SollaRix.Tests.Game;
 using Xunit;
@@ -18,7 +20,8 @@ namespace SollaRix.Tests.Raid
             using (var game = new GameSession().Registered())
             {
                 game.AddRival();
-                game.Champions(1, 3).InCastle();
+                game.InCastle();
+                TrainInTwoTaverns(game);
                 game.FindOpponent();
                 var warrior = game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
                 Assert.StartsWith("Warrior", warrior.name);
@@ -56,6 +59,33 @@ namespace SollaRix.Tests.Raid
                 game.EndRaid();
                 Assert.Equal(new[] { 1, 3 }, game.WaitForRaidRecord().Total.UsedChampions.OrderBy(c => c));
             }
+        }
+
+        /// <summary>
+        /// Three hours of mining pay for the town hall's level 2, which allows a second tavern,
+        /// bought in the shop; the castle's tavern trains a knight and the new one a ranger.
+        /// </summary>
+        static void TrainInTwoTaverns(GameSession game)
+        {
+            var menus = UnityEngine.Object.FindObjectOfType<ContextUIController>();
+            City.Castle.Pass(game, System.TimeSpan.FromHours(3));
+            City.ProductionTests.Harvest(game, 2);
+            City.ProductionTests.Harvest(game, 3);
+            City.Castle.Upgrade(game, City.Castle.Tile(1), menus.Basic.UpgradeButtonController);
+            City.Castle.Pass(game, System.TimeSpan.FromMinutes(10));
+            var tavern = City.Castle.Buy<BuildingShopItemController>(game, "TavernTier1Building");
+            City.Castle.Click(game, GameUI.PlayerCastle.Controls.ApplyChangesButton);
+            City.Castle.Pass(game, System.TimeSpan.FromMinutes(1));
+            foreach (var training in new[] { new { Tavern = 7, Champion = "Knight" }, new { Tavern = (int)tavern.Id, Champion = "Ranger" } })
+            {
+                UI.TavernTests.Select(game, training.Tavern);
+                City.Castle.Click(game, menus.Tavern.NormalContextUI.FunctionalButtonController);
+                City.Castle.Click(game, UI.TavernTests.Slot(menus.Tavern.ChampionsPalleteWindow, training.Champion).PortraitButtonController);
+            }
+            game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 2);
+            // An hour more trains both and mines the search's price.
+            City.Castle.Pass(game, System.TimeSpan.FromHours(1));
+            City.ProductionTests.Harvest(game, 2);
         }
     }
 }

@@ -186,7 +186,7 @@ namespace SollaRix.Tests.UI
             }
         }
 
-        static void Select(GameSession game, int clientId)
+        internal static void Select(GameSession game, int clientId)
         {
             var tile = PlayerMapLoader.Instance.MapContainer.TileComponent(clientId);
             game.TapMap(tile.Position);
@@ -194,7 +194,7 @@ namespace SollaRix.Tests.UI
             game.Frames(1);
         }
 
-        static ChampionsPalleteItemController Slot(ChampionsPalleteWindowController palette, string type)
+        internal static ChampionsPalleteItemController Slot(ChampionsPalleteWindowController palette, string type)
         {
             return palette.ItemControllers.Single(s => s.ChampionType == type);
         }
