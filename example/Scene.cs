@@ -258,6 +258,25 @@ namespace SollaRix.Example
         };
 
         /// <summary>
+        /// The champion's animator controller, with the layers and states the game reads: the wall
+        /// bounce and the bounce-outs play to their layer's Last state, the dizzy bounce holds, and
+        /// the Return clip ends with the event that turns the champion round.
+        /// </summary>
+        static readonly RuntimeAnimatorController ChampionAnimator = MakeChampionAnimator();
+
+        static RuntimeAnimatorController MakeChampionAnimator()
+        {
+            var animator = new RuntimeAnimatorController { name = "Champion" };
+            animator.AddState(0, "idle", "Base Layer.Idle", 1f);
+            animator.AddState(0, "wallBounce", "Base Layer.WallBounce", 0.5f, "Base Layer.Last", condition: "wallDizzy", conditionValue: false);
+            animator.AddState(0, "wallBounce", "Base Layer.WallBounceDizzy", 1f, condition: "wallDizzy");
+            animator.AddState(0, "return", "Base Layer.Return", 0.8f, clipEvent: "OnAnimationFinished");
+            animator.AddState(3, "wallBounceOutR", "WallBounceOutR Layer.WallBounceOutR", 0.5f, "WallBounceOutR Layer.Last");
+            animator.AddState(4, "wallBounceOutL", "WallBounceOutL Layer.WallBounceOutL", 0.5f, "WallBounceOutL Layer.Last");
+            return animator;
+        }
+
+        /// <summary>
         /// A champion as its prefab holds it: the unit with the controllers, ultimates and effects
         /// it links, its animator, the skinned model, and a trigger capsule on a kinematic body
         /// that meets traps, storages and loot.
@@ -302,7 +321,7 @@ namespace SollaRix.Example
                 Blank<MeshRenderer>(piece);
             }
             wave.transform.FindChild("Rings").gameObject.AddComponent<ParticleSystem>();
-            prefab.AddComponent<Animator>();
+            prefab.AddComponent<Animator>().runtimeAnimatorController = ChampionAnimator;
             prefab.AddComponent<SollaRix.Client.Character.AnimatorController>();
             var capsule = prefab.AddComponent<CapsuleCollider>();
             capsule.isTrigger = true;

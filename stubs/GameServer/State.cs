@@ -47,8 +47,11 @@ namespace SollaRix.GameServer
         public DateTime ProducedAt;
         public readonly Dictionary<int, double> Produced = new Dictionary<int, double>();
 
-        /// <summary>The PvE maps raided: best stars and the gold and mana left, by map id.</summary>
+        /// <summary>The PvE maps raided: best stars and the town hall's gold and mana left, by map id.</summary>
         public readonly Dictionary<int, MapGeneralInfoContainer> PveMaps = new Dictionary<int, MapGeneralInfoContainer>();
+
+        /// <summary>The PvE maps' buildings as raided, by map id: each storage keeps what is left in it.</summary>
+        public readonly Dictionary<int, TbBuiltContainer[]> PveBuildings = new Dictionary<int, TbBuiltContainer[]>();
 
         /// <summary>The opponent last elected for this device, locked for it until unlocked or raided.</summary>
         public Device Opponent;

@@ -66,7 +66,7 @@ namespace SollaRix.GameServer
             {
                 case MapOpTypes.GetPveMapsNamesNew:
                     if (!Need(r)) return;
-                    Reply(r, new MapNamesListContainer { MapNames = Data.PveMaps.Select(m => PveMap(r.Device, m)).ToArray(), OpResult = OperationResult.Ok });
+                    Reply(r, new MapNamesListContainer { MapNames = Data.PveMaps.Select(m => Listed(r.Device, m)).ToArray(), OpResult = OperationResult.Ok });
                     return;
                 case MapOpTypes.GetPveMapByNameNew:
                 {
@@ -74,7 +74,7 @@ namespace SollaRix.GameServer
                     var name = Read<MapContainer>(r).MapName;
                     var m = Array.Find(Data.PveMaps, x => x.MapName == name);
                     if (m == null) { Reply(r, new PveRaidMapContainer { MapName = name, OpResult = OperationResult.Error, DebugMessage = "No PvE map " + name }); return; }
-                    var built = m.Buildings.Select(Built).ToArray();
+                    var built = PveBuildings(r.Device, m);
                     var map = ToMap(m.MapName, built, new TBDevContainer[0]);
                     map.WayPoints = m.WayPoints;
                     var left = PveMap(r.Device, m);
@@ -103,6 +103,31 @@ namespace SollaRix.GameServer
             if (!d.PveMaps.TryGetValue(m.MapId, out info))
                 d.PveMaps.Add(m.MapId, info = new MapGeneralInfoContainer { MapId = m.MapId, MapName = m.MapName, Gold = m.Gold, Mana = m.Mana, CompaignOrder = m.CompaignOrder, OpResult = OperationResult.Ok });
             return info;
+        }
+
+        /// <summary>
+        /// The map as the battle map lists it: the loot left is the town hall's and the storages'
+        /// (the game takes a raid's whole loot off it).
+        /// </summary>
+        private MapGeneralInfoContainer Listed(Device d, PveMapData m)
+        {
+            var left = PveMap(d, m);
+            var built = PveBuildings(d, m);
+            return new MapGeneralInfoContainer
+            {
+                MapId = left.MapId, MapName = left.MapName, CompaignOrder = left.CompaignOrder, StarsAmount = left.StarsAmount, OpResult = left.OpResult,
+                Gold = left.Gold + built.Where(b => b.TbType == TbTypes.GoldStorage).Sum(b => b.Amount),
+                Mana = left.Mana + built.Where(b => b.TbType == TbTypes.ManaStorage).Sum(b => b.Amount)
+            };
+        }
+
+        /// <summary>The PvE map's buildings as the device left them.</summary>
+        private TbBuiltContainer[] PveBuildings(Device d, PveMapData m)
+        {
+            TbBuiltContainer[] built;
+            if (!d.PveBuildings.TryGetValue(m.MapId, out built))
+                d.PveBuildings.Add(m.MapId, built = m.Buildings.Select(Built).ToArray());
+            return built;
         }
 
         /// <summary>
@@ -289,10 +314,17 @@ namespace SollaRix.GameServer
             var pve = t.CommonMap == null ? Array.Find(Data.PveMaps, m => m.MapId == t.PlayerId) : null;
             if (pve != null)
             {
+                // A storage's loot comes off that storage, the rest off the town hall's share.
                 var left = PveMap(attacker, pve);
+                var built = PveBuildings(attacker, pve);
                 left.StarsAmount = Math.Max(left.StarsAmount, t.StarsAmount);
-                left.Gold = Math.Max(0, left.Gold - gold);
-                left.Mana = Math.Max(0, left.Mana - mana);
+                foreach (var l in t.LootedBuildings ?? new List<RobberryContainer>())
+                {
+                    var storage = Array.Find(built, b => b.TowerBuildingClientId == l.RobberryTbClientId && (b.TbType == TbTypes.GoldStorage || b.TbType == TbTypes.ManaStorage));
+                    if (storage != null) storage.Amount = Math.Max(0, storage.Amount - l.Loot);
+                    else if (l.ResourceType == ResourceTypes.Gold) left.Gold = Math.Max(0, left.Gold - l.Loot);
+                    else if (l.ResourceType == ResourceTypes.Mana) left.Mana = Math.Max(0, left.Mana - l.Loot);
+                }
             }
 
             var defender = t.CommonMap == null ? null : _world.Devices.Values.FirstOrDefault(d => d.Player.Id == t.PlayerId && d != attacker);

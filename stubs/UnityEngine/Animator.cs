@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Animator, AnimatorStateInfo, AnimatorTransitionInfo, AnimationInfo, AnimationClip, AnimationEvent and AnimationCurve: a scriptable fake that keeps parameters and states, plays nothing.
+// Stand-in for UnityEngine's Animator, RuntimeAnimatorController, AnimatorStateInfo, AnimatorTransitionInfo, AnimationInfo, AnimationClip, AnimationEvent and AnimationCurve: a scriptable fake that keeps parameters and states, moves them as its controller says, draws nothing.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -7,9 +7,15 @@ namespace UnityEngine
 {
     // Host API: SetState(layer, "Base Layer.Name"), SetNextState and SetTransition move the fake as an animator controller
     // would; the static SetStateLength(name, seconds) says how long a state lasts (1 s unless set, for every animator).
-    // The engine loop advances normalizedTime of the current states with the clock (speed applied).
+    // The engine loop advances normalizedTime of the current states with the clock (speed applied). With a
+    // runtimeAnimatorController, each frame a set trigger moves its layer to the state the controller gives it, and a
+    // state played to its end sends its clip event to the object and goes on to its exit state.
     public sealed class Animator : Behaviour
     {
+        [SerializeField] RuntimeAnimatorController controller;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get => controller; set => controller = value; }
+
         internal static readonly List<Animator> all = new List<Animator>();
         static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         static readonly uint[] crcTable = MakeTable();
@@ -91,14 +97,35 @@ namespace UnityEngine
         public void StartPlayback() => playback = true;
         public void StopPlayback() => playback = false;
 
-        // Advances the current states by deltaTime (scaled by speed), as the engine does each frame.
+        // Takes the controller's transitions of the triggers set, then advances the current states by deltaTime (scaled
+        // by speed), as the engine does each frame.
         public void Update(float deltaTime)
         {
-            foreach (var l in layers.Values)
+            if (controller != null)
+                foreach (var move in controller.moves)
+                    if (triggers.Contains(move.trigger) && (move.condition == 0 || (bools.TryGetValue(move.condition, out var b) && b) == move.conditionValue))
+                    {
+                        triggers.Remove(move.trigger);
+                        Play(move.state, move.layer, 0f);
+                    }
+            foreach (var pair in new List<KeyValuePair<int, Layer>>(layers))
             {
+                var l = pair.Value;
                 float len = Length(l.state);
-                if (l.state != 0 && len > 0f) l.time += deltaTime * speed / len;
+                if (l.state == 0 || len <= 0f) continue;
+                float before = l.time;
+                l.time += deltaTime * speed / len;
+                if (controller != null && before < 1f && l.time >= 1f) End(pair.Key, l);
             }
+        }
+
+        // A state played to its end: its clip event, then its exit state (without one it stays, as a looping clip).
+        void End(int layer, Layer l)
+        {
+            var move = controller.moves.Find(m => m.layer == layer && m.state == l.state);
+            if (move == null) return;
+            if (move.clipEvent != null) gameObject.SendMessage(move.clipEvent, SendMessageOptions.DontRequireReceiver);
+            if (move.exit != 0 && l.state == move.state) Play(move.exit, layer, 0f);
         }
 
         internal static void TickAll(float deltaTime)
@@ -112,6 +139,30 @@ namespace UnityEngine
         public void SetTransition(int layer, string userName) => L(layer).transition = userName == null ? 0 : StringToHash(userName);
         public static void SetStateLength(string stateName, float seconds) { lock (lengths) lengths[StringToHash(stateName)] = seconds; }
         public bool IsTriggerSet(string name) => triggers.Contains(StringToHash(name));
+    }
+
+    // An animator controller asset, as the host builds it: on each layer, the state a trigger leads to (when the bool
+    // named, if any, has the value given), how long it plays, the clip event at its end and the state it then goes to.
+    public sealed class RuntimeAnimatorController : Object
+    {
+        internal sealed class Move
+        {
+            public int layer, trigger, condition, state, exit;
+            public bool conditionValue;
+            public string clipEvent;
+        }
+
+        internal readonly List<Move> moves = new List<Move>();
+
+        public void AddState(int layer, string trigger, string state, float seconds, string exit = null, string clipEvent = null, string condition = null, bool conditionValue = true)
+        {
+            Animator.SetStateLength(state, seconds);
+            moves.Add(new Move
+            {
+                layer = layer, trigger = Animator.StringToHash(trigger), state = Animator.StringToHash(state), exit = exit == null ? 0 : Animator.StringToHash(exit),
+                clipEvent = clipEvent, condition = condition == null ? 0 : Animator.StringToHash(condition), conditionValue = conditionValue
+            });
+        }
     }
 
     public struct AnimatorStateInfo

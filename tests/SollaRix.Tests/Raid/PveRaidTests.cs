@@ -21,7 +21,7 @@ namespace SollaRix.Tests.Raid
                 UICamera.Click(GameUI.PlayerCastle.Controls.SelectPveMapButton.gameObject);
                 game.RunUntil(() => battleMap.Selected != null && battleMap.Selected.gameObject.activeInHierarchy);
                 Assert.Equal("0/3", battleMap.Controls.TotalStarsAmount.text);
-                Assert.Equal("300", battleMap.Controls.AvailableGold.text);
+                Assert.Equal("600", battleMap.Controls.AvailableGold.text);
 
                 // The attack button of the level to play next, the one the map selects.
                 var current = (CastleCurrentStateControls)typeof(CastleController).GetField("_currentStateControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(battleMap.Selected);
@@ -29,6 +29,7 @@ namespace SollaRix.Tests.Raid
                 var preview = GameUI.MapPreviewScreen.Controls.PveView;
                 game.RunUntil(() => preview.MapName == "PveMap1");
                 game.Frames(2);
+                Assert.Equal(600, preview.MapGold);
                 var champion = game.Attack(preview);
 
                 RaidPlay.Swipe(SwipeType.Up);
@@ -38,26 +39,37 @@ namespace SollaRix.Tests.Raid
                 Assert.Equal(300, RaidController.Instance.GoldCollected);
                 Assert.Equal(300, RaidController.Instance.ManaCollected);
 
-                game.EndRaid();
-                var raid = game.WaitForRaidRecord();
+                // The road ends at the town hall's door: a champion that jumps into it hits the
+                // wall, bounces off and runs back, to be steered west to the gold storage. Its
+                // loot earns the other two stars, which end the raid.
+                var health = champion.CurrHealth;
+                RaidPlay.Swipe(SwipeType.Up);
+                game.RunUntil(() => champion.WallBounce.IsActive);
+                Assert.Equal(health - champion.Settings.WallDamage, champion.CurrHealth);
+                game.SteerAt(8, 6, SwipeType.Right);
+                game.SteerAt(3, 6, SwipeType.Right);
+                game.RunUntil(() => game.Server.Raids.Count > 0);
+                var raid = game.Server.Raids[0];
+                Assert.Equal(600, RaidController.Instance.GoldCollected);
                 Assert.Equal(1, raid.Total.PlayerId);
-                Assert.Equal(1, raid.Total.StarsAmount);
+                Assert.Equal(3, raid.Total.StarsAmount);
                 var map = PveMapsScenario.Instance.GetPveMap(1);
-                Assert.Equal(1, map.StarsAmount);
+                Assert.Equal(3, map.StarsAmount);
                 Assert.Equal(0, map.Gold);
 
                 var loaded = false;
                 CityBuilderController.Instance.PlayerMapLoadComplete += () => loaded = true;
+                game.RunUntil(() => GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject.activeInHierarchy);
                 UICamera.Click(GameUI.VictoryDefeatPanelController.Controls.ReturnButton.gameObject);
                 game.RunUntil(() => loaded);
-                // The champion that raided is released; the other one can still open the battle
-                // map, which after a new login shows the stars and the loot taken.
-                game.RunUntil(() => { lock (game.Server.SyncRoot) return game.Server.GetDevice(game.DeviceId).Champions.Select(c => c.Champion.CatalogId).SequenceEqual(new[] { 3 }); });
+                // A three-star win keeps its champion. After a new login the battle map shows
+                // the stars, and the level's preview the town hall and the storage empty.
                 game.Relogin();
+                Assert.Equal(new[] { 1, 3 }, game.OnServer(d => d.Champions.Select(c => c.Champion.CatalogId).OrderBy(c => c).ToArray()));
                 battleMap = GameUI.BattleMapScreen.Controls.PvEMapController;
                 preview = GameUI.MapPreviewScreen.Controls.PveView;
                 UICamera.Click(GameUI.PlayerCastle.Controls.SelectPveMapButton.gameObject);
-                Assert.Equal("1/3", battleMap.Controls.TotalStarsAmount.text);
+                Assert.Equal("3/3", battleMap.Controls.TotalStarsAmount.text);
                 Assert.Equal(0, PveMapsScenario.Instance.GetPveMap(1).Gold);
 
                 // A second raid in one run of the game, on the level now visited, shows its result
@@ -69,6 +81,7 @@ namespace SollaRix.Tests.Raid
                 Assert.True(UICamera.Click(visited.AttackButton.gameObject));
                 game.RunUntil(() => preview.MapName == "PveMap1" && preview.gameObject.activeInHierarchy);
                 game.Frames(2);
+                Assert.Equal(0, preview.MapGold);
                 game.Attack(preview);
                 RaidPlay.Swipe(SwipeType.Up);
                 game.RunUntil(() => RaidController.Instance.RaidStarted);
