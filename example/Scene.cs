@@ -580,7 +580,8 @@ namespace SollaRix.Example
         /// The menus of the selected building sit on the castle screen's panel, which the screen
         /// shows once the castle is the game's screen. The tavern and the forge share one champion
         /// window, which goes back to the palette or the forge; each slot of the palette and of the
-        /// forge is for one champion type of the catalog. The windows wait hidden.
+        /// forge is for one champion type of the catalog. The windows and the menus, each with its
+        /// buttons, wait hidden until the game shows one.
         /// </summary>
         static void ShapeBuildingMenus(GameObject ui)
         {
@@ -602,7 +603,13 @@ namespace SollaRix.Example
             var types = new[] { "Knight", "Ranger" };
             palette.ItemControllers = ChampionSlots(palette.ItemControllers, types, (slot, type) => slot.ChampionType = type);
             forge.ItemControllers = ChampionSlots(forge.ItemControllers, types, (slot, type) => slot.ChampionType = type);
-            foreach (var window in new MonoBehaviour[] { info, palette, forge })
+            menus.BuildersHut.InfoButton.transform.SetParent(menus.BuildersHut.Container.transform, false);
+            menus.EditMode.RotateButtonController.transform.SetParent(menus.EditMode.Container.transform, false);
+            menus.EditMode.SwapButtonController.transform.SetParent(menus.EditMode.Container.transform, false);
+            foreach (var window in new Component[] { info, palette, forge, menus.Basic, menus.Instant.ContextUI, menus.Tavern.NormalContextUI,
+                menus.Tavern.BoostedContextUI, menus.Tavern.TrainNormalContextUI, menus.Tavern.TrainBoostContextUI, menus.MagicForge.StallContextUI,
+                menus.MagicForge.ProgressContextUI, menus.Mines.BasicContextUI, menus.Mines.NormalContextUI, menus.Mines.BoostedContextUI,
+                menus.BuildersHut.Container, menus.EditMode.Container })
                 window.gameObject.SetActive(false);
             menus.gameObject.SetActive(true);
         }

@@ -31,6 +31,9 @@ namespace SollaRix.Tests.City
             using (var game = GameSession.OpenCastle())
             {
                 var menus = UnityEngine.Object.FindObjectOfType<ContextUIController>();
+                // The first tap on the level 1 gold mine shows its menu alone.
+                Castle.Tap(game, Castle.Tile(2).Position);
+                Assert.Equal(new[] { "BasicContextUI", "MinesSceneUiManager" }, menus.transform.Cast<UnityEngine.Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
                 // Two hours of mining pay for the town hall's level 2, under which the gold mine
                 // rises to level 4.
                 Castle.Pass(game, TimeSpan.FromHours(2));
