@@ -162,7 +162,8 @@ namespace SollaRix.Example
 
         /// <summary>
         /// A blank placeholder prefab for each asset the catalog names, carrying the game's
-        /// components that the asset's kind calls for.
+        /// components that the asset's kind calls for. The castle's resource components are on the
+        /// castle's buildings alone: the raid gives its storages their raid controller itself.
         /// </summary>
         static void RegisterPrefabs(AssetsCatalogObject catalog)
         {
@@ -183,6 +184,8 @@ namespace SollaRix.Example
                 {
                     var prefab = View<BuildingViewSettings>(path, building.Name, layouts);
                     Scaffolds(prefab.GetComponent<BuildingViewSettings>());
+                    if (path == building.RunPath)
+                        continue;
                     if (building.Name.StartsWith("TownHall"))
                     {
                         prefab.AddComponent<TownHallStorageComponent>().ResourceType = (int)ResourceTypes.Gold;
