@@ -726,8 +726,8 @@ namespace SollaRix.Example
         }
 
         /// <summary>
-        /// Registers the assets catalog, the tutorial table, and a placeholder prefab for each asset
-        /// the catalog names.
+        /// Registers the assets catalog, the tutorial table, a placeholder prefab for each asset the
+        /// catalog names, and the atlas holder.
         /// </summary>
         public static void RegisterResources()
         {
@@ -736,6 +736,35 @@ namespace SollaRix.Example
             RegisterPrefabs(catalog);
             var table = Serialized.Load(Path.Combine(ResourcesFolder, "TutorialCommandTable.json"), ScriptableObject.CreateInstance<TutorialCommandTable>());
             Resources.Register("TutorialCommandTable", table);
+            RegisterAtlases();
+        }
+
+        /// <summary>
+        /// The atlas holder that icons are shown from, with a blank placeholder atlas for each
+        /// "Atlas.Sprite" icon info that the game gives: the tutorial table's hero, and the resource
+        /// icons and the fallback icon that the game's code names.
+        /// </summary>
+        static void RegisterAtlases()
+        {
+            var holder = ScriptableObject.CreateInstance<SollaRix.Client.Extensions.AtlasTools.AtlasHolder>();
+            holder.AtlasCollection = new System.Collections.Generic.List<UIAtlas>
+            {
+                Atlas("Tutorial", "Hero"),
+                Atlas("Traps", "goldCoinIcon", "elixirDropIcon", "buildCancelButton"),
+            };
+            Resources.Register("AtlasHolder", holder);
+        }
+
+        /// <summary>
+        /// An atlas holding a sprite of each name; it is an asset, as an atlas prefab is.
+        /// </summary>
+        static UIAtlas Atlas(string name, params string[] sprites)
+        {
+            var atlas = new GameObject(name);
+            Resources.Register("Atlases/" + name, atlas);
+            var placeholder = atlas.AddComponent<UIAtlas>();
+            placeholder.spriteList = sprites.Select(sprite => new UISpriteData { name = sprite }).ToList();
+            return placeholder;
         }
     }
 }
