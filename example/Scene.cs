@@ -162,7 +162,8 @@ namespace SollaRix.Example
 
         /// <summary>
         /// A blank placeholder prefab for each asset the catalog names, carrying the game's
-        /// components that the asset's kind calls for.
+        /// components that the asset's kind calls for. The castle's resource components are on the
+        /// castle's buildings alone: the raid gives its storages their raid controller itself.
         /// </summary>
         static void RegisterPrefabs(AssetsCatalogObject catalog)
         {
@@ -183,6 +184,8 @@ namespace SollaRix.Example
                 {
                     var prefab = View<BuildingViewSettings>(path, building.Name, layouts);
                     Scaffolds(prefab.GetComponent<BuildingViewSettings>());
+                    if (path == building.RunPath)
+                        continue;
                     if (building.Name.StartsWith("TownHall"))
                     {
                         prefab.AddComponent<TownHallStorageComponent>().ResourceType = (int)ResourceTypes.Gold;
@@ -599,7 +602,8 @@ namespace SollaRix.Example
         /// The menus of the selected building sit on the castle screen's panel, which the screen
         /// shows once the castle is the game's screen. The tavern and the forge share one champion
         /// window, which goes back to the palette or the forge; each slot of the palette and of the
-        /// forge is for one champion type of the catalog. The windows wait hidden.
+        /// forge is for one champion type of the catalog. The windows and the menus, each with its
+        /// buttons, wait hidden until the game shows one.
         /// </summary>
         static void ShapeBuildingMenus(GameObject ui)
         {
@@ -621,7 +625,13 @@ namespace SollaRix.Example
             var types = new[] { "Knight", "Ranger" };
             palette.ItemControllers = ChampionSlots(palette.ItemControllers, types, (slot, type) => slot.ChampionType = type);
             forge.ItemControllers = ChampionSlots(forge.ItemControllers, types, (slot, type) => slot.ChampionType = type);
-            foreach (var window in new MonoBehaviour[] { info, palette, forge })
+            menus.BuildersHut.InfoButton.transform.SetParent(menus.BuildersHut.Container.transform, false);
+            menus.EditMode.RotateButtonController.transform.SetParent(menus.EditMode.Container.transform, false);
+            menus.EditMode.SwapButtonController.transform.SetParent(menus.EditMode.Container.transform, false);
+            foreach (var window in new Component[] { info, palette, forge, menus.Basic, menus.Instant.ContextUI, menus.Tavern.NormalContextUI,
+                menus.Tavern.BoostedContextUI, menus.Tavern.TrainNormalContextUI, menus.Tavern.TrainBoostContextUI, menus.MagicForge.StallContextUI,
+                menus.MagicForge.ProgressContextUI, menus.Mines.BasicContextUI, menus.Mines.NormalContextUI, menus.Mines.BoostedContextUI,
+                menus.BuildersHut.Container, menus.EditMode.Container })
                 window.gameObject.SetActive(false);
             menus.gameObject.SetActive(true);
         }
@@ -735,8 +745,8 @@ namespace SollaRix.Example
         }
 
         /// <summary>
-        /// Registers the assets catalog, the tutorial table, and a placeholder prefab for each asset
-        /// the catalog names.
+        /// Registers the assets catalog, the tutorial table, a placeholder prefab for each asset the
+        /// catalog names, and the atlas holder.
         /// </summary>
         public static void RegisterResources()
         {
@@ -745,6 +755,35 @@ namespace SollaRix.Example
             RegisterPrefabs(catalog);
             var table = Serialized.Load(Path.Combine(ResourcesFolder, "TutorialCommandTable.json"), ScriptableObject.CreateInstance<TutorialCommandTable>());
             Resources.Register("TutorialCommandTable", table);
+            RegisterAtlases();
+        }
+
+        /// <summary>
+        /// The atlas holder that icons are shown from, with a blank placeholder atlas for each
+        /// "Atlas.Sprite" icon info that the game gives: the tutorial table's hero, and the resource
+        /// icons and the fallback icon that the game's code names.
+        /// </summary>
+        static void RegisterAtlases()
+        {
+            var holder = ScriptableObject.CreateInstance<SollaRix.Client.Extensions.AtlasTools.AtlasHolder>();
+            holder.AtlasCollection = new System.Collections.Generic.List<UIAtlas>
+            {
+                Atlas("Tutorial", "Hero"),
+                Atlas("Traps", "goldCoinIcon", "elixirDropIcon", "buildCancelButton"),
+            };
+            Resources.Register("AtlasHolder", holder);
+        }
+
+        /// <summary>
+        /// An atlas holding a sprite of each name; it is an asset, as an atlas prefab is.
+        /// </summary>
+        static UIAtlas Atlas(string name, params string[] sprites)
+        {
+            var atlas = new GameObject(name);
+            Resources.Register("Atlases/" + name, atlas);
+            var placeholder = atlas.AddComponent<UIAtlas>();
+            placeholder.spriteList = sprites.Select(sprite => new UISpriteData { name = sprite }).ToList();
+            return placeholder;
         }
     }
 }
