@@ -760,8 +760,9 @@ namespace SollaRix.Example
 
         /// <summary>
         /// The atlas holder that icons are shown from, with a blank placeholder atlas for each
-        /// "Atlas.Sprite" icon info that the game gives: the tutorial table's hero, and the resource
-        /// icons and the fallback icon that the game's code names.
+        /// "Atlas.Sprite" icon info that the game gives: the tutorial table's hero, the resource
+        /// icons and the fallback icon that the game's code names, and the icons of the buildings,
+        /// champions and ultimates that the server's reference data names.
         /// </summary>
         static void RegisterAtlases()
         {
@@ -770,6 +771,9 @@ namespace SollaRix.Example
             {
                 Atlas("Tutorial", "Hero"),
                 Atlas("Traps", "goldCoinIcon", "elixirDropIcon", "buildCancelButton"),
+                Atlas("Icons", "TownHallIcon", "GoldMineIcon", "ManaMineIcon", "GoldStorageIcon", "ManaStorageIcon", "TavernIcon", "MagicForgeIcon",
+                    "BuildersHutIcon", "FloorMinesIcon", "PortalIcon", "RoadIcon", "RoadTurnIcon", "RoadForkIcon",
+                    "KnightIcon", "KnightBigIcon", "RangerIcon", "RangerBigIcon", "RageIcon", "DashIcon"),
             };
             Resources.Register("AtlasHolder", holder);
         }

@@ -18,7 +18,7 @@ namespace SollaRix.Tests.Game
                 var sent = game.Server.GetDevice(game.DeviceId).Buildings.Count;
                 Assert.Equal(sent, BuildingsManager.Instance.Finished.Count);
                 Assert.Equal("Knight", PlayerIdentityScenario.Instance.Player.Login);
-                Assert.DoesNotContain(UnityEngine.Debug.Entries, e => e.message == "TileComponent is null" || e.message == "AtlasHolder asset not found in resources!");
+                Assert.DoesNotContain(UnityEngine.Debug.Entries, e => e.type == UnityEngine.LogType.Error);
             }
         }
     }

@@ -102,7 +102,7 @@ namespace SollaRix.Tests.Raid
                 Assert.Equal(gold - price, BuildingProcessScenario.Instance.GetResourceAmount(ResourceTypes.Gold));
 
                 var champion = game.Attack(GameUI.MapPreviewScreen.Controls.PvpView);
-                Assert.DoesNotContain(Debug.Entries, e => e.message == "TileComponent is null" || e.message == "AtlasHolder asset not found in resources!");
+                Assert.DoesNotContain(Debug.Entries, e => e.type == LogType.Error);
                 var mine = UnityEngine.Object.FindObjectsOfType<FloorminesTrapController>().Single();
                 Assert.Equal(RaidPlay.MineId, mine.ClientId);
                 Assert.NotNull(mine.TrapSettings);

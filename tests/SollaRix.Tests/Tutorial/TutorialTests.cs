@@ -98,7 +98,7 @@ namespace SollaRix.Tests.Tutorial
 
                 game.Relogin();
                 Assert.Equal(2, BuildingProcessScenario.Instance.TownHallLevel);
-                Assert.DoesNotContain(Debug.Entries, e => e.message == "TileComponent is null" || e.message == "AtlasHolder asset not found in resources!");
+                Assert.DoesNotContain(Debug.Entries, e => e.type == LogType.Error);
             }
         }
 
