@@ -56,6 +56,9 @@ namespace SollaRix.Client.Network.Scenarios
 
         void INetworkScenario.Start()
         {
+            // A new game has none of the last one's processes until the server sends its own; left
+            // here, the process activity would finish them on the map now loading.
+            Progress.Clear();
             ReferenceDataScenario.Instance.LoadComplete += OnReferenceDataScenarioLoadComplete;
             EditController.Instance.Activated += EditControllerOnActivated;
             EditController.Instance.ProcessEditAction += EditControllerOnProcessEditAction;
