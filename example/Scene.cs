@@ -599,6 +599,11 @@ namespace SollaRix.Example
         }
 
         /// <summary>
+        /// The stats of the champion window, each with a row of its own.
+        /// </summary>
+        static readonly string[] StatIcons = { "health", "trainCost", "energyBurn", "trainTime", "cooldownTime", "durationTime" };
+
+        /// <summary>
         /// The menus of the selected building sit on the castle screen's panel, which the screen
         /// shows once the castle is the game's screen. The tavern and the forge share one champion
         /// window, which goes back to the palette or the forge; each slot of the palette and of the
@@ -622,6 +627,10 @@ namespace SollaRix.Example
             palette.ChampionInfoWindowController = info;
             forge.ChampionInfoWindowController = info;
             menus.ChampionTrainingProgressManager = ui.GetComponentsInChildren<ChampionTrainingProgressManager>(true)[0];
+            // The champion window's stat rows each show a blank placeholder icon of the Icons atlas.
+            foreach (var stat in StatIcons)
+                ((SollaRix.UIScreens.Builder.Buildings.Tavern.ChampionInfo.UIChampionPropertySettings)Serialized.Fields(info.GetType())
+                    .Single(f => f.Name == "_" + stat + "Settings").GetValue(info)).IconData = "Icons." + stat;
             var types = new[] { "Knight", "Ranger" };
             palette.ItemControllers = ChampionSlots(palette.ItemControllers, types, (slot, type) => slot.ChampionType = type);
             forge.ItemControllers = ChampionSlots(forge.ItemControllers, types, (slot, type) => slot.ChampionType = type);
@@ -761,8 +770,9 @@ namespace SollaRix.Example
         /// <summary>
         /// The atlas holder that icons are shown from, with a blank placeholder atlas for each
         /// "Atlas.Sprite" icon info that the game gives: the tutorial table's hero, the resource
-        /// icons and the fallback icon that the game's code names, and the icons of the buildings,
-        /// champions and ultimates that the server's reference data names.
+        /// icons and the fallback icon that the game's code names, the icons of the buildings,
+        /// champions and ultimates that the server's reference data names, and the champion
+        /// window's stat icons.
         /// </summary>
         static void RegisterAtlases()
         {
@@ -771,9 +781,9 @@ namespace SollaRix.Example
             {
                 Atlas("Tutorial", "Hero"),
                 Atlas("Traps", "goldCoinIcon", "elixirDropIcon", "buildCancelButton"),
-                Atlas("Icons", "TownHallIcon", "GoldMineIcon", "ManaMineIcon", "GoldStorageIcon", "ManaStorageIcon", "TavernIcon", "MagicForgeIcon",
+                Atlas("Icons", new[] { "TownHallIcon", "GoldMineIcon", "ManaMineIcon", "GoldStorageIcon", "ManaStorageIcon", "TavernIcon", "MagicForgeIcon",
                     "BuildersHutIcon", "FloorMinesIcon", "PortalIcon", "RoadIcon", "RoadTurnIcon", "RoadForkIcon",
-                    "KnightIcon", "KnightBigIcon", "RangerIcon", "RangerBigIcon", "RageIcon", "DashIcon"),
+                    "KnightIcon", "KnightBigIcon", "RangerIcon", "RangerBigIcon", "RageIcon", "DashIcon" }.Concat(StatIcons).ToArray()),
             };
             Resources.Register("AtlasHolder", holder);
         }

@@ -63,6 +63,7 @@ namespace SollaRix.Tests.UI
                 game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 0);
                 Assert.True(palette.gameObject.activeSelf);
                 Assert.True(Slot(palette, "Knight").PreparationReady.Container.activeSelf);
+                Assert.DoesNotContain(Debug.Entries, e => e.type == LogType.Error);
             }
         }
 
