@@ -289,6 +289,13 @@ namespace SollaRix.GameServer
             return remains > TimeSpan.Zero && levels.Length > 0 ? remains.ConvertToGems(levels) : 0;
         }
 
+        /// <summary>The crystals that gold or mana costs (GemsResourcesMath over the resource segments).</summary>
+        private long ResourcePrice(long amount)
+        {
+            var levels = Data.ResourcePriceLevels();
+            return amount > 0 && levels.Length > 0 ? amount.ConvertResourcesToGems(levels) : 0;
+        }
+
         /// <summary>
         /// Takes a price: gold and mana from the stores (as far as they go), gems from the crystals.
         /// With replenish the gold or mana the stores lack is paid in crystals, priced as the game
@@ -302,10 +309,8 @@ namespace SollaRix.GameServer
             else if (type == ResourceTypes.Gold || type == ResourceTypes.Mana)
             {
                 var slots = Storages(d, type);
-                long missing = amount - slots.Sum(s => s.Quantity);
-                var levels = Data.ResourcePriceLevels();
-                if (replenish && missing > 0 && levels.Length > 0)
-                    d.Player.Crystals = Math.Max(0, d.Player.Crystals - (int)missing.ConvertResourcesToGems(levels));
+                if (replenish)
+                    d.Player.Crystals = Math.Max(0, d.Player.Crystals - (int)ResourcePrice(amount - slots.Sum(s => s.Quantity)));
                 slots.DiscardResources(amount);
                 Store(slots);
             }

@@ -18,7 +18,6 @@ using SollaRix.Services.Enums.Inapps;
 using SollaRix.Services.Enums.Network;
 using SollaRix.Services.Enums.Player;
 using SollaRix.Services.Enums.Shield;
-using SollaRix.Services.Gems;
 
 namespace SollaRix.GameServer
 {
@@ -144,8 +143,7 @@ namespace SollaRix.GameServer
             var slots = Storages(d, q.ResourceType);
             int capacity = slots.Sum(s => s.Capacity), current = slots.Sum(s => s.Quantity);
             long amount = q.ResourcePercent >= 1f ? capacity - current : (long)(capacity * q.ResourcePercent);
-            var levels = Data.ResourcePriceLevels();
-            long gems = amount > 0 && levels.Length > 0 ? amount.ConvertResourcesToGems(levels) : 0;
+            long gems = ResourcePrice(amount);
             if (q.ResourceType != ResourceTypes.Gold && q.ResourceType != ResourceTypes.Mana)
                 Fail(q, "Only gold and mana can be bought");
             else if (gems > d.Player.Crystals)

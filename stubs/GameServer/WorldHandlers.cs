@@ -29,7 +29,6 @@ using SollaRix.Services.Enums.Raid;
 using SollaRix.Services.Enums.References;
 using SollaRix.Services.Enums.Sequences;
 using SollaRix.Services.Enums.TowerBuildings;
-using SollaRix.Services.Gems;
 using V4Map = SollaRix.Services.MapFormats.v4.Map;
 
 namespace SollaRix.GameServer
@@ -227,10 +226,9 @@ namespace SollaRix.GameServer
         {
             var hall = TownHall(d);
             int price = hall != null ? hall.OpponentLookupPrice : 0;
-            var levels = Data.ResourcePriceLevels();
-            if (replenish && price > d.Player.Gold && levels.Length > 0)
+            if (replenish && price > d.Player.Gold && Data.ResourcePriceLevels().Length > 0)
             {
-                d.Player.Crystals = Math.Max(0, d.Player.Crystals - (int)((long)(price - d.Player.Gold)).ConvertResourcesToGems(levels));
+                d.Player.Crystals = Math.Max(0, d.Player.Crystals - (int)ResourcePrice(price - d.Player.Gold));
                 d.Player.Gold = 0;
             }
             else Charge(d, (int)ResourceTypes.Gold, price);

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Assets.Scripts.UIControllers;
+using Assets.Scripts.UIControllers.Scenarios;
 using Assets.Scripts.UIScreens.Builder.Shop;
 using Assets.Scripts.UIScreens.Info;
 using SollaRix.Client;
@@ -90,6 +92,18 @@ namespace SollaRix.Tests.City
             if (!upgrade.UpgradeControlsContainer.gameObject.activeSelf)
                 throw new InvalidOperationException("The info window offers no upgrade of " + building.Type);
             Click(game, upgrade.UpgardeButton);
+        }
+
+        /// <summary>
+        /// The box in which the info window's upgrade offers the resources it lacks for crystals.
+        /// </summary>
+        public static UIMaskedMessageBoxController ShortfallBox
+        {
+            get
+            {
+                var scenario = Tests.UI.Castle.Field<UIUpgradeBuildingScenario>(GameUI.InfoWindow, "_upgradeBuildingScenario");
+                return Tests.UI.Castle.Field<UIMaskedMessageBoxController>(scenario, "_confirmCrystalsMessageBox");
+            }
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Assets.Scripts.UIControllers;
-using Assets.Scripts.UIControllers.Scenarios;
 using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.CityBuilder.TileView;
 using SollaRix.Client.GameMap;
@@ -47,8 +45,7 @@ namespace SollaRix.Tests.City
                 var hall = Castle.Tile(1);
                 Assert.Equal(250, buildings.GetResourceAmount(ResourceTypes.Gold));
                 Castle.Upgrade(game, hall, menus.Basic.UpgradeButtonController);
-                var scenario = Tests.UI.Castle.Field<UIUpgradeBuildingScenario>(GameUI.InfoWindow, "_upgradeBuildingScenario");
-                var shortfall = Tests.UI.Castle.Field<UIMaskedMessageBoxController>(scenario, "_confirmCrystalsMessageBox");
+                var shortfall = Castle.ShortfallBox;
                 var topUp = ((long)750).ConvertResourcesToGems(ReferenceDataScenario.Instance.GemsResourcesPriceLevels);
                 Assert.Equal(topUp.ToString(), shortfall.AcceptButtonController.Text);
                 Castle.Click(game, shortfall.AcceptButtonController);

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
-using Assets.Scripts.UIControllers;
-using Assets.Scripts.UIControllers.Scenarios;
 using SollaRix.Client.CityBuilder.TileView;
 using SollaRix.Client.Mechanics.ChampionGraves;
 using SollaRix.Client.Network.Scenarios;
-using SollaRix.Client.UI;
 using SollaRix.Client.UI.ContextUI;
 using SollaRix.Services;
 using SollaRix.Services.Containers.Champions;
@@ -61,8 +58,7 @@ namespace SollaRix.Tests.City
                 Assert.Equal(TileViewComponentState.Built, Castle.Look(hall));
                 Assert.All(BuildingProcessScenario.Instance.Damaged, d => Assert.False(d.IsDamaged));
                 Castle.Upgrade(game, hall, UnityEngine.Object.FindObjectOfType<ContextUIController>().Basic.UpgradeButtonController);
-                var scenario = Tests.UI.Castle.Field<UIUpgradeBuildingScenario>(GameUI.InfoWindow, "_upgradeBuildingScenario");
-                Castle.Click(game, Tests.UI.Castle.Field<UIMaskedMessageBoxController>(scenario, "_confirmCrystalsMessageBox").AcceptButtonController);
+                Castle.Click(game, Castle.ShortfallBox.AcceptButtonController);
                 game.Frames(3);
                 Assert.Equal(TileViewComponentState.Upgrading, Castle.Look(hall));
             }

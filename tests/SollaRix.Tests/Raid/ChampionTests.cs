@@ -76,12 +76,8 @@ namespace SollaRix.Tests.Raid
             var tavern = City.Castle.Buy<BuildingShopItemController>(game, "TavernTier1Building");
             City.Castle.Click(game, GameUI.PlayerCastle.Controls.ApplyChangesButton);
             City.Castle.Pass(game, System.TimeSpan.FromMinutes(1));
-            foreach (var training in new[] { new { Tavern = 7, Champion = "Knight" }, new { Tavern = (int)tavern.Id, Champion = "Ranger" } })
-            {
-                UI.TavernTests.Select(game, training.Tavern);
-                City.Castle.Click(game, menus.Tavern.NormalContextUI.FunctionalButtonController);
-                City.Castle.Click(game, UI.TavernTests.Slot(menus.Tavern.ChampionsPalleteWindow, training.Champion).PortraitButtonController);
-            }
+            UI.TavernTests.Train(game, 7, "Knight");
+            UI.TavernTests.Train(game, tavern.Id, "Ranger");
             game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 2);
             // An hour more trains both and mines the search's price.
             City.Castle.Pass(game, System.TimeSpan.FromHours(1));

@@ -74,9 +74,7 @@ namespace SollaRix.Tests.UI
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
                 var mana = Castle.Stored(game, ResourceTypes.Mana);
-                Select(game, Tavern);
-                game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
-                game.Tap(Slot(menus.Tavern.ChampionsPalleteWindow, "Ranger").PortraitButtonController);
+                Train(game, Tavern, "Ranger");
                 game.RunUntil(() => menus.Tavern.TrainNormalContextUI.gameObject.activeSelf);
                 game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
 
@@ -100,9 +98,7 @@ namespace SollaRix.Tests.UI
             using (var game = GameSession.OpenCastle())
             {
                 var menus = Object.FindObjectOfType<ContextUIController>();
-                Select(game, Tavern);
-                game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
-                game.Tap(Slot(menus.Tavern.ChampionsPalleteWindow, "Knight").PortraitButtonController);
+                Train(game, Tavern, "Knight");
                 game.RunUntil(() => menus.Tavern.TrainNormalContextUI.gameObject.activeSelf);
                 game.RunUntil(() => game.OnServer(d => d.Champions.Count) == 1);
 
@@ -187,7 +183,18 @@ namespace SollaRix.Tests.UI
             }
         }
 
-        internal static void Select(GameSession game, int clientId)
+        /// <summary>
+        /// Taps the tavern, its menu's button that opens the palette, and the champion's slot.
+        /// </summary>
+        internal static void Train(GameSession game, int tavern, string champion)
+        {
+            var menus = Object.FindObjectOfType<ContextUIController>();
+            Select(game, tavern);
+            game.Tap(menus.Tavern.NormalContextUI.FunctionalButtonController);
+            game.Tap(Slot(menus.Tavern.ChampionsPalleteWindow, champion).PortraitButtonController);
+        }
+
+        static void Select(GameSession game, int clientId)
         {
             var tile = PlayerMapLoader.Instance.MapContainer.TileComponent(clientId);
             game.TapMap(tile.Position);
@@ -195,7 +202,7 @@ namespace SollaRix.Tests.UI
             game.Frames(1);
         }
 
-        internal static ChampionsPalleteItemController Slot(ChampionsPalleteWindowController palette, string type)
+        static ChampionsPalleteItemController Slot(ChampionsPalleteWindowController palette, string type)
         {
             return palette.ItemControllers.Single(s => s.ChampionType == type);
         }
