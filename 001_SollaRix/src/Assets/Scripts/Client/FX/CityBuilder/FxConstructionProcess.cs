@@ -74,6 +74,11 @@ namespace Assets.Scripts.Client.FX.CityBuilder
                     var bottomLowerRight = bounds[0].RealPosition();
 
                     //sometimes TileView.State becomes 'Construction'/'Upgrading' more than once
+                    if (_effect != null)
+                    {
+                        MonoBehaviour.Destroy(_effect);
+                    }
+
                     _effect = MonoBehaviour.Instantiate(_constructionProcessEffect, (topUpperLeft + bottomLowerRight) / 2.0f, Quaternion.identity) as GameObject;
                     if (_effect == null)
                     {
