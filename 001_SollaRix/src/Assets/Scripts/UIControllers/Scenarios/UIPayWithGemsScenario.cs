@@ -92,6 +92,7 @@ namespace Assets.Scripts.UIControllers.Scenarios
                     Debug.LogError("GemsMissingMessageBox reference missing!", this);
                     return;
                 }
+                _gemsMissingMessageBoxSettings.ApplyTo(_gemsMissingMessageBox);
                 _gemsMissingMessageBox.Accepted += GemsMissingMessageBoxOnAccepted;
                 _gemsMissingMessageBox.Discard += GemsMissingMessageBoxOnDiscard;
                 _gemsMissingMessageBox.Closed += GemsMissingMessageBoxOnDiscard;
