@@ -97,8 +97,8 @@ namespace Assets.Scripts.UIScreens.BattleMap.PVP
 
             if (player.Crystals >= gemAmount)
             {
-                // The full price is charged in gold, along with the gems for the shortfall.
-                BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Gold, lookUpPrice);
+                // The gold held is charged, along with the gems for the shortfall.
+                BuildingProcessScenario.Instance.DiscardResources(ResourceTypes.Gold, (int)(lookUpPrice - resourcesAmount));
                 player.Crystals -= (int)gemAmount;
                 GameUI.MapDownloadScreen.ShowScreenPvp(true);
             }
