@@ -112,9 +112,9 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
             var gemsStr =  gems.ToString(CultureInfo.InvariantCulture);
 
             ui.InstantPrice = gemsStr;
-            // This also refreshes the open instant-train dialog's close button text, keeping its
+            // This also refreshes the open instant-train dialog's accept button text, keeping its
             // price in step with the menu.
-            Controller.Tavern.InstantTrainMessageBox.CloseButtonController.Text = gemsStr;
+            Controller.Tavern.InstantTrainMessageBox.AcceptButtonController.Text = gemsStr;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace Assets.Scripts.UIScreens.Builder.ContextUI.Handlers.Buildings
             var gemsStr = gems.ToString(CultureInfo.InvariantCulture);
 
             ui.InstantPrice = gemsStr;
-            Controller.Tavern.InstantTrainMessageBox.CloseButtonController.Text = gemsStr;
+            Controller.Tavern.InstantTrainMessageBox.AcceptButtonController.Text = gemsStr;
         }
 
         private void OnBoostClick()
