@@ -69,11 +69,11 @@ namespace Assets.Scripts.UIScreens.Builder.Scene.ProgressBars.DestrouyedTrapsRec
                 UIProgressView view = pair.Value;
                 if (progress != null && view != null)
                 {
-                    // Fraction done. For example, 30 s elapsed out of 120 s required gives 0.25.
-                    // This is the opposite of the remaining fraction that OnUpdate writes, so a
-                    // bar can jump between the two values.
-                    view.ProgressValue = (float) (progress.Elapsed.TotalSeconds / progress.Required.TotalSeconds);
-                    view.ProgressText = progress.Remains.ToUIString();
+                    // Fraction remaining. For example, 90 s remaining out of 120 s required gives 0.75.
+                    // This is the same remaining fraction that OnUpdate writes, so the bar stays
+                    // consistent between the two.
+                    view.ProgressValue = (float) (progress.Remains.TotalSeconds / progress.Required.TotalSeconds);
+                    view.ProgressText = progress.Remains.ToUIStringTrunkZero();
                 }
             }
         }
