@@ -349,10 +349,13 @@ namespace Assets.Scripts.UIScreens.Builder.Shop {
 
 			//Если нехватает кристалов, показываем, сколько не хватает
 			long value = PlayerIdentityScenario.Instance.Player.Crystals - requiredCrystals;
-			// The crystals-required display is updated only when short; a non-negative balance
-			// leaves it as it was.
+			// The crystals-required display shows the shortfall when short; a non-negative balance
+			// clears it.
 			if(value < 0) {
 				GameUI.PlayerCastle.ShowCrystalsRequired(-value);
+			}
+			else {
+				GameUI.PlayerCastle.ShowCrystalsRequired(0);
 			}
 
 			OnUpdateCurrentResources.SafeInvoke();
