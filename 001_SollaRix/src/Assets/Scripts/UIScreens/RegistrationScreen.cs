@@ -101,8 +101,8 @@ namespace Assets.Scripts.UIScreens
 
         void DoneButtonOnClick(UIButtonController uiButtonController)
         {
-            // Sends NicknameLabel's text, not NicknameInput.
-            PlayerIdentityScenario.Instance.PlayerRegistrationFinished(Controls.NicknameLabel.text);
+            // Sends the value of NicknameInput.
+            PlayerIdentityScenario.Instance.PlayerRegistrationFinished(Controls.NicknameInput.value);
             Controls.Panel.SetActive(false);
             // After registration the screen unsubscribes from everything, so later nickname
             // requests no longer show it.
