@@ -116,5 +116,10 @@ public class BuildingFXComponent : MonoBehaviour
         {
             _resourceProductionBuildingComponent.Harvested -= OnHarvested;
         }
+
+        if (_boostInstance != null)
+        {
+            Destroy(_boostInstance);
+        }
     }
 }
