@@ -252,7 +252,7 @@ public class EnemyCastleController : MonoBehaviour
             var r2 = _playerRating;
             // The cast makes the exponent a float division; with integers, differences under 400
             // would truncate to 0.
-            _achievedRating = Mathf.RoundToInt(RatingFactorK2 * (1 - 1 / (1 + Mathf.Pow(10, (r2 - r1) / (float)RatingFactorM1))) / 3 * _starsAmount);
+            _achievedRating = Mathf.RoundToInt(RatingFactorK2 * (1 - 1 / (1 + Mathf.Pow(10, (r1 - r2) / (float)RatingFactorM1))) / 3 * _starsAmount);
             AchievedRatingLabel.text = _achievedRating.ToString();
         }
     }
@@ -268,7 +268,7 @@ public class EnemyCastleController : MonoBehaviour
         {
             var r1 = value;
             var r2 = _playerRating;
-            _lostRating = Mathf.RoundToInt(RatingFactorK1 * (-1 / (1 + Mathf.Pow(10, (r2 - r1) / (float)RatingFactorM1))));
+            _lostRating = Mathf.RoundToInt(RatingFactorK1 * (-1 / (1 + Mathf.Pow(10, (r1 - r2) / (float)RatingFactorM1))));
             LostRatingLabel.text = _lostRating.ToString();
         }
     }
