@@ -11,20 +11,24 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine, null);
 
-        // Runs the IEnumerator method of that name; StopCoroutine(name) stops it again.
-        public Coroutine StartCoroutine(string methodName)
+        // Runs the IEnumerator method of that name, with its one argument if given; StopCoroutine(name) stops it again.
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null, 0);
+        public Coroutine StartCoroutine(string methodName, object value) => StartCoroutine(methodName, new[] { value }, 1);
+
+        Coroutine StartCoroutine(string methodName, object[] arguments, int parameters)
         {
-            var m = EngineLoop.FindMethod(GetType(), methodName, 0);
+            var m = EngineLoop.FindMethod(GetType(), methodName, parameters);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!", this);
                 return null;
             }
-            return Coroutine.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
+            return Coroutine.Start(this, (IEnumerator)m.Invoke(this, arguments), methodName);
         }
 
         public void StopCoroutine(string methodName) => Coroutine.Stop(this, c => c.methodName == methodName);
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(this, c => c.root == routine);
+        public void StopCoroutine(Coroutine routine) => Coroutine.Stop(this, c => c == routine);
         public void StopAllCoroutines() => Coroutine.Stop(this, c => true);
     }
 

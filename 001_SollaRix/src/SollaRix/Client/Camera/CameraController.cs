@@ -138,7 +138,7 @@ namespace SollaRix.Client.Camera
 			}
 			else
 			{
-			    StartCoroutine(CameraShifting(delta));
+			    StartCoroutine("CameraShifting", delta);
 			}
 		}
 
