@@ -54,9 +54,10 @@ namespace SollaRix.Client.Camera
         {
             // Handles to variables frenquently used in this method
             var  cam         = CameraController.Camera.transform;
-            // x and y both get CameraDeadZoneInTiles * SizeTileX, e.g. 2 tiles * 1.5 = 3, so the x
-            // and y extents grow by 3 and the width grows by 6.
+            // x and z both get CameraDeadZoneInTiles * SizeTileX, e.g. 2 tiles * 1.5 = 3, so the x
+            // and z extents grow by 3 and the width grows by 6.
             var  deadZoneVec = new Vector3(GameConst.Instance.CameraDeadZoneInTiles * GameConst.Instance.SizeTileX,
+                                           0,
                                            GameConst.Instance.CameraDeadZoneInTiles * GameConst.Instance.SizeTileX);
 
             // This is a rectangle bounding all buildings
