@@ -177,10 +177,10 @@ namespace SollaRix.Client.Camera
             {
                 return;
             }
-            // If the active preset is not in the array, IndexOf gives -1, which is not 0, so the
-            // decrement yields -2 and indexing throws.
+            // If the active preset is not in the array, IndexOf gives -1 and the wrap lands on
+            // the last element.
             int i = Array.IndexOf(preset_array, _activePreset);
-            if (i == 0)
+            if (i <= 0)
             {
                 i = preset_array.Length - 1;
             }
