@@ -140,16 +140,17 @@ namespace SollaRix.Client.Character
 
             // Exactly one layer is enabled after this loop; switching to a jump state disables the
             // base layer and the rest.
+            States previous = State;
             _currentLayer = id;
 
             for (int i = 0; i < _layers.Length; i ++)
                 _layers[i].Enable(i == _currentLayer);
 
-            // State still reports the previous state here, so the step sound starts only on
+            // previous holds the state from before the layer switch, so the step sound starts only on
             // entering Run, not on a repeated Run request. Any other state silences it.
             if(state == States.Run) 
             {
-                if(State != States.Run)
+                if(previous != States.Run)
                     MusicManager.PlayCharacterStepsSound();
             }
             else
