@@ -219,10 +219,6 @@ namespace SollaRix.Client.Character {
             var firstPresentPointer = lastCharacterController.PreviousPointer.ID;
             var lastTargetPosition = lastCharacterController.TargetPosition;
 
-            // destroy
-            DestroyCharacter();
-
-
             var syncCharacter = SyncAssetCollections.Characters.GetItem(characterPrefabName);
             if (syncCharacter == null)
             {
@@ -232,9 +228,14 @@ namespace SollaRix.Client.Character {
             var characterPrefab = syncCharacter.RunnerPrefab;
             if (characterPrefab == null)
             {
-                Debug.Log("ERROR");
+                Debug.LogError(string.Format("Champion {0} has no runner prefab!", characterPrefabName));
+                return;
             }
-            // Runs even when RunnerPrefab is null after the log above.
+
+            // destroy
+            DestroyCharacter();
+
+            // Runs only once the new runner prefab is known.
             _characterObj = Object.Instantiate(characterPrefab, lastCharTransform, Quaternion.LookRotation(charLookingDir));
             _character = ((GameObject)_characterObj).GetComponent<UnitController>();
 
