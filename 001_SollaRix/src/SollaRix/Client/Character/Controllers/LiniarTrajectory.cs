@@ -146,6 +146,7 @@ namespace SollaRix.Client.Character.Controllers
                 Step = inTang;
             }
             
+            _distance = _time*_totalDistance;
             RunnerPosition = Plot(_time);
             _firstCall = true;
         }
