@@ -83,11 +83,9 @@ namespace SollaRix.Client.Character.Controllers {
                 Controller.SelectPointerClosestToDirection(-Controller.transform.forward, 10.0f);
             }
 
-            // The _set flag also guards event registration in AddEvent, so setting it here means
-            // AddEvent will not add its event after Start has run.
-            if (!_set) {
+            // The camera target is created once and reused by later returns.
+            if (_cameraTarget == null) {
                 _cameraTarget = new GameObject("CameraTarget");
-                _set = true;
             }
             _cameraTarget.transform.parent = Controller.transform;
             _cameraTarget.transform.localScale = Vector3.one;
