@@ -269,7 +269,7 @@ namespace SollaRix.Client.Character.Controllers
 
             if (IsComplete)
             {
-                _p1 = _endPosition;
+                _p1 = _direction > 0 ? _endPosition : _startPosition;
                 return;
             }
 
