@@ -86,6 +86,7 @@ namespace SollaRix.Client.Character.Controllers
             }
 
             _runOutEvent = false;
+            _influence = 0f;
 
             _normalSpeed = Controller.SpeedRegulator.CurrentSpeed;
             // The Forward filter stops adding influence once current speed reaches twice
