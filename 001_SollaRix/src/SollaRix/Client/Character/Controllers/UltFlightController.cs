@@ -205,6 +205,7 @@ namespace SollaRix.Client.Character.Controllers {
 
 					// no pointer detected
 					Controller.SpeedRegulator.UpdateHealth ( -Controller.Settings.WallDamage );
+					_turnPending = Vector3.zero;
 				}
 			} else if ( IsControlerComplete ) {
 
