@@ -97,7 +97,7 @@ namespace SollaRix.Client.Character.Effects
                 _waveField.transform.localScale = Vector3.one;
                 _particleSystem.emissionRate = _emissionRate;
                 _waveField.SetActive(true);
-                // Starts fully faded; Update ramps the intensity back up to 1.
+                // Starts fully faded; Update then sets the intensity from its factor.
                 SetProperties(0.0f);
             }
             catch (Exception e)
@@ -111,8 +111,8 @@ namespace SollaRix.Client.Character.Effects
             // Follows the target on x and z only and keeps the wave's own height.
             _waveField.transform.position = new Vector3(position.x,_waveField.transform.position.y,position.z);
             
-            // Every call starts another ramp from 0 to 1 over EffectTime.
-            GameLogic.Instance.StartCoroutine(SmoothChangeProperties(EffectTime));
+            // Each call applies the caller's factor to the intensities.
+            SetProperties(factor);
         }
 
         public void Disable(UnitController controller, float speed)
