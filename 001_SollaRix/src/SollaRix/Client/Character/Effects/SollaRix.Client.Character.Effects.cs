@@ -270,10 +270,10 @@ namespace SollaRix.Client.Character.Effects
         public Transform Parent;
         public float EffectTime;
         /// <summary>
-        /// Static, so one effect object is shared by every CharacterSwitchSettings instance; each
-        /// Initialize reparents it to its own Parent.
+        /// Each CharacterSwitchSettings instance owns its effect object, parented to its own
+        /// Parent.
         /// </summary>
-        static GameObject _effectGameObject;
+        GameObject _effectGameObject;
         UnitController _unitController;
 
         public void Initialize(UnitController unitController)
@@ -488,6 +488,7 @@ namespace SollaRix.Client.Character.Effects
             // Time to wait before fading the material, so the fade ends with the clip; it is zero
             // whenever the fade duration is at least the clip length.
             var fadeoutAnimationTreshold = _fadeoutAnimationClipLength - fadeoutAnimationDuration;
+            var fadeoutAnimationLength = fadeoutAnimationDuration;
             while(_state != State.Diasbled)
             {               
                 switch(_state)
@@ -514,7 +515,7 @@ namespace SollaRix.Client.Character.Effects
 						{
 							fadeoutAnimationDuration -= Time.deltaTime;
 							_effectMaterial.SetVector(_intencitiesID, new Vector4(_intensitiesValue.x, _intensitiesValue.y,
-	                            _intensitiesValue.z, Mathf.Clamp01(1.0f / fadeoutAnimationDuration)));
+	                            _intensitiesValue.z, Mathf.Clamp01(fadeoutAnimationDuration / fadeoutAnimationLength)));
 						}
                         // The loop ends only when the fade duration goes below zero, so with a
                         // positive threshold the material keeps its full intensity until the
@@ -536,7 +537,7 @@ namespace SollaRix.Client.Character.Effects
     public sealed class FireExtinguishEffectSettings
     {
         /// <summary>
-        /// Coroutine names used with StopCoroutine(string); these must match the iterator method
+        /// Coroutine names; these must match the iterator method
         /// names below.
         /// </summary>
         const string DelayedDisableCoroutineName = "DelayedDisable";
@@ -553,6 +554,8 @@ namespace SollaRix.Client.Character.Effects
         ParticleSystem[] _particleSystems;
         float[] _particleSystemsEmissionRates;
         float _maxLifetime;
+        IEnumerator _delayedDisable;
+        IEnumerator _delayedFinalize;
 
         public void Initialize(UnitController unitController)
         {
@@ -597,19 +600,20 @@ namespace SollaRix.Client.Character.Effects
             }
             // Cancel a pending timer or finalize so an earlier timer cannot hide the effect that
             // is being restarted.
-            if (_state == States.Disabling) unitController.StopCoroutine(DelayedDisableCoroutineName);
-            if (_state == States.Finalizing) unitController.StopCoroutine(DelayedFinalizeCoroutineName);
+            if (_state == States.Disabling) unitController.StopCoroutine(_delayedDisable);
+            if (_state == States.Finalizing) unitController.StopCoroutine(_delayedFinalize);
 
             _effectGameObject.SetActive(true);
 			Debug.Log("Fire Extinguish Enabled");
             // Disabling marks that the EffectLifetime timer below is running.
             _state = States.Disabling;
-            unitController.StartCoroutine(DelayedDisable(unitController, EffectLifetime));
+            _delayedDisable = DelayedDisable(unitController, EffectLifetime);
+            unitController.StartCoroutine(_delayedDisable);
         }
 
         public void Disable(UnitController unitController)
         {
-            if (_state == States.Disabling) unitController.StopCoroutine(DelayedDisableCoroutineName);
+            if (_state == States.Disabling) unitController.StopCoroutine(_delayedDisable);
 
             if (_state != States.Enabled)
             {
@@ -619,7 +623,8 @@ namespace SollaRix.Client.Character.Effects
                 _state = States.Finalizing;
                 // Hide the object only after the longest particle lifetime, so particles already
                 // emitted can finish.
-                unitController.StartCoroutine(DelayedFinalize(_maxLifetime));
+                _delayedFinalize = DelayedFinalize(_maxLifetime);
+                unitController.StartCoroutine(_delayedFinalize);
             }
         }
 
