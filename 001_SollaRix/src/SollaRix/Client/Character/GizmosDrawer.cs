@@ -79,7 +79,7 @@ namespace SollaRix.Client.Character
             Vector3 start = startVector * size;
             for (int i = 0; i < Mathf.FloorToInt(NUM_PIE_SEGMENTS); i++)
             {
-                Vector3 end = (Quaternion.AngleAxis(angle, axis) * start) * size;
+                Vector3 end = Quaternion.AngleAxis(angle, axis) * start;
                 Debug.DrawLine(centerVector + start, centerVector + end, Color.Lerp(startColor, endColor, i / NUM_PIE_SEGMENTS), duration);
                 start = end;
             }
