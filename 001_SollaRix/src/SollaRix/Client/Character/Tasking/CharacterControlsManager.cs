@@ -27,6 +27,7 @@ namespace SollaRix.Client.Character.Tasking
         void IUnitControllerTask.Start(UnitController unitController)
         {
             _changes.Clear();
+            _activeChange=null;
             CharacterManager.Instance.ActiveInputHandlingPolicy=_defaultInputHandlingPolicy;
         }
         void IUnitControllerTask.Update(UnitController unitController)
@@ -50,6 +51,7 @@ namespace SollaRix.Client.Character.Tasking
         void IUnitControllerTask.Stop(UnitController unitController)
         {
             _changes.Clear();
+            _activeChange=null;
             CharacterManager.Instance.ActiveInputHandlingPolicy=_defaultInputHandlingPolicy;
         }
 
