@@ -179,9 +179,8 @@ namespace SollaRix.Client.Character.Tasking.Effects
         {
             if(filter==null)
             {
-                // With no filter this is true if any effect at all exists, not only one of type
-                // TEffect.
-                return _effects.Count>0;
+                // With no filter this is true if any effect of type TEffect exists.
+                return Have<TEffect>();
             }
 
             for(int i=0,count=_effects.Count;i<count;i++)
