@@ -149,8 +149,8 @@ namespace SollaRix.Client.Character.Tasking
         public void UpdateDistance(UnitController unitController)
         {
             float delta = unitController.CurrSpeed/unitController.Speed;
-            _startJumpDistance = delta*_startJumpDistance*JumpDistanceMul;
-            _startJumpDistance = delta*_startJumpDistance*JumpDistanceMul;
+            unitController.JumpIn.TotalJumpDistance = delta*_startJumpDistance*JumpDistanceMul;
+            unitController.JumpOut.TotalJumpDistance = delta*_startJumpDistance*JumpDistanceMul;
             unitController.TumbleIn.TotalTumbleDistance = delta*_startThumbleDistance*ThumbleDistanceMul;
             unitController.TumbleOut.TotalTumbleDistance = delta*_startThumbleDistance*ThumbleDistanceMul;
         }
