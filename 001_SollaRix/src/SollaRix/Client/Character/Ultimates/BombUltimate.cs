@@ -55,8 +55,11 @@ namespace SollaRix.Client.Character.Ultimates
             // A second activation while the bomb exists sets it off early.
             if (!IsCoolingDown && _bomb != null)
             {
-                ExplodeBomb();
-                _currentBombState = BombState.Explosion;
+                if (_currentBombState == BombState.Flying)
+                {
+                    ExplodeBomb();
+                    _currentBombState = BombState.Explosion;
+                }
                 return true;
             }
             if(!IsCoolingDown && controller.IsIndependantFromActive(TrackingController))
@@ -152,6 +155,8 @@ namespace SollaRix.Client.Character.Ultimates
 
             // The explosion gets a new actor at the bomb's position; the old bomb object stays
             // until FinishCondition destroys it.
+            _actor.UpdateAction = delegate { };
+            _actor.OnCollision = (otherCollider) => { };
             _actor = temp.AddComponent<UltimateInfluenceActorSphere>();
             _actor.UpdateAction = Update;
             _actor.OnCollision = OnCollision;
