@@ -49,8 +49,11 @@ namespace SollaRix.Client.Character.Ultimates
                 _unitController.Effects.Block<BurningEffect>(true);
                 return true;
             }
-            // A start that fails resets damage handling to the base behaviour.
-            _modifyDamage = ModifyDamageBase;
+            // A start that fails while no dash is running resets damage handling to the base behaviour.
+            if (!Enabled)
+            {
+                _modifyDamage = ModifyDamageBase;
+            }
             return false;
         }
 
