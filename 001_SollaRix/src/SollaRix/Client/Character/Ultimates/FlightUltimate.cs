@@ -15,6 +15,8 @@ namespace SollaRix.Client.Character.Ultimates
         public float CoolDownTime = 3f;
         #endregion
 
+        private Coroutine _timerRoutine;
+
         public FlightUltimate()
             : base()
         {
@@ -27,6 +29,11 @@ namespace SollaRix.Client.Character.Ultimates
             // the first press already started the ability.
             if (TrackingController.IsActive)
             {
+                if (_timerRoutine != null)
+                {
+                    controller.StopCoroutine(_timerRoutine);
+                    _timerRoutine = null;
+                }
                 controller.BeginParallelController(TrackingController, controller.Fall);
                 TrackingController.FinalizationPending = true;
                 return true;
@@ -40,8 +47,13 @@ namespace SollaRix.Client.Character.Ultimates
             Enabled = true;
             controller.BeginExclusiveController(controller.Straight, TrackingController);
             // The timer forces an interrupt after MaxTimeDuration. It assumes TrackingController
-            // is an UltFlightController.
-            controller.StartCoroutine(Timer());
+            // is an UltFlightController. A flight that ended without the early-exit press leaves
+            // its timer running, so it is stopped here.
+            if (_timerRoutine != null)
+            {
+                controller.StopCoroutine(_timerRoutine);
+            }
+            _timerRoutine = controller.StartCoroutine(Timer());
 
             return true;
         }
