@@ -5,7 +5,7 @@ using UnityEngine;
 namespace SollaRix.Client.Character.Ultimates
 {
     /// <summary>
-    /// Rage ability: it has no controller gate, so only the cooldown blocks it. For
+    /// Rage ability: it is blocked while cooling down or while already active. For
     /// MaxUltimateDuration seconds, each collision raises the target speed.
     /// </summary>
     [System.Serializable]
@@ -33,7 +33,7 @@ namespace SollaRix.Client.Character.Ultimates
 
         public override bool Start(UnitController controller)
         {
-            if (IsCoolingDown)
+            if (IsCoolingDown || _unitController != null)
             {
                 return false;
             }
@@ -54,7 +54,7 @@ namespace SollaRix.Client.Character.Ultimates
             // just recolour it, so the material array never grows twice.
             if(_effectMaterial ==null)
             {
-                _effectMaterial = new Material(Shader.Find("Diffuse"));
+                _effectMaterial = new Material(Shader.Find("Transparent/Diffuse"));
                 _effectMaterial.color = Color.magenta;
 
 
