@@ -39,8 +39,9 @@ namespace SollaRix.Client.Character.Ultimates
         {
             if(IsCoolingDown || !controller.IsIndependantFromActive(TrackingController))
             {
-                // On a refused start, damage handling falls back to the base rule.
-                _modifyDamage = ModifyDamageBase;
+                // On a refused start outside an active rush, damage handling falls back to the base rule.
+                if (_modifyDamage != (CustomModifyDamage)ModifyDamageOverride)
+                    _modifyDamage = ModifyDamageBase;
                 return false;
             }
 
