@@ -695,8 +695,15 @@ namespace SollaRix.Client.CityBuilder.Controllers
         private void ApplyPlacementResult(PlacementRulesValidationResult result, TileComponent tileComponent)
         {
             // Prior issue and conflict entries are cleared first, so a component is only ever in
-            // one of the two lists.
-            ClearPlacementIssues(tileComponent);
+            // one of the two lists. A conflicting component is not put down again.
+            if (result == PlacementRulesValidationResult.Conflict)
+            {
+                _issues.Remove(tileComponent);
+            }
+            else
+            {
+                ClearPlacementIssues(tileComponent);
+            }
             switch (result)
             {
                 case PlacementRulesValidationResult.Success:
