@@ -102,7 +102,7 @@ namespace SollaRix.Client.CityBuilder.Controllers
             else if (newCameraPosition.y < this.ActiveCameraPreset.MinHeight)
             {
                 Ray ray = new Ray(cameraTransformPosition, toCamera.normalized);
-                float newYPositionFactor = (cameraTransformPosition.y - this.ActiveCameraPreset.MinHeight) * Mathf.Sin(cameraTransform.rotation.eulerAngles.x * Mathf.Deg2Rad);
+                float newYPositionFactor = (this.ActiveCameraPreset.MinHeight - cameraTransformPosition.y) * Mathf.Sin(cameraTransform.rotation.eulerAngles.x * Mathf.Deg2Rad);
                 newCameraPosition = Mathf.Abs(newYPositionFactor) < this.SensivityThresholdInMeters ? cameraTransformPosition : ray.GetPoint(newYPositionFactor);
             }
             cameraTransform.position = newCameraPosition;
