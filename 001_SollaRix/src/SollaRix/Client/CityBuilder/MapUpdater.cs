@@ -71,9 +71,9 @@ namespace SollaRix.Client.CityBuilder {
                 return false;
             }
 
-            // Select is lazy and Any stops at the first true. Once the tiles report a change,
-            // traps and buildings are not synced.
-            return new[] { map.Tiles, map.Traps, map.Buildings }.Select(SyncServerData).Any(result => result);
+            // Select is lazy and Any stops at the first true, so the results are gathered first
+            // and tiles, traps and buildings are all synced.
+            return new[] { map.Tiles, map.Traps, map.Buildings }.Select(SyncServerData).ToArray().Any(result => result);
         }
 
         private static bool SyncServerData( this Structure[] structures ) {
