@@ -26,11 +26,11 @@ namespace SollaRix.Client.CityBuilder.TileView.Controllers
             BuildingRiggerProjectionController = CreateRigger(
                 tileComponent, 
                 viewSettings, 
-                viewSettings.BuildingRiggerType);
+                viewSettings != null ? viewSettings.BuildingRiggerType : null);
             UpgradingRiggerProjectionController = CreateRigger(
                 tileComponent, 
                 viewSettings, 
-                viewSettings.UpgradingRiggerType);
+                viewSettings != null ? viewSettings.UpgradingRiggerType : null);
         }
 
         protected override void OnDisplayRotation(byte rotation)
