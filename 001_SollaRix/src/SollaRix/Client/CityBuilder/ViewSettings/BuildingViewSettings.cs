@@ -31,8 +31,8 @@ namespace SollaRix.Client.CityBuilder.ViewSettings
         /// </summary>
         public override ITileViewComponent GetView(TileComponent tileComponent)
         {
-            return tileComponent.GetComponent<BuildingViewComponent>()
-                ?? tileComponent.gameObject.AddComponent<BuildingViewComponent>();
+            var view = tileComponent.GetComponent<BuildingViewComponent>();
+            return view != null ? view : tileComponent.gameObject.AddComponent<BuildingViewComponent>();
         }
     }
 }
