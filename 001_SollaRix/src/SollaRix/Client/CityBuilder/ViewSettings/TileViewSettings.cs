@@ -10,8 +10,8 @@ namespace SollaRix.Client.CityBuilder.ViewSettings
         /// </summary>
         public override ITileViewComponent GetView(TileComponent tileComponent)
         {
-            return tileComponent.GetComponent<TileViewComponent>()
-                ?? tileComponent.gameObject.AddComponent<TileViewComponent>();
+            var view = tileComponent.GetComponent<TileViewComponent>();
+            return view != null ? view : tileComponent.gameObject.AddComponent<TileViewComponent>();
         }
     }
 }
