@@ -22,8 +22,10 @@ namespace SollaRix.Client.CityBuilder.ViewSettings
         /// </summary>
         public override ITileViewComponent GetView(TileComponent tileComponent)
         {
-            return tileComponent.GetComponent<TrapViewComponent>()
-                ?? tileComponent.gameObject.AddComponent<TrapViewComponent>();
+            var view = tileComponent.GetComponent<TrapViewComponent>();
+            if (view == null)
+                view = tileComponent.gameObject.AddComponent<TrapViewComponent>();
+            return view;
         }
     }
 }
