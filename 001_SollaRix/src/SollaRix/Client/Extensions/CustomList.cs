@@ -48,16 +48,19 @@ namespace SollaRix.Client.Extensions
         {
             if (_current > -1 && _current < Count)
             {
-                // Count drops before the removal is known to succeed, so removing an item that is
-                // absent still lowers Count.
+                // Count drops only once the item is known to be present.
+                int index = IndexOf(item);
+                if (index < 0)
+                    return false;
                 Count--;
 
-                // Stepping the cursor back when the current item is removed lets the next MoveNext
-                // land on the element that moved into its slot.
-                if (this[_current].Equals(item))
+                // Stepping the cursor back when the current item or one before it is removed lets
+                // the next MoveNext land on the element that moved into the next slot.
+                if (index <= _current)
                     _current--;
 
-                return base.Remove(item);
+                RemoveAt(index);
+                return true;
             }
 
             return false;
