@@ -37,9 +37,9 @@ namespace SollaRix.Client.Extensions
                 action();
 
                 // If the list shrank, the current index is assumed to now hold the next handler,
-                // so i stays put. A handler that removes an earlier entry makes the loop invoke
-                // the current handler again.
-                if (actions.Count >= actionCount)
+                // so i stays put, unless it still holds the handler just invoked (a later entry
+                // was removed).
+                if (actions.Count >= actionCount || (i < actions.Count && ReferenceEquals(actions[i], action)))
                 {
                     i++;
                 }
@@ -71,7 +71,7 @@ namespace SollaRix.Client.Extensions
                 var actionCount = actions.Count;
                 action(arg0);
 
-                if (actions.Count >= actionCount)
+                if (actions.Count >= actionCount || (i < actions.Count && ReferenceEquals(actions[i], action)))
                 {
                     i++;
                 }
@@ -105,7 +105,7 @@ namespace SollaRix.Client.Extensions
                 var actionCount = actions.Count;
                 action(arg0, arg1);
 
-                if (actions.Count >= actionCount)
+                if (actions.Count >= actionCount || (i < actions.Count && ReferenceEquals(actions[i], action)))
                 {
                     i++;
                 }
