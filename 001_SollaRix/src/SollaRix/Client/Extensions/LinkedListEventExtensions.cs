@@ -18,18 +18,20 @@ namespace SollaRix.Client.Extensions
                 return;
 
             // The next node is read before the handler runs, so a handler may remove its own node.
-            // Removing the following node, however, still leaves it reachable through the saved
-            // reference.
+            // If a handler removes the following node, the walk goes on from the handler's own node.
             var node = actions.First;
 
             while (node != null)
             {
+                var current = node;
                 var action = node.Value;
                 node = node.Next;
                 if (action != null)
                 {
                     action();
                 }
+                if (node != null && node.List != actions)
+                    node = current.List == actions ? current.Next : null;
             }
         }
 
@@ -48,12 +50,15 @@ namespace SollaRix.Client.Extensions
 
             while (node != null)
             {
+                var current = node;
                 var action = node.Value;
                 node = node.Next;
                 if (action != null)
                 {
                     action(arg0);
                 }
+                if (node != null && node.List != actions)
+                    node = current.List == actions ? current.Next : null;
             }
         }
 
@@ -74,12 +79,15 @@ namespace SollaRix.Client.Extensions
 
             while (node != null)
             {
+                var current = node;
                 var action = node.Value;
                 node = node.Next;
                 if (action != null)
                 {
                     action(arg0, arg1);
                 }
+                if (node != null && node.List != actions)
+                    node = current.List == actions ? current.Next : null;
             }
         }
 
