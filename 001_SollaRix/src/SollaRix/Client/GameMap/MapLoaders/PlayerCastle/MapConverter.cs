@@ -389,6 +389,11 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
                     continue;
                 }
 
+                //Другие точки ссылаются на эту
+                if ( IsLinkedByOthers( pointers , id , pointerLeft.ID , pointerRight.ID ) ) {
+                    continue;
+                }
+
                 pointerLeft.RemoveNaber( id );
                 pointerLeft.Connect( pointerRight.ID );
 
@@ -405,6 +410,19 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
             // Keeps only entries whose id is still above 0, which drops removed points and empty
             // slots.
             return pointers.WithPositiveId();
+        }
+
+        private static bool IsLinkedByOthers( Pointer[] pointers , ushort id , ushort left , ushort right ) {
+            for ( int i = 0 , c = pointers.Length; i < c; i++ ) {
+                Pointer pointer = pointers[i];
+                if ( pointer.ID == 0 || pointer.ID == id || pointer.ID == left || pointer.ID == right ) {
+                    continue;
+                }
+                if ( pointer.Nabers.Contains( id ) ) {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private static Pointer[] WithPositiveId( this Pointer[] pointers ) {
