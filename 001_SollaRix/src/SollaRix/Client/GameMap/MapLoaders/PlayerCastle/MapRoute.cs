@@ -66,11 +66,11 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle {
                 }
                 current = current.Closest;
 
-                // The end point of the last stretch is never yielded, so Start is added here to
+                // The end point of the last stretch is never yielded, so End is added here to
                 // finish the route.
                 if ( current.Equals( startNode ) ) {
-                    if ( !_points.SafeContains( Start ) ) {
-                        _points.Add( Start );
+                    if ( !_points.SafeContains( End ) ) {
+                        _points.Add( End );
                     }
                     break;
                 }
