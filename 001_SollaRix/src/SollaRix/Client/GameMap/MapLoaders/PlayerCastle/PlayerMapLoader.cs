@@ -134,8 +134,12 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
                     }
 
                     // If the prefab is null, CreateDragableTileComponent returns null and the
-                    // lines after this one would fail on it.
+                    // tile is skipped.
                     var dragTile = CreateDragableTileComponent(tile, syncTiles.GetItem(tile.Type).CityPrefab);
+                    if (dragTile == null)
+                    {
+                        continue;
+                    }
                     dragTile.transform.parent = mapTransform;
                     mapContainer.Cell(dragTile.Position).Add(dragTile);
 
@@ -179,6 +183,10 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
                     }
 
                     var dragTrap = CreateDragableTileComponent(trap, syncTraps.GetItem(trap.Type).CityPrefab);
+                    if (dragTrap == null)
+                    {
+                        continue;
+                    }
                     dragTrap.transform.parent = mapTransform;
                     // Traps are filed by the structure's Position, while tiles and buildings use
                     // the component's Position.
@@ -213,6 +221,10 @@ namespace SollaRix.Client.GameMap.MapLoaders.PlayerCastle
 
                     var dragBuilding = CreateDragableTileComponent(building,
                         syncBuildings.GetItem(building.Type).CityPrefab);
+                    if (dragBuilding == null)
+                    {
+                        continue;
+                    }
                     dragBuilding.transform.parent = mapTransform;
                     mapContainer.Cell(dragBuilding.Position).Add(dragBuilding);
                 }
