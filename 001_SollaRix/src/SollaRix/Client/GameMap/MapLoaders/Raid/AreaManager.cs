@@ -204,7 +204,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
                 if (tileMeshFilter != null)
                 {
                     // The root's own MeshFilter is added here. GetComponentsInChildren below also
-                    // returns the root's filter, so the root mesh can be added twice.
+                    // returns the root's filter, so the loop below skips it.
                     Renderer tileRenderer = tileMeshFilter.renderer;
                     if (tileRenderer != null && tileRenderer.enabled)
                     {
@@ -240,6 +240,7 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
 
                 for (int j = 0, jMax = childMeshFilters.Length; j < jMax; j++)
                 {
+                    if (childMeshFilters[j].gameObject == tileInstance) continue;
                     tileMeshFilter = childMeshFilters[j];
 
                     Renderer tileRenderer = tileMeshFilter.renderer;
@@ -348,8 +349,9 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
                     for (int j = 0, jMax = tangents.Length; j < jMax; j++)
                     {
                         // A Vector4 tangent goes through TransformDirection as a Vector3, so the w
-                        // (handedness) component is lost.
-                        combinedTangents.Add(transform.TransformDirection(tangents[j]));
+                        // (handedness) component is carried over separately.
+                        Vector3 tangentDir = transform.TransformDirection(tangents[j]);
+                        combinedTangents.Add(new Vector4(tangentDir.x, tangentDir.y, tangentDir.z, tangents[j].w));
                     }
 
                     Vector2[] uv = mesh.uv;
