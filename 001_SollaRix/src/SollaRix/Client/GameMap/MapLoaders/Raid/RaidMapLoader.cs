@@ -274,6 +274,11 @@ namespace SollaRix.Client.GameMap.MapLoaders.Raid
 								continue;
 
 		                    var bonusCenter = Vector3.zero;
+		                    if (!SyncAssetCollections.Layouts.Contains(building.Type))
+		                    {
+		                        Debug.LogError("Layout not found for " + building.Type);
+		                        continue;
+		                    }
 		                    GridLayout gridLayout = SyncAssetCollections.Layouts.GetItem(building.Type);
 		                    // The marker with exactly one direction is the end marker; the loot
 		                    // pile is placed at its world position.
