@@ -120,7 +120,8 @@ namespace SollaRix.Client.Mechanics.Buildings
 					{
 						CharId = catalogEntry.Id,
 						PlayerTbClientId = tavern.ClientId,
-						PlayerTbId = tavern.CatalogId
+						PlayerTbId = tavern.CatalogId,
+						TbCatalogId = tavern.CatalogId
 					});
 				}
 			}
