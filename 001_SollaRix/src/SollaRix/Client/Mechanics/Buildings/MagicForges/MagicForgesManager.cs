@@ -186,7 +186,7 @@ namespace SollaRix.Client.Mechanics.Buildings.MagicForges
             // After a building levels up, champions tied to the previous level's building id are
             // moved to the new level's TowerBuildingId.
             var playerChampionContainers = PlayerIdentityScenario.Instance.PlayerChampions
-                .Where(c => c.PlayerTowerBuildingId == prevTbItem.TowerBuildingId);
+                .Where(c => c.TowerBuildingId == prevTbItem.TowerBuildingId);
             foreach (var playerChampionContainer in playerChampionContainers)
             {
                 playerChampionContainer.TowerBuildingId = tbItem.TowerBuildingId;
