@@ -258,8 +258,9 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Production
                     MapCell nextCell = FindFree(fullRoute, map);
                     if (nextCell != null)
                     {
+                        int sacksBefore = producer.ResourceSacks.Count;
                         EngageCell(producer, nextCell);
-                        if (producer.ResourceSacks.Count >= maxRoutes)
+                        if (producer.ResourceSacks.Count >= maxRoutes || producer.ResourceSacks.Count == sacksBefore)
                         {
                             workProducers.RemoveAt(index);
                             producer.UpdateResourceSacks();
@@ -387,6 +388,8 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Production
         {
             TileComponent designTile = cell.GetTile();
             ResourceSackComponent newRess = CreateResourceSack(producer.ResourceType);
+            if (newRess == null)
+                return;
             newRess.Owner = producer;
             newRess.ResourceType = producer.ResourceType;
             newRess.Position = cell.Position;
