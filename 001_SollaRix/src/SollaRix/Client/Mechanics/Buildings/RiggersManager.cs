@@ -71,6 +71,10 @@ namespace SollaRix.Client.Mechanics.Buildings
             {
                 var p = pb[i];
                 var component = mapContainer.TileComponent(p.ClientId);
+                if (component == null)
+                {
+                    continue;
+                }
                 // New buildings show construction. Any other operation shows as an upgrade.
                 if (p.TbOperation == Services.Enums.TowerBuildings.TbOperations.Construction)
                 {
