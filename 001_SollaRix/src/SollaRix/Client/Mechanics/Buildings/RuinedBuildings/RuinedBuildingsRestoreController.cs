@@ -135,8 +135,9 @@ namespace SollaRix.Client.Mechanics.Buildings.RuinedBuildings
 
             foreach (var d in repaired)
             {
-                // A tracked structure is skipped so its running countdown is not restarted.
-                if (_progress.ContainsKey(d.ClientId))
+                // A structure with an unfinished repair is skipped so its running countdown is not restarted.
+                StructureRestoreProgress tracked;
+                if (_progress.TryGetValue(d.ClientId, out tracked) && !tracked.IsFinished)
                 {
                     continue;
                 }
