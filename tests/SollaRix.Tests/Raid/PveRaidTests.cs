@@ -47,8 +47,16 @@ namespace SollaRix.Tests.Raid
                 game.RunUntil(() => champion.WallBounce.IsActive);
                 Assert.Equal(health - champion.Settings.WallDamage, champion.CurrHealth);
                 game.SteerAt(8, 6, SwipeType.Right);
+                var stars = 0;
+                RaidController.Instance.StarsAmountChanged += s => stars = s;
                 game.SteerAt(3, 6, SwipeType.Right);
+                // The player ends the won raid before it ends itself, two seconds on: it is
+                // reported once.
+                game.RunUntil(() => stars == 3);
+                game.EndRaid();
                 game.RunUntil(() => game.Server.Raids.Count > 0);
+                game.Frames(90);
+                Assert.Single(game.Server.Raids);
                 var raid = game.Server.Raids[0];
                 Assert.Equal(600, RaidController.Instance.GoldCollected);
                 Assert.Equal(1, raid.Total.PlayerId);

@@ -82,6 +82,7 @@ namespace SollaRix.Client.Mechanics.Raid
         private RaidControllerComponent _controller;
         private UltimatesCooldownController _ultimatesCooldownController;
         private bool _raidPaused;
+        private Coroutine _delayedExitCoroutine;
 
         private IRaidEnergyHandler _energyHandler = new CommonRaidEnergyHandler();
         private States _previousAnimationState = States.Idle;
@@ -239,7 +240,7 @@ namespace SollaRix.Client.Mechanics.Raid
                 // coroutine on GameLogic.
                 if (_starsAmount == 3)
                 {
-                    GameLogic.Instance.StartCoroutine(DelayedExitRaid(2f));
+                    _delayedExitCoroutine = GameLogic.Instance.StartCoroutine(DelayedExitRaid(2f));
                 }
             }
         }
@@ -958,6 +959,12 @@ namespace SollaRix.Client.Mechanics.Raid
 
         public void StopRaid()
         {
+            if (_delayedExitCoroutine != null)
+            {
+                GameLogic.Instance.StopCoroutine(_delayedExitCoroutine);
+                _delayedExitCoroutine = null;
+            }
+
             CharacterManager.Instance.UnloadResources();
 
             TouchController.Instance.enabled = true;
@@ -1299,6 +1306,7 @@ namespace SollaRix.Client.Mechanics.Raid
         private IEnumerator DelayedExitRaid(float delayTime)
         {
             yield return new WaitForSeconds(delayTime);
+            _delayedExitCoroutine = null;
             StopRaid();
         }
 
