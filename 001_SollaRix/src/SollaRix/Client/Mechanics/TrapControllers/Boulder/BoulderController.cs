@@ -24,6 +24,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Boulder
                 Debug.LogError("TrapController reference missing", this.gameObject);
             }
 
+            this._startParent = this.transform.parent;
             this._startLocalPosition = this.transform.localPosition;
 
             // Radius is the sphere radius scaled by the local z scale, e.g. radius 0.5 at scale 2
@@ -66,6 +67,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Boulder
 
         #region private fields
 
+        private Transform _startParent;
         private Vector3 _startLocalPosition;
         private Boolean _falling, _moving, _destroyed;
 
@@ -78,6 +80,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Boulder
         /// </summary>
         public override void ArmTrap()
         {
+            this.transform.parent = this._startParent;
             this.transform.localPosition = this._startLocalPosition;
             this._falling = this._moving = this._destroyed = false;
             this.gameObject.SetActive(true);
