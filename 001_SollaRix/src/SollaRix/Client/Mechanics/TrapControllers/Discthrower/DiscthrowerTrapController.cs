@@ -61,6 +61,8 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Discthrower
         /// </summary>
         private bool _createOnce = true;
 
+        private Coroutine _trapProcessor;
+
         internal enum State
         {
             Shooting,
@@ -201,7 +203,12 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Discthrower
             // Flat bonus, e.g. factor 0.1 with castle rating 200 adds 20 damage to every launcher
             // hit.
             this._ratingDamage = this._settings.DefenceRatingFactor * DefenceRatingManager.CastleDerfenceRating;
+            bool wasDestroyed = this._destoyed;
             this._destoyed = false;
+            if (wasDestroyed && !this.gameObject.activeSelf)
+            {
+                this.gameObject.SetActive(true);
+            }
 
             // Looks for an obstacle within the missile's maximum range, so the trap never fires at
             // units beyond it.
@@ -227,7 +234,11 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Discthrower
                     this._createOnce = false;
                 }
             }
-            this.StartCoroutine(this.TrapProcessor());
+            if (this._trapProcessor != null)
+            {
+                this.StopCoroutine(this._trapProcessor);
+            }
+            this._trapProcessor = this.StartCoroutine(this.TrapProcessor());
         }
 
         /// <summary>
