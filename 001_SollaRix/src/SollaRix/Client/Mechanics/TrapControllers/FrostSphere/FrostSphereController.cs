@@ -83,10 +83,14 @@ namespace SollaRix.Client.Mechanics.TrapControllers.FrostSphere
         /// </summary>
         public override void ArmTrap()
         {
-            // A new movement pass always restarts from StartLocalPosition; the sphere object is
-            // not re-activated here.
+            // A new movement pass always restarts from StartLocalPosition; a hidden sphere object
+            // is re-activated here and starts moving from OnEnable.
             _exploded = false;
-            StartCoroutine(CoroutineName);
+            StopCoroutine(CoroutineName);
+            if (!gameObject.activeSelf)
+                gameObject.SetActive(true);
+            else if (gameObject.activeInHierarchy)
+                StartCoroutine(CoroutineName);
         }
 
         /// <summary>
