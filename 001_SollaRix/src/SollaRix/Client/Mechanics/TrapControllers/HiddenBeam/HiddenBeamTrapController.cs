@@ -114,6 +114,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.HiddenBeam
 
             var startAngle = -DeflectionAngle;
             var targetAngle = DeflectionAngle;
+            _directionMul = 1.0f;
 
             var eulerAngles = BeamRootTransform.localRotation.eulerAngles;
 
