@@ -146,9 +146,11 @@ namespace SollaRix.Client.Mechanics.TrapControllers.HiddenSpike
                                 StartCoroutine(TrapProcessor());
                             }
                         }
-                        // Runs even without starting the processor, so a Hidden trap can be left
-                        // in Show with nothing driving it.
-                        _state = State.Show;
+                        // Only applies while the processor is already running.
+                        else
+                        {
+                            _state = State.Show;
+                        }
                     }
                     else if (_state == State.Arm)
                     {
