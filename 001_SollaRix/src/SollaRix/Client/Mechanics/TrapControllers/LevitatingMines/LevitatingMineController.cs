@@ -212,6 +212,10 @@ namespace SollaRix.Client.Mechanics.TrapControllers.LevitatingMines
 
         protected override void DestroyerCollisionEnter(ITrapDestructor destroyer, Collider source)
         {
+            if (_exploded)
+            {
+                return;
+            }
             MusicManager.PlayTrapMinesExplosionSound();
             if (destroyer != null)
             {
