@@ -161,6 +161,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.MagePolymorph
             // for OnEnable.
             if (enabled&&gameObject.activeInHierarchy)
             {
+                StopCoroutine(ShootCoroutineName);
                 StartCoroutine(ShootCoroutineName);
             }
         }
