@@ -92,8 +92,8 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Spring
 
 					controller.ControlsManager.ApplyChange0(_inputHandlingPolicy, TrapControlsChangePriority.Spring, float.NaN);
 					
-					// The count is raised here and again below for the same hit, so each unit hit
-					// adds two.
+					// The count is raised here once for the unit hit; this branch returns before
+					// the count below.
 					_jumpsCount++;
 
 					// Временное решение по дезактивации пружины, анимация доиграет дальше.
@@ -106,6 +106,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Spring
 					{
 						StartCoroutine(CoroutineName);
 					}
+					return;
 				}
 			}
 
