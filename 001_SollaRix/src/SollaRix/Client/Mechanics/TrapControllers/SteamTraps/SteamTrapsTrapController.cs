@@ -106,6 +106,10 @@ namespace SollaRix.Client.Mechanics.TrapControllers.SteamTraps
 			{
 				hatchIndex = 0;
 				hatchCount = HatchControllers.Length;
+				if (hatchCount <= 0)
+				{
+					yield return null;
+				}
 				while (hatchIndex < hatchCount)
 				{
 					var controller = HatchControllers[hatchIndex];
