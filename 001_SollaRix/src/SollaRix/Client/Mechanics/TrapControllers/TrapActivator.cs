@@ -26,9 +26,8 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 			var trap = TrapController as IDestructableTrap;
 			if (trap != null)
 			{
-				// The exit also forwards as an enter, so the target trap gets a second enter
-				// instead of an exit.
-				trap.DestroyerCollisionEnter(destroyer, source);
+				// The exit is forwarded to the target trap as an exit.
+				trap.DestroyerCollisionExit(destroyer, source);
 			}
 		}
 	}
