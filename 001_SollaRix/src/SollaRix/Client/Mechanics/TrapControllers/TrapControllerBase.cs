@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using SollaRix.Services;
 using SollaRix.Services.Interfaces;
 using UnityEngine;
@@ -15,6 +16,8 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 		private float _currentSwitchOffStateTime = 0;
 		private Material _freezeEffectMaterial;
 		private bool _enterWhileSwitchedOff = false;
+		private readonly List<ITrapDestructor> _enteredWhileSwitchedOff = new List<ITrapDestructor>();
+		private int _switchOffVersion = 0;
 
 		public bool UseServerSettings = true;
 		private float _temporalSwitchOffDuration = 10;
@@ -38,6 +41,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 			// it ends.
 			if (_currentSwitchOffStateTime > 0)
 			{
+				_enteredWhileSwitchedOff.Add(destroyer);
 				_enterWhileSwitchedOff = true;
 				Debug.Log("collision ENTER while off");
 			}
@@ -51,12 +55,12 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 
 		void IDestructableTrap.DestroyerCollisionExit(ITrapDestructor destroyer, Collider source)
 		{
-			if (_enterWhileSwitchedOff == false)
+			if (_enteredWhileSwitchedOff.Remove(destroyer) == false)
 				DestroyerCollisionExit(destroyer, source);
 			else
 			{
 				Debug.Log("collision EXIT while off");
-				_enterWhileSwitchedOff = false;
+				_enterWhileSwitchedOff = _enteredWhileSwitchedOff.Count > 0;
 			}
 		}
 
@@ -140,6 +144,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 
 			// A duration of zero or less uses the default of 10 seconds.
 			_currentSwitchOffStateTime = duration > 0 ? duration : _temporalSwitchOffDuration;
+			_switchOffVersion++;
 
 			if (_currentSwitchOffStateTime > 0)
 				GameLogic.Instance.StartCoroutine(Timer(_currentSwitchOffStateTime));
@@ -147,7 +152,10 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 
 		private IEnumerator Timer(float duration)
 		{
+			var version = _switchOffVersion;
 			yield return new WaitForSeconds(duration);
+			if (version != _switchOffVersion)
+				yield break;
 			_currentSwitchOffStateTime = -1;
 			// At the end the tint becomes fully transparent black rather than being removed from
 			// the renderers.
