@@ -131,20 +131,23 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Turbine
 
             var collLength = Vector3.Distance(collEnd, collStart);
 
-            // Only x and z are set, to half the stream's extent on each axis, so the centre's y
-            // stays 0.
+            var localEnd = transform.InverseTransformPoint(collEnd);
+            var localStart = transform.InverseTransformPoint(collStart);
+
+            // Only x and z are set, to the stream's midpoint in the trap's local space, so the
+            // centre's y stays 0.
             _collider.center = new Vector3
             {
-                x = (Mathf.Max(collEnd.x, collStart.x) - Mathf.Min(collEnd.x, collStart.x)) / 2.0F,
-                z = (Mathf.Max(collEnd.z, collStart.z) - Mathf.Min(collEnd.z, collStart.z)) / 2.0F,
+                x = (localEnd.x + localStart.x) / 2.0F,
+                z = (localEnd.z + localStart.z) / 2.0F,
             };
 
-            // The size is taken from the world-space difference, so the box lines up only while
-            // the stream runs along a world axis.
+            // The size is taken from the local-space difference, so the box follows the
+            // trap's own axes.
             _collider.size = new Vector3 { 
-                x = Mathf.Abs(collStart.x - collEnd.x),
+                x = Mathf.Abs(localStart.x - localEnd.x),
                 y = sizeOfTile.y, 
-                z = Mathf.Abs(collStart.z - collEnd.z)
+                z = Mathf.Abs(localStart.z - localEnd.z)
             };
 
             AirFlowParticleSystem.startSpeed = AirFlowSpeed;
