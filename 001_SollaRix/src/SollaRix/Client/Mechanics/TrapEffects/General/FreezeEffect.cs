@@ -79,8 +79,8 @@ namespace SollaRix.Client.Mechanics.TrapEffects.General
             {
                 polymorphEffect.BlockJumps = false;
             }
-            // This sets the animator speed to 0 during the unfreeze itself.
-            unitController.Animator.speed = 0;
+            // This restores the normal animator speed during the unfreeze itself.
+            unitController.Animator.speed = 1;
             
             FreezeEffectSettings settings = unitController.EffectSettings.Freeze;
             if (settings.Material)
