@@ -159,10 +159,11 @@ namespace SollaRix.Client.Mechanics.TrapEffects.Specific
 
         private void Rollback(UnitController unitController)
         {
-            _deltaDistance += RollbackSpeed*Time.deltaTime;
-            // _deltaDistance is the distance into the current segment. Taking it from the total
-            // puts the pointer restore in step with the path walk.
-            _totalDistance -= _deltaDistance;
+            var step = RollbackSpeed*Time.deltaTime;
+            _deltaDistance += step;
+            // _deltaDistance is the distance into the current segment. Taking this frame's step
+            // from the total puts the pointer restore in step with the path walk.
+            _totalDistance -= step;
 
             if (_pointers.Count > 0)
             {
