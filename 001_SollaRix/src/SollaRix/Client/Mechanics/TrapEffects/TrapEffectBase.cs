@@ -43,12 +43,13 @@ namespace SollaRix.Client.Mechanics.TrapEffects
 
         protected void OnElapsed(IUnitEffect effect)
         {
-            // The count is read once, so handlers added during the call do not run. A handler that
-            // removes itself shifts later entries, and the last one can then be skipped.
-            var n = _elapsedActions.Count;
+            // The list is copied once, so handlers added during the call do not run. A handler that
+            // removes itself during the call does not change which entries this run visits.
+            var actions = _elapsedActions.ToArray();
+            var n = actions.Length;
             for (var m = 0; m < n; m++)
             {
-                var action = _elapsedActions[m];
+                var action = actions[m];
                 if (action != null) action(effect);
             }
         }
