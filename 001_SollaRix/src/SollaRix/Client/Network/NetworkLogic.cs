@@ -247,13 +247,13 @@ namespace SollaRix.Client.Network
 
         void IGameLogicActivity.Update()
         {
-            // No more than one message is read per interval; with the default of 100 ms that is
-            // about 10 messages a second, so a burst of 30 takes about 3 seconds to drain.
+            // Every queued message is read once per interval; with the default of 100 ms the
+            // queue is drained about 10 times a second.
             if (Environment.TickCount > _nextSendTickCount)
             {
-                var inc = _client.ReadMessage();
+                NetIncomingMessage inc;
 
-                if (inc != null)
+                while ((inc = _client.ReadMessage()) != null)
                 {
                     OnOperationResponse(inc);
                 }
@@ -271,7 +271,7 @@ namespace SollaRix.Client.Network
 
             // Scenarios are stopped before the disconnect so none of them sends on a connection
             // that is closing.
-            _client.Disconnect("bye bye!");
+            _client.Shutdown("bye bye!");
         }
 
         void IGameLogicActivity.Start()
