@@ -86,7 +86,7 @@ namespace SollaRix.Client.Network.Scenarios
             var catalogItem = ReferenceDataScenario.Instance.GetCatalogItem(catalogId);
 
             TbBoostInfoItemContainer boostInfoItem = null;
-            // Matches on both building and catalog id, while the other lookups match on building
+            // Matches on both building and catalog id, while most other lookups match on building
             // id alone, so one building can hold several entries and those lookups take the first.
             foreach (var cont in BoostInfoItems)
             {
@@ -169,12 +169,12 @@ namespace SollaRix.Client.Network.Scenarios
             }
 
             TbBoostInfoItemContainer boostInfo = null;
-            // Matches on building id only; if an entry for another catalog id comes first, its
-            // timers are the ones restarted.
+            // Matches on both building and catalog id, so only the started boost's timers are
+            // restarted.
             for (int i = 0, c = BoostInfoItems.Count; i < c; i++)
             {
                 var item = BoostInfoItems[i];
-                if (item.TbClientId == container.TbClientId)
+                if (item.TbClientId == container.TbClientId && item.TbCatalogId == container.TbCatalogId)
                 {
                     boostInfo = item;
                     break;
