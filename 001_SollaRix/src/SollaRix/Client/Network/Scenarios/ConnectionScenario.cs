@@ -34,6 +34,7 @@ namespace SollaRix.Client.Network.Scenarios
         {
             NetworkLogic.ConnectionStatusChanged -= NetworkLogicOnConnectionStatusChanged;
             NetworkLogic.WarningMessage -= NetworkLogicOnWarningMessage;
+            NetworkLogic.Instance.Encryption.GetEncryptionConfigResponse -= OnGetEncryptionConfigResponse;
             // Subscribers are dropped on Stop, so anyone listening must resubscribe after the
             // scenario is started again.
             Connected = null;
@@ -53,6 +54,7 @@ namespace SollaRix.Client.Network.Scenarios
                 case NetConnectionStatus.Connected:
                     // Subscribed before the request is sent so a fast reply cannot arrive with no
                     // handler attached.
+                    NetworkLogic.Instance.Encryption.GetEncryptionConfigResponse -= OnGetEncryptionConfigResponse;
                     NetworkLogic.Instance.Encryption.GetEncryptionConfigResponse += OnGetEncryptionConfigResponse;
                     NetworkLogic.Instance.Encryption.GetEncryptionConfig();
                     break;
