@@ -91,6 +91,8 @@ namespace SollaRix.Tests.Tutorial
 
                 UICamera.Click(GameUI.RaidScreen.Controls.EndRaidButton.gameObject);
                 game.RunUntil(() => ProfileState(game) == 3);
+                // Each saved step's answer reaches the game, not only the first.
+                game.RunUntil(() => PlayerIdentityScenario.Instance.Player.ProfileState == 3);
                 var playerId = PlayerIdentityScenario.Instance.Player.Id;
                 Assert.Contains(game.Server.Raids, r => r.AttackerId == playerId && r.Total.PlayerId == 1 && r.Total.StarsAmount == 3);
                 Assert.IsType<CommonRaidEnergyHandler>(RaidController.Instance.EnergyHandler);

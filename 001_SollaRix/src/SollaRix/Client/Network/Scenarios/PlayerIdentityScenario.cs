@@ -139,6 +139,7 @@ namespace SollaRix.Client.Network.Scenarios
             _newPlayer = true;
             Player.Login = playerLogin;
             PlayerNicknameRequestStarted.SafeInvoke();
+            NetworkLogic.Instance.Identity.UpdateProfileResponse -= OnUpdateProfileResponse;
             NetworkLogic.Instance.Identity.UpdateProfileResponse += OnUpdateProfileResponse;
             // A profile state of 0 is sent as 1, so a registered player never stays in state 0.
             NetworkLogic.Instance.Identity.UpdateProfile(_id, playerLogin, Player.ProfileState == 0 ? 1 : Player.ProfileState);
@@ -302,8 +303,8 @@ namespace SollaRix.Client.Network.Scenarios
                     PlayerCastleUnderAttack.SafeInvoke(container.RaidTimeRemains);
                     break;
                 case PlayerLoginResult.NeedToSetName:
-                    // Retries immediately with no delay.
-                    TryLoginUser();
+                    // Retries after RepeatLoginInterval second.
+                    GameLogic.Instance.StartCoroutine(WaitAndExecute(RepeatLoginInterval, TryLoginUser));
                     break;
                 case PlayerLoginResult.IncorrectClientVersion:
                     IncorrectClientVersion.SafeInvoke(container.ClientUrl);
@@ -437,8 +438,7 @@ namespace SollaRix.Client.Network.Scenarios
         private void OnUpdateProfileResponse(UpdateProfileContainer container)
         {
             // This handler is subscribed in Start and again in PlayerRegistrationFinished, and
-            // removes itself on each reply.
-            NetworkLogic.Instance.Identity.UpdateProfileResponse -= OnUpdateProfileResponse;
+            // stays subscribed until Stop.
             _id = container.Id;
 
             if (_newPlayer)
