@@ -15,6 +15,7 @@ namespace SollaRix.Client.Network.Scenarios
         }
 
         public static readonly PveMapsScenario Instance = new PveMapsScenario();
+        private int _pendingMapLoads;
         public event System.Action<MapGeneralInfoContainer[]> PveMapNamesAvailable;
         public event System.Action<PveRaidMapContainer> PveMapLoadComplete;
 
@@ -79,8 +80,11 @@ namespace SollaRix.Client.Network.Scenarios
 
         public void LoadMap(string mapName)
         {
-            // Each call adds a one-shot handler, so every request gets its own completion event.
-            NetworkLogic.Instance.Map.GetPveMapByNameResponse += OnGetPveMapComplete;
+            // A single handler stays attached while requests are pending, so every request gets its own completion event.
+            if (_pendingMapLoads++ == 0)
+            {
+                NetworkLogic.Instance.Map.GetPveMapByNameResponse += OnGetPveMapComplete;
+            }
             NetworkLogic.Instance.Map.GetPveMapByName(mapName);
         }
 
@@ -96,7 +100,11 @@ namespace SollaRix.Client.Network.Scenarios
 
         private void OnGetPveMapComplete(PveRaidMapContainer mapContainer)
         {
-            NetworkLogic.Instance.Map.GetPveMapByNameResponse -= OnGetPveMapComplete;
+            if (--_pendingMapLoads <= 0)
+            {
+                _pendingMapLoads = 0;
+                NetworkLogic.Instance.Map.GetPveMapByNameResponse -= OnGetPveMapComplete;
+            }
             PveMapLoadComplete.SafeInvoke(mapContainer);
         }
 
