@@ -64,8 +64,8 @@ namespace SollaRix.Client.Tutorial
 
             var valueStr = componentsString.Substring(endSub, length);
             float result;
-            // Uses the current culture, so the decimal mark depends on the device settings.
-            if (float.TryParse(valueStr, out result))
+            // Uses the invariant culture, so the decimal mark is always a point.
+            if (float.TryParse(valueStr, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out result))
             {
                 return result;
             }
