@@ -35,6 +35,7 @@ namespace SollaRix.Client.Tutorial
 
         private void CallBackFunc(TotalRaidContainer total)
         {
+            _raidController.RaidComplete -= CallBackFunc;
             if (_args.IntArg1 != 0 || _args.IntArg2 != 0)
             {
                 // Both the mana and gold labels get the same fixed text.
