@@ -404,7 +404,9 @@ namespace SollaRix.Client.UI {
         [Obsolete]
         public void BackToLevelSelectButtonClick() {
             _raidScreen.CloseScreen();
-            _backFromRaid();
+            if (_backFromRaid != null) {
+                _backFromRaid();
+            }
         }
 
         [Obsolete]
