@@ -287,9 +287,9 @@ namespace SollaRix.Client.UI
         {
             foreach (var item in _audioList)
             {
-                // The theme and ambient are in this list, so a stopped theme or ambient can be
-                // handed out and have its clip or loop changed.
-                if (!item.isPlaying)
+                // The theme and ambient are in this list, so they are skipped here to keep their
+                // clip and loop intact while stopped.
+                if (!item.isPlaying && item != _theme && item != _ambient)
                 {
                     return item;
                 }
@@ -658,7 +658,7 @@ namespace SollaRix.Client.UI
                 return;
             }
             // Uses the looping path, so each call takes another pooled source;
-            // StopCharacterStepsSound stops only the first source holding this clip.
+            // StopCharacterStepsSound stops every looping source holding this clip.
             PlaySoundLooped(_instance.CharacterStepsSound, "CharacterStepsSound");
         }
 
@@ -670,11 +670,9 @@ namespace SollaRix.Client.UI
                 return;
             }
 
-            // Finds the source by clip; a source that has finished still keeps its clip, so this
-            // can pick an idle source and leave a looping one running.
-            var audioSource = _instance._audioList.FirstOrDefault(src => src.clip == _instance.CharacterStepsSound);
-
-            if (audioSource != null)
+            // Finds the sources by clip and loop; a source that has finished still keeps its clip,
+            // so every looping match is stopped.
+            foreach (var audioSource in _instance._audioList.Where(src => src.clip == _instance.CharacterStepsSound && src.loop))
             {
                 audioSource.Stop();
                 // Clears loop so the source is not handed out again by GetFreeAudio with looping
