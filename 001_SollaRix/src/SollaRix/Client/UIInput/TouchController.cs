@@ -30,6 +30,7 @@ namespace SollaRix.Client.UIInput
         private bool _ignoreTouches;
 
         private float _longTapTimeBackup; 
+        private bool _longTapTimeBackedUp;
 
         public float LongTapTime = 0.25f;
         //------------------------------------------------------------------------------------------------------------------------------------------
@@ -69,7 +70,11 @@ namespace SollaRix.Client.UIInput
             }
             // EasyTouch may not exist yet in OnEnable, so the long tap time is set again here.
             // OnDisable restores the saved value.
-            _longTapTimeBackup = EasyTouch.instance.longTapTime;
+            if(!_longTapTimeBackedUp)
+            {
+                _longTapTimeBackup = EasyTouch.instance.longTapTime;
+                _longTapTimeBackedUp = true;
+            }
             EasyTouch.instance.longTapTime = LongTapTime;
 
         }
@@ -80,6 +85,7 @@ namespace SollaRix.Client.UIInput
             if(easyTouch != null)
             {
                 _longTapTimeBackup = easyTouch.longTapTime;
+                _longTapTimeBackedUp = true;
                 easyTouch.longTapTime = LongTapTime;
             }
 
@@ -128,6 +134,7 @@ namespace SollaRix.Client.UIInput
             {
                 EasyTouch.instance.longTapTime = _longTapTimeBackup;
             }
+            _longTapTimeBackedUp = false;
 
             EasyTouch.On_SimpleTap -= OnSimpleTap;
 
