@@ -37,7 +37,7 @@ namespace SollaRix.Client.UIScreens.Raid
             public bool WallBouncing { private get; set; }
             public bool DeadAnimation { private get; set; }
             public bool ElectroShockStun { private get; set; }
-            public bool Avaliability { get { return !(WallBouncing && DeadAnimation && ElectroShockStun); } }
+            public bool Avaliability { get { return !(WallBouncing || DeadAnimation || ElectroShockStun); } }
 
             public void SetDefaultValues()
             {
