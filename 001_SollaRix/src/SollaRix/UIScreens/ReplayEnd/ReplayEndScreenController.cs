@@ -67,8 +67,8 @@ namespace SollaRix.UIScreens.ReplayEnd
             _controls.Attacker.Rating = eventRaidInfoContainer.AttackerRatingDiff;
 
             _controls.Defender.Nickname = replayRaidMapContainer.Defender.Login;
-            _controls.Defender.Gold = replayRaidMapContainer.AvailableGold;
-            _controls.Defender.Elixir = replayRaidMapContainer.AvailableMana;
+            _controls.Defender.Gold = replayRaidMapContainer.AvailableGold - goldLooted;
+            _controls.Defender.Elixir = replayRaidMapContainer.AvailableMana - elixirLooted;
             _controls.Defender.Rating = eventRaidInfoContainer.DefenderRatingDiff;
 
             _controls.Progress.ShowStars(_totalRaidContainer.StarsAmount);
