@@ -369,7 +369,8 @@ public class TileGridLayout : MonoBehaviour
 	public static TileGridLayout AttachTrapLayout(GameObject gameObject)
 	{
         // Reuses an existing component instead of adding a second one.
-        TileGridLayout component = gameObject.GetComponent<TileGridLayout>() ?? gameObject.AddComponent<TileGridLayout>();
+        TileGridLayout component = gameObject.GetComponent<TileGridLayout>();
+        if (component == null) component = gameObject.AddComponent<TileGridLayout>();
 		component.GenerateTrapLayout();
 		return component;
 	}
@@ -394,6 +395,8 @@ public class TileGridLayout : MonoBehaviour
         Attached = false;
         Markers.Clear();
 		Markers.Add(new TileGridLayoutMarker { Forward = true, Backward = true });
+		_endpoints = null;
+		Awake();
 	}
 
 }
