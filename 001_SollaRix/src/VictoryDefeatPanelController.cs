@@ -187,9 +187,10 @@ public class VictoryDefeatPanelController : MonoBehaviour
 
         foreach (var championIcon in Controls.ChampionIcons)
         {
-            if (championIcon != null && !championIcon.gameObject.activeSelf)
+            if (championIcon != null && !championIcon.gameObject.activeSelf && championIcon.name == championType)
             {
-                championIcon.gameObject.SetActive(championIcon.name == championType);
+                championIcon.gameObject.SetActive(true);
+                return;
             }
         }
     }
