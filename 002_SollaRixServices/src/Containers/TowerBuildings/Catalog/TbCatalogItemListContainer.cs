@@ -29,8 +29,8 @@ namespace SollaRix.Services.Containers.TowerBuildings.Catalog
 
         public override string ToString()
         {
-            // Reads MinesTable.Length, so the array has to be set before this is logged.
-            return $"<TbCatalogItemListContainer<count:{MinesTable.Length},OpResult:{OpResult},DebugMessage:{(this.DebugMessage ?? "none")}>";
+            // Reads MinesTable.Length, reporting zero when the array is not set.
+            return $"<TbCatalogItemListContainer<count:{(MinesTable?.Length ?? 0)},OpResult:{OpResult},DebugMessage:{(this.DebugMessage ?? "none")}>";
         }
     }
 }
