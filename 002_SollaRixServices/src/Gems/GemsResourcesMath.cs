@@ -71,10 +71,17 @@ namespace SollaRix.Services.Gems
                 throw new NotImplementedException("4");
             }
 
-            // The coefficient is resources per gem, truncated to Int64. A value below 1 becomes 0
-            // and makes the final division throw.
+            // The coefficient is resources per gem, truncated to Int64. A value below 1 becomes 0,
+            // and then the price is interpolated by multiplying instead.
             var coef = (Int64) ((Double) (lowerBoundLevel.Resources - upperBoundLevel.Resources)/
                                 (lowerBoundLevel.Price - upperBoundLevel.Price));
+            if (coef == 0)
+            {
+                return multiply * Last(levels).Price +
+                    upperBoundLevel.Price +
+                    (resources - upperBoundLevel.Resources) * (lowerBoundLevel.Price - upperBoundLevel.Price) /
+                    (lowerBoundLevel.Resources - upperBoundLevel.Resources);
+            }
 
             return multiply * Last(levels).Price +
                 upperBoundLevel.Price +
