@@ -81,7 +81,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.WallMines
 
                 if (_settings == null)
                 {
-                    Debug.LogWarning(string.Format("WallminesTrapController: Cant extract settings container with object of type: {0}", TrapSettings.GetType()));
+                    Debug.LogWarning(string.Format("WallminesTrapController: Cant extract settings container with object of type: {0}", TrapSettings != null ? TrapSettings.GetType().ToString() : "null"));
                     _settings = TrapSettingsTunable;
                 }
             }
