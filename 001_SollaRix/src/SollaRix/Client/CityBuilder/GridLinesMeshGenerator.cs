@@ -40,7 +40,8 @@ namespace SollaRix.Client.CityBuilder {
 		}
 
 		private void Start() {
-			_meshFilter = GetComponent<MeshFilter>() ?? gameObject.AddComponent<MeshFilter>();
+			_meshFilter = GetComponent<MeshFilter>();
+			if (_meshFilter == null) _meshFilter = gameObject.AddComponent<MeshFilter>();
 		}
 
 		#endregion // MonoBehaviour

@@ -164,7 +164,8 @@ namespace SollaRix.Client.Mechanics.Buildings.Resources.Storage
             var pushAction = editActionBase as NewObject;
             if (pushAction == null) return;
 
-            var storage = pushAction.TileComponent.GetComponent<ResourceStorageBuildingComponent>() ?? pushAction.TileComponent.GetComponentInChildren<ResourceStorageBuildingComponent>();
+            var storage = pushAction.TileComponent.GetComponent<ResourceStorageBuildingComponent>();
+            if (storage == null) storage = pushAction.TileComponent.GetComponentInChildren<ResourceStorageBuildingComponent>();
             if (storage != null)
             {
                 // All storages reload their state, not just the new one, once the list has grown.
