@@ -260,6 +260,7 @@ namespace SollaRix.Client.Network.Scenarios
         {
             // Subscribed before Login is sent; the handler removes itself, so every retry adds it
             // again.
+            NetworkLogic.Instance.Identity.LoginResponse -= OnLoginResponse;
             NetworkLogic.Instance.Identity.LoginResponse += OnLoginResponse;
             NetworkLogic.Instance.Identity.Login(ApplicationInfoService.Provider.UniqueDeviceIdentifier);
         }

@@ -110,6 +110,7 @@ namespace SollaRix.Client.Network.Scenarios
 
         private void GetPveMapNames()
         {
+            NetworkLogic.Instance.Map.GetPveMapsNamesResponse -= GetPveMapsNamesComplete;
             NetworkLogic.Instance.Map.GetPveMapsNamesResponse += GetPveMapsNamesComplete;
             NetworkLogic.Instance.Map.GetPveMapsNames();
         }
