@@ -114,7 +114,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 			if (_freezeEffectMaterial == null)
 			{
 				Debug.Log("making material");
-				_freezeEffectMaterial = new Material(Shader.Find("Diffuse"));
+				_freezeEffectMaterial = new Material(Shader.Find("Transparent/Diffuse"));
 				_freezeEffectMaterial.color = Color.blue;
 
 				foreach (var renderer in renders)
