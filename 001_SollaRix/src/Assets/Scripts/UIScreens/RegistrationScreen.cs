@@ -109,8 +109,8 @@ namespace Assets.Scripts.UIScreens
             PlayerIdentityScenario.Instance.PlayerNicknameRequest -= OnPlayerNicknameRequest;
             PlayerIdentityScenario.Instance.PlayerNicknameRequestStarted -= OnPlayerNicknameRequestStarted;
             Controls.DoneButton.Click -= DoneButtonOnClick;
-            // Fails if _activity is null, which happens when OnEnable saw no input or no Done
-            // button.
+            // StopExecution is an extension that does nothing when _activity is null, which
+            // happens when OnEnable saw no input or no Done button.
             _activity.StopExecution();
         }
     }

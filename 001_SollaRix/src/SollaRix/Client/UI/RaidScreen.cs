@@ -305,8 +305,8 @@ namespace SollaRix.Client.UI
 
         private void StopActivities()
         {
-            // Fails if _activityUpdate is still null, that is, when nothing has started an
-            // activity yet.
+            // StopExecution is an extension that does nothing while _activityUpdate is still null,
+            // that is, when nothing has started an activity yet.
             _activityUpdate.StopExecution();
         }
 
