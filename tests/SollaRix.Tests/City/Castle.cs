@@ -107,7 +107,8 @@ namespace SollaRix.Tests.City
         }
 
         /// <summary>
-        /// Time goes by for the server and the game alike, in one long frame.
+        /// Time goes by for the server and the game alike, in one long frame, which the game runs
+        /// before the server can act on its new clock (a boost it ends, say).
         /// </summary>
         public static void Pass(GameSession game, TimeSpan span)
         {
@@ -115,8 +116,8 @@ namespace SollaRix.Tests.City
             {
                 var clock = game.Server.Clock;
                 game.Server.Clock = () => clock() + span;
+                EngineLoop.Frame((float)span.TotalSeconds);
             }
-            EngineLoop.Frame((float)span.TotalSeconds);
             game.Frames(3);
         }
 
