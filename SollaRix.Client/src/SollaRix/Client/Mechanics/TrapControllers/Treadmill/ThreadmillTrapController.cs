@@ -55,7 +55,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.Treadmill
 
                 if (_settings == null)
                 {
-                    Debug.Log(string.Format("ThreadmillTrapContainer: Cant extract settings container with object of type: {0}", TrapSettings != null ? TrapSettings.GetType() : null));
+                    Debug.Log(string.Format("ThreadmillTrapContainer: Cant extract settings container with object of type: {0}", TrapSettings != null ? TrapSettings.GetType().ToString() : "null"));
                     _settings = TrapSettingsTunable;
                }
             }
