@@ -156,21 +156,5 @@ namespace SollaRix.Client.Character.Effects
                 yield return null;
             }
         }
-
-        private IEnumerator SmoothChangeProperties(float time)
-        {
-            float currentTime = 0;
-            while (currentTime < time)
-            {
-                currentTime += Time.deltaTime;
-                // With EffectTime 1 and 0.02 s frames, factor runs 0.02, 0.04, … and is clamped to
-                // exactly 1 on the last frame. If time is 0 or less, the loop never runs.
-                float factor = Mathf.Clamp01(currentTime/time);
-
-                SetProperties(factor);
-                
-                yield return null;
-            }
-        }
     }
 }

@@ -536,13 +536,6 @@ namespace SollaRix.Client.Character.Effects
     [Serializable]
     public sealed class FireExtinguishEffectSettings
     {
-        /// <summary>
-        /// Coroutine names; these must match the iterator method
-        /// names below.
-        /// </summary>
-        const string DelayedDisableCoroutineName = "DelayedDisable";
-        const string DelayedFinalizeCoroutineName = "DelayedFinalize";
-
         enum States { Enabled, Finalizing, Disabling }
 
         public Transform Parent;

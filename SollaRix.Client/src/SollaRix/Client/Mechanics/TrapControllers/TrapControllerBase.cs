@@ -15,7 +15,6 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 	{
 		private float _currentSwitchOffStateTime = 0;
 		private Material _freezeEffectMaterial;
-		private bool _enterWhileSwitchedOff = false;
 		private readonly List<ITrapDestructor> _enteredWhileSwitchedOff = new List<ITrapDestructor>();
 		private int _switchOffVersion = 0;
 
@@ -42,7 +41,6 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 			if (_currentSwitchOffStateTime > 0)
 			{
 				_enteredWhileSwitchedOff.Add(destroyer);
-				_enterWhileSwitchedOff = true;
 				Debug.Log("collision ENTER while off");
 			}
 			else
@@ -60,7 +58,6 @@ namespace SollaRix.Client.Mechanics.TrapControllers
 			else
 			{
 				Debug.Log("collision EXIT while off");
-				_enterWhileSwitchedOff = _enteredWhileSwitchedOff.Count > 0;
 			}
 		}
 
