@@ -111,6 +111,10 @@ namespace SollaRix.Client.Collections.Syncronized
                 // Ruined traps have paths for both modes, like tiles and traps.
                 RuinedTraps = new SyncAssetCollection(new PairedCatalogAssetsProvider(assets.RuinedTraps));
             }
+            if(ChampionGraves == null)
+            {
+                ChampionGraves = new SyncAssetCollection(new SingleModeCatalogAssetsProvider(assets.ChampionGraves, PrefabMode.CityBuilder, "Champion graves"));
+            }
 		}
 	}
 }
