@@ -222,8 +222,7 @@ namespace SollaRix.Client.Mechanics.TrapControllers.LevitatingMines
                 var unit = destroyer as UnitController;
                 if (unit != null)
                 {
-                    // MineDamage is passed as given, so its sign decides whether health goes down.
-                    unit.SpeedRegulator.UpdateHealth(TrapController.MineDamage, this);
+                    unit.SpeedRegulator.UpdateHealth(-TrapController.MineDamage, this);
                 }
             }
 
