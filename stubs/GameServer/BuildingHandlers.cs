@@ -86,7 +86,7 @@ namespace SollaRix.GameServer
                     q.OpResult = OperationResult.Warning;
                     continue;
                 }
-                Charge(d, item.BuildPriceResourceTypeId, item.BuildPrice);
+                Charge(d, item.BuildPriceResourceTypeId, item.BuildPrice, q.ReplenishMissingResources);
                 d.Processes.Add(new BuildProcess
                 {
                     Start = Now,

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using Assets.Scripts.UIControllers;
 using SollaRix.Client.CityBuilder;
 using SollaRix.Client.CityBuilder.Controllers;
 using SollaRix.Client.CityBuilder.TileView;
@@ -8,6 +10,7 @@ using SollaRix.Client.UIScreens.Builder;
 using SollaRix.Services;
 using SollaRix.Services.Enums;
 using SollaRix.Services.Enums.TowerBuildings;
+using SollaRix.Services.Gems;
 using Xunit;
 using SollaRix.Tests.Game;
 
@@ -54,6 +57,25 @@ namespace SollaRix.Tests.City
                 var built = game.OnServer(d => d.Buildings.Where(b => b.TowerBuildingClientId == road.Id || b.TowerBuildingClientId == trap.Id).ToList());
                 Assert.Equal(new[] { road.Position, trap.Position }, built.OrderBy(b => b.TowerBuildingClientId).Select(b => b.Position));
                 Assert.Equal(750 - 610, game.OnServer(d => d.Player.Gold + d.Buildings.Single(b => b.TowerBuildingClientId == 4).Amount));
+            }
+        }
+
+        [Fact]
+        public void Apply_with_less_gold_stored_than_the_new_pieces_cost_asks_crystals_for_the_missing_gold_alone()
+        {
+            // The town hall's gold is spent; the storage holds its 250.
+            using (var game = GameSession.OpenCastle(d => d.Player.Gold = 0))
+            {
+                Assert.NotNull(Castle.Buy<BuildingShopItemController>(game, "MagicForgeTier1Building"));
+                var crystals = game.OnServer(d => d.Player.Crystals);
+                Castle.Click(game, GameUI.PlayerCastle.Controls.ApplyChangesButton);
+                var box = Tests.UI.Castle.Field<UIMessageBoxController>(GameUI.PlayerCastle.Controls.PayWithGemsScenario, "_confirmSpendGemsMessageBox");
+                var topUp = ((long)500 - 250).ConvertResourcesToGems(ReferenceDataScenario.Instance.GemsResourcesPriceLevels);
+                Assert.Equal(topUp.ToString(), box.AcceptText);
+
+                Castle.Click(game, box.AcceptButtonController);
+                game.RunUntil(() => game.OnServer(d => d.Processes.Count) == 1);
+                Assert.Equal(crystals - topUp, game.OnServer(d => d.Player.Crystals));
             }
         }
 

@@ -654,7 +654,7 @@ namespace SollaRix.Client.UI
                 }
 
                 // Будет так как хватает макс
-                gemsCost += GemsResourcesMath.ConvertResourcesToGems(goldCost, referenceData.GemsResourcesPriceLevels);
+                gemsCost += GemsResourcesMath.ConvertResourcesToGems(goldCost - availableGold, referenceData.GemsResourcesPriceLevels);
             }
 
             // Mana
@@ -679,7 +679,7 @@ namespace SollaRix.Client.UI
                 }
 
                 // Будет так как хватает макс
-                gemsCost += GemsResourcesMath.ConvertResourcesToGems(manaCost, referenceData.GemsResourcesPriceLevels);
+                gemsCost += GemsResourcesMath.ConvertResourcesToGems(manaCost - availableMana, referenceData.GemsResourcesPriceLevels);
             }
 
             // The gem total includes both buildings priced in gems and any gold or elixir
