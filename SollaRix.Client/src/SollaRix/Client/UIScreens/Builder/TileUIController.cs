@@ -531,6 +531,7 @@ namespace SollaRix.Client.UIScreens.Builder
                 controller.Activate(PlayerMapLoader.Instance.MapContainer);
             }
             controller.Rotate(SelectedComponent, from);
+            EnableSelection();
         }
 
         private void RotateButtonOnPressed(UIButtonController uiButtonController, bool pressed)
