@@ -60,8 +60,7 @@ namespace SollaRix.GameServer
                         Hasten(d, rec);
                         q.OpResult = OperationResult.Ok;
                     }
-                    // The client reads a forge's start where it reads a tavern's.
-                    Reply(r, q, (byte)CharOpTypes.PreparationStart);
+                    Reply(r, q);
                     return;
                 }
                 case CharOpTypes.PreparationFinish:

@@ -135,8 +135,14 @@ namespace SollaRix.Client.Network.Handlers
 
 						HarvestChampionGravesResponse.SafeInvoke(container);
 					} break;
-					// Ops with no case here, such as UpgradeStart, are only logged; no event is
-					// raised for them.
+					case CharOpTypes.UpgradeStart:
+					{
+						var container = NetworkLogic.GetObject<PlayerChampionContainer>(inc);
+						NetworkLog.ValidateOpResult(container, op);
+
+						StartChampionUpgradeResponse.SafeInvoke(container);
+					} break;
+					// Ops with no case here are only logged; no event is raised for them.
 					default:
 						Debug.LogError("Unhandled CharOpTypes." + op);
 						break;
