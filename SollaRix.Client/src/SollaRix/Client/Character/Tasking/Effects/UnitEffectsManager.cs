@@ -17,6 +17,11 @@ namespace SollaRix.Client.Character.Tasking.Effects
         private readonly List<IUnitEffect> _effects=new List<IUnitEffect>();
         private readonly List<Type> _blockedEffects=new List<Type>();
 
+        /// <summary>
+        /// Raised when Apply stores a new effect, after activating it.
+        /// </summary>
+        public event Action<IUnitEffect> Applied;
+
         #region TASK ---- METHODS
 
         void IUnitControllerTask.Start(UnitController unitController)
@@ -78,6 +83,7 @@ namespace SollaRix.Client.Character.Tasking.Effects
             {
                 _effects.Add(effect);
                 effect.Elapsed+=EffectOnElapsed;
+                if(Applied!=null)Applied(effect);
             }
         }
         public bool Discard(IUnitEffect effect)

@@ -58,6 +58,7 @@ namespace SollaRix.Client.Mechanics.TrapEffects.Specific
             unitController.ControlsManager.ActiveChangeUpdated = OnActiveChangeUpdated;
             unitController.JumpIn.Complete += OnJumpComplete;
             unitController.JumpOut.Complete += OnJumpComplete;
+            unitController.Effects.Applied += OnEffectApplied;
             if (CanJump(unitController)) characterManager.SetJump();
         }
 
@@ -106,6 +107,7 @@ namespace SollaRix.Client.Mechanics.TrapEffects.Specific
             unitController.ControlsManager.ActiveChangeUpdated = null;
             unitController.JumpIn.Complete -= OnJumpComplete;
             unitController.JumpOut.Complete -= OnJumpComplete;
+            unitController.Effects.Applied -= OnEffectApplied;
 
             foreach (var effect in unitController.Effects.Enumerate<TrapEffectBase>(IsBlockingEffect))
             {
