@@ -367,11 +367,18 @@ namespace SollaRix.Client.Network.Scenarios
             });
 
             // Either branch refunds half the price with integer division, so an odd price rounds
-            // down. For example, a price of 75 refunds 37. The refund always goes to storages,
-            // even when the price was paid in crystals.
+            // down. For example, a price of 75 refunds 37. Crystals go back to the player's
+            // balance, gold and mana to the storages.
             if (dev.TbOperation == TbOperations.Construction)
             {
-                DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
+                if (itemContainer.BuildPriceResourceType == ResourceTypes.Gems)
+                {
+                    PlayerIdentityScenario.Instance.Player.Crystals += (int)itemContainer.BuildPrice / 2;
+                }
+                else
+                {
+                    DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
+                }
                 Progress.Remove(dev);
 
                 var damage = GetDamage(dev.ClientId);
@@ -423,7 +430,14 @@ namespace SollaRix.Client.Network.Scenarios
                     TbType = itemContainer.TowerBuildingType
                 };
 
-                DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
+                if (itemContainer.BuildPriceResourceType == ResourceTypes.Gems)
+                {
+                    PlayerIdentityScenario.Instance.Player.Crystals += (int)itemContainer.BuildPrice / 2;
+                }
+                else
+                {
+                    DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
+                }
                 Progress.Remove(dev);
                 Finished.Add(built);
 
