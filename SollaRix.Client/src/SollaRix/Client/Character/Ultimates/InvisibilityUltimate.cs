@@ -35,7 +35,11 @@ namespace SollaRix.Client.Character.Ultimates
 
         public override void OnControllerDone()
         {
-            Enabled = false;
+            // StopUltimate can bring this twice, and the cooldown starts once.
+            if (Enabled)
+            {
+                SetCoolingDown(CoolDownTime);
+            }
         }
 
         public override void StopUltimate()
