@@ -3,6 +3,7 @@ using SollaRix.Client.CityBuilder;
 using SollaRix.Client.Network.Scenarios;
 using SollaRix.Client.UI;
 using SollaRix.Tests.Game;
+using SollaRix.Tests.Raid;
 using Xunit;
 
 namespace SollaRix.Tests.UI
@@ -59,8 +60,16 @@ namespace SollaRix.Tests.UI
         [Fact]
         public void Each_received_message_gets_one_row_after_a_reconnect_and_after_a_restart()
         {
-            using (var game = GameSession.OpenCastle())
+            using (var game = new GameSession().Registered().Champions(1).InCastle())
             {
+                // Said before the castle is left for the battle map and opened again.
+                game.Server.Say("Lancelot", "Hello");
+                game.RunUntil(() => Rows().Contains("Lancelot: Hello"));
+                game.Tap(GameUI.PlayerCastle.Controls.SelectPveMapButton);
+                var close = GameUI.BattleMapScreen.Controls.CloseButton;
+                game.RunUntil(() => close.gameObject.activeInHierarchy);
+                game.Tap(close);
+
                 var logins = 0;
                 PlayerIdentityScenario.Instance.PlayerLogin += () => logins++;
                 lock (game.Server.SyncRoot)
@@ -71,6 +80,8 @@ namespace SollaRix.Tests.UI
                 game.RunUntil(() => Rows().Contains("Lancelot: Welcome back"));
                 game.Frames(5);
                 Assert.Single(Rows(), "Lancelot: Welcome back");
+                // The history the new login asks for shows the earlier message once more.
+                Assert.Equal(2, Rows().Count(r => r == "Lancelot: Hello"));
 
                 var loaded = false;
                 PlayerIdentityScenario.Instance.Restart();

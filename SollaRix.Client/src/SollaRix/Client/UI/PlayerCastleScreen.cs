@@ -275,7 +275,10 @@ namespace SollaRix.Client.UI
 
             Controls.ManaSlider.onChange.Add(_elixirChangEventDelegate);
             
+            // Removed first, since CloseScreen keeps them: a reopened screen still has one each.
+            PlayerIdentityScenario.Instance.PlayerLogin -= OnPlayerLogin;
             PlayerIdentityScenario.Instance.PlayerLogin += OnPlayerLogin;
+            PlayerIdentityScenario.Instance.PlayerUpdate -= OnPlayerDataUpdate;
             PlayerIdentityScenario.Instance.PlayerUpdate += OnPlayerDataUpdate;
             PveMapsScenario.Instance.PveMapNamesAvailable += OnPveMapNamesAvailable;
 
