@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SollaRix.Client.Extensions;
 
 using UnityEngine;
 
@@ -83,7 +84,7 @@ namespace SollaRix.Client.Character.Tasking.Effects
             {
                 _effects.Add(effect);
                 effect.Elapsed+=EffectOnElapsed;
-                if(Applied!=null)Applied(effect);
+                Applied.SafeInvoke(effect);
             }
         }
         public bool Discard(IUnitEffect effect)
