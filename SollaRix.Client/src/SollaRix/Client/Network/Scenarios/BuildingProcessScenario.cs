@@ -366,19 +366,20 @@ namespace SollaRix.Client.Network.Scenarios
                 {"Player_Level", PlayerIdentityScenario.Instance.Player.CurrentLevel.ToString() }
             });
 
-            // Either branch refunds half the price with integer division, so an odd price rounds
-            // down. For example, a price of 75 refunds 37. Crystals go back to the player's
-            // balance, gold and mana to the storages.
+            // Half the price is refunded with integer division, so an odd price rounds down. For
+            // example, a price of 75 refunds 37. Crystals go back to the player's balance, gold
+            // and mana to the storages.
+            if (itemContainer.BuildPriceResourceType == ResourceTypes.Gems)
+            {
+                PlayerIdentityScenario.Instance.Player.Crystals += (int)itemContainer.BuildPrice / 2;
+            }
+            else
+            {
+                DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
+            }
+
             if (dev.TbOperation == TbOperations.Construction)
             {
-                if (itemContainer.BuildPriceResourceType == ResourceTypes.Gems)
-                {
-                    PlayerIdentityScenario.Instance.Player.Crystals += (int)itemContainer.BuildPrice / 2;
-                }
-                else
-                {
-                    DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
-                }
                 Progress.Remove(dev);
 
                 var damage = GetDamage(dev.ClientId);
@@ -430,14 +431,6 @@ namespace SollaRix.Client.Network.Scenarios
                     TbType = itemContainer.TowerBuildingType
                 };
 
-                if (itemContainer.BuildPriceResourceType == ResourceTypes.Gems)
-                {
-                    PlayerIdentityScenario.Instance.Player.Crystals += (int)itemContainer.BuildPrice / 2;
-                }
-                else
-                {
-                    DispenceResources(itemContainer.BuildPriceResourceType, (int)itemContainer.BuildPrice / 2);
-                }
                 Progress.Remove(dev);
                 Finished.Add(built);
 
